@@ -1,0 +1,10 @@
+namespace SelroLia.Gears.Plugin
+{
+	class SingleGearEditMode : IGearEditMode
+	{
+		public bool IsFullGear()
+		{
+			return false;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace SelroLia.Gears.Plugin
+{
+    internal interface IMechanismControlsHandler
+    {
+        bool CanExecuteOk();
+        void Cleanup();
+    }
+}

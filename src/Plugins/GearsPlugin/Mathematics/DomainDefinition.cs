@@ -1,0 +1,8 @@
+namespace SelroLia.Gears.Plugin
+{
+    class DomainDefinition
+    {
+        public double RadiusIntersectionETPinion { get; set; }
+        public double RadiusIntersectionETGear { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelroLia.Gears.Plugin.Bevel
+{
+	public enum FixInAssembly
+	{
+		None,
+		Pinion,
+		Wheel
+	}
+}

@@ -1,0 +1,7 @@
+namespace SelroLia.Gears.Plugin.Bevel
+{
+	interface IIntermediateRecalculation
+	{
+		void OnParametersRecalculated();
+	}
+}

@@ -1,0 +1,8 @@
+namespace SelroLia.Gears.Plugin.Bevel
+{
+	public enum RatioToothSelectedModel
+	{
+		Pinion,
+		Gear,
+	}
+}

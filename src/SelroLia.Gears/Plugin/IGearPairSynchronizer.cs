@@ -1,0 +1,8 @@
+namespace SelroLia.Gears.Plugin
+{
+	internal interface IGearPairSynchronizer
+	{
+		void UpdateGearPairFromControls();
+		void UpdateControlsFromModel();
+	}
+}

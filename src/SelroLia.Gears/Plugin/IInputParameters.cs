@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace SelroLia.Gears.Plugin
+{
+	public interface IInputParameters
+	{
+		IEnumerable<InputParameter> GetInputParameters();
+
+		void Assign(IInputParameters other);
+	}
+}

@@ -1,0 +1,7 @@
+namespace SelroLia.Gears.Plugin
+{
+	interface ILongRunningOperation
+	{
+		bool IsLongRunning();
+	}
+}

@@ -1,0 +1,7 @@
+namespace SelroLia.Gears.Plugin
+{
+	internal interface IMaterialParamsHolder
+	{
+		void LoadMaterialParams(SelroLia.Model.Document document);
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SelroLia.Gears.Plugin
+{
+	public interface IMechanismControlsHandler
+	{
+		Boolean CanExecuteOk();
+
+		void Cleanup();
+	}
+}

@@ -1,0 +1,13 @@
+namespace SelroLia.Gears.Plugin
+{
+	interface IProxyOperEditor
+	{
+		void OnBeforeCalculation();
+
+		void DoCalculation();
+
+		void RefreshFragments(MainProgress progress);
+
+		void RefreshExternalOperation(MainProgress progress);
+	}
+}

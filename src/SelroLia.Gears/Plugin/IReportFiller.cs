@@ -1,0 +1,9 @@
+namespace SelroLia.Gears.Plugin
+{
+    interface IReportFiller
+    {
+		string GetTitle();
+
+		bool CanFill(ReportChapters chapters);
+    }
+}

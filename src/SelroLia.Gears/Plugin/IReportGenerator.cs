@@ -1,0 +1,9 @@
+using FastReport;
+
+namespace SelroLia.Gears.Plugin
+{
+	interface IReportGenerator
+	{
+		Report MakeReport(ReportChapters chapters);
+	}
+}

@@ -1,0 +1,7 @@
+namespace SelroLia.Gears.Plugin
+{
+	internal interface ITableRowElement
+	{
+		void UpdateVisibility(GearEditMode mode, BuildType3D buildType);
+	}
+}

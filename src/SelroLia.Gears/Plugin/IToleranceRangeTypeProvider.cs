@@ -1,0 +1,7 @@
+namespace SelroLia.Gears.Plugin
+{
+    interface IToleranceRangeTypeProvider
+    {
+        ToleranceRangeType SelectedValue { get; }
+    }
+}

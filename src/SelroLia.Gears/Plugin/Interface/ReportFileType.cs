@@ -1,0 +1,9 @@
+namespace SelroLia.Gears.Plugin.Interface
+{
+	enum ReportFileType
+	{
+		Html,
+
+		Pdf
+	}
+}

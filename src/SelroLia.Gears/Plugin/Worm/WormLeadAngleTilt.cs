@@ -1,0 +1,9 @@
+namespace SelroLia.Gears.Plugin.Worm
+{
+	public enum WormLeadAngleTilt
+	{
+		Left,
+
+		Right
+	}
+}

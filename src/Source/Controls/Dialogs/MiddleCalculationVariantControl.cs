@@ -1,0 +1,30 @@
+using SelroLia.Dialogs;
+using SelroLia.Gears.Plugin.Properties;
+
+namespace SelroLia.Gears.Plugin
+{ 
+	class MiddleCalculationVariantControl : EnumSelectControl<SelroLia.Gears.Plugin.Mechanism.MiddleCalculstionVariant>
+	{
+		IControlsData _controlsData;
+		public MiddleCalculationVariantControl(IControlsData controlsData) : base(val => val.GetDescription())
+		{
+			_controlsData = controlsData;
+			Label = Resources.IDS_GeometricParameters_MiddleCalcVariant;
+
+			SelectedItemChanged += OnSelectedItemChanged;
+		}
+
+		private void OnSelectedItemChanged(object sender, SelectControlItemChangedEventArgs e)
+		{
+			_controlsData.TriggerInputChanged(null);
+			_controlsData.UpdateAvailability();
+		}
+
+		public void UpdateAvailability(bool isGost9178)
+		{						
+			SetEnumItemEnabled(Mechanism.MiddleCalculstionVariant.MiddleGeneralNormal, true);
+			SetEnumItemEnabled(Mechanism.MiddleCalculstionVariant.MiddleOffset, !isGost9178);
+			SetEnumItemEnabled(Mechanism.MiddleCalculstionVariant.MiddleToothThickness, !isGost9178);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace SelroLia.Gears.Plugin
+{
+	class ReportExportInfo
+	{
+		public bool UseTempPath { get; set; }
+		public string Extension { get; set; }
+	}
+}

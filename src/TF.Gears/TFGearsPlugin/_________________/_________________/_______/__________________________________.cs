@@ -1,0 +1,6 @@
+using SelroLia.Model;
+using SelroLia.Model.Model2D;
+
+namespace SelroLia.Gears.Plugin
+{
+}

@@ -1,0 +1,11 @@
+using SelroLia.Gears.Plugin.Loc;
+
+namespace SelroLia.Gears.Plugin
+{
+    internal enum TypeBlankManufacturing
+    {
+        forging = 0,
+        rolling,
+        casting
+    }
+}

@@ -1,0 +1,16 @@
+using SelroLia.Gears.Plugin.Loc;
+
+namespace SelroLia.Gears.Plugin
+{
+    enum TypeCalculateSigmaFST
+    {
+        Specified = 0,
+        Approximately
+    }
+
+    enum TypeGostStressCalculation
+    {
+        Contact = 0,
+        Bending
+    }
+}

@@ -1,0 +1,9 @@
+using SelroLia.Gears.Standards.Enums;
+
+namespace SelroLia.Gears.Plugin
+{
+    internal class IsoPitsPermissibleSelectControl : EnumSelectControl<IsoPitsPermissible>
+    {
+        public IsoPitsPermissibleSelectControl() : base(item => item.GetDescription()) { }
+    }
+}

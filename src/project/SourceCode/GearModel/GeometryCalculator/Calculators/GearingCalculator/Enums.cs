@@ -1,0 +1,4 @@
+namespace SelroLia.Gears.Plugin
+{
+    internal enum ShiftModel { EquallyDistributed, Defined, ContactStressOptimisation, BendingStressOptimisation }
+}

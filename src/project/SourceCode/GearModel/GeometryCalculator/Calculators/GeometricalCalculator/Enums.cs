@@ -1,0 +1,10 @@
+namespace SelroLia.Gears.Plugin
+{
+    internal enum CalculationVariant { Basic, Alterntive }
+
+    internal enum CalculateNonContactVariant { Calculate, NotCalculate }
+
+    internal enum ContourVariant { Full, ToothFilletAndTop }
+
+    internal enum GearManufacturingType { MillingCutter, RoundedRack, GearCutter, AtStandard, Reference }
+}

@@ -1,0 +1,14 @@
+namespace SelroLia.Gears.Plugin
+{
+    internal enum ThreePinionChainTypeModel
+    {
+        TwoCentralDistance,
+        CentralDistanceTeethNumber,
+        TeethNumberCetralDistance,
+        TwoTeethNumber
+    }
+
+    internal enum ElementOfPlanetaryGear { SunPinion, SatellitGear, CrownInternalGear }
+
+    internal enum LimitCondition { Less, Greater, LessOrEqual, GreaterOrEqual }
+}

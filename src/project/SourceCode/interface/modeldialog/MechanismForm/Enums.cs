@@ -1,0 +1,4 @@
+namespace SelroLia.Gears.Plugin
+{
+    internal enum ArrangementFigure { TypeA, TypeB, TypeC, TypeD, TypeE }
+}

@@ -1,0 +1,6 @@
+namespace SelroLia.Gears.Plugin
+{
+    internal enum AnimationSpeed { HalfSpeed, Regular, Double }
+
+    internal enum BuildType3D { PinionAndGear, Pinion, Gear }
+}

@@ -1,0 +1,7 @@
+namespace SelroLia.Gears.Plugin
+{
+    internal enum ObjectTypeIcons
+    {
+        TFGears = 0
+    }
+}

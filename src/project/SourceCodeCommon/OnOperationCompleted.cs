@@ -1,0 +1,8 @@
+namespace SelroLia.Gears.Plugin
+{
+    interface OnOperationCompleted
+    {
+        void OnSuccess();
+        void OnFailure();
+    }
+}
