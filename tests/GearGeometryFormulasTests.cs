@@ -1,0 +1,106 @@
+using System;
+using Xunit;
+
+namespace SelroLia.Gears.Plugin.Tests
+{
+    /// <summary>
+    /// Формулы геометрии цилиндрической передачи, на которых стоят расчёты пар, механизмов и анализов,
+    /// против значений из учебных формул (ГОСТ 16532, DIN 3960 / ISO 21771).
+    /// </summary>
+    public class GearGeometryFormulasTests
+    {
+        private static readonly double Alpha = 20 * Math.PI / 180;
+
+        private static EstimatedParameters Parameters(double module, double beta = 0)
+        {
+            double alphaT = Math.Atan(Math.Tan(Alpha) / Math.Cos(beta));
+            return new EstimatedParameters
+            {
+                Module = module,
+                RadPressureAngle = Alpha,
+                TanPressureAngle = alphaT,
+                RadToothLeaningAngle = beta,
+                HaParameter = module,
+                HfParameter = 1.25 * module
+            };
+        }
+
+        [Fact]
+        public void InvoluteFunctionIsTanMinusAngle()
+        {
+            Assert.Equal(0.014904383867336446, Inv.CalculateInv(Alpha), 15);
+            Assert.Equal(0.0, Inv.CalculateInv(0), 15);
+        }
+
+        [Theory]
+        [InlineData(0.0)]
+        [InlineData(0.5)]
+        [InlineData(-0.3)]
+        public void WorkingPressureAngleSolvesInvoluteEquation(double offsetSum)
+        {
+            const double teethSum = 50;
+            foreach (GeometricCalculationStandard standard in Enum.GetValues(typeof(GeometricCalculationStandard)))
+            {
+                double alphaW = CalculateGearingAngle.Angle(Alpha, Alpha, offsetSum, teethSum, standard);
+                double expectedInv = Inv.CalculateInv(Alpha) + 2 * offsetSum * Math.Tan(Alpha) / teethSum;
+                Assert.Equal(expectedInv, Inv.CalculateInv(alphaW), 9);
+            }
+        }
+
+        [Fact]
+        public void CenterDistanceOfUnshiftedPairIsHalfSumOfPitchDiameters()
+        {
+            // m = 2, z1 = 20, z2 = 30, без смещения: aw = m (z1 + z2) / 2 = 50.
+            Assert.Equal(50.0, CalculateCenetrDistance.Distance(2, Alpha, 0, 50, Alpha), 9);
+            // Косозубая передача: aw = m (z1 + z2) / (2 cos β).
+            double beta = 15 * Math.PI / 180;
+            double alphaT = Math.Atan(Math.Tan(Alpha) / Math.Cos(beta));
+            Assert.Equal(50.0 / Math.Cos(beta), CalculateCenetrDistance.Distance(2, alphaT, beta, 50, alphaT), 9);
+        }
+
+        [Theory]
+        [InlineData(false, 20, 30, 0.5)]
+        [InlineData(true, 20, 60, 0.2)]
+        public void DinIsoCenterDistanceWorkingAngleAndOffsetSumAgree(bool internalGearing, double z1, double z2, double offsetSum)
+        {
+            var gearingType = internalGearing ? Plugin.Type.Internal : Plugin.Type.External;
+            var parameters = Parameters(3, 10 * Math.PI / 180);
+            double teethSum = gearingType == Plugin.Type.External ? z1 + z2 : z2 - z1;
+            double alphaT = parameters.TanPressureAngle;
+            double alphaW = CalculateGearingAngle.Angle(alphaT, Alpha, offsetSum, teethSum, GeometricCalculationStandard.DinIso);
+
+            double centerDistance = CenterDistanceDinIso.TeethNumberModel(gearingType, parameters, alphaW, z1, z2);
+            double expected = teethSum * parameters.Module * Math.Cos(alphaT) / (2 * Math.Cos(parameters.RadToothLeaningAngle) * Math.Cos(alphaW));
+            Assert.Equal(expected, centerDistance, 9);
+
+            Assert.Equal(alphaW, TangentGearingAngleWithCenterDistanceDinIso.Calculate(gearingType, parameters, z1, z2, centerDistance), 9);
+            double sign = gearingType == Plugin.Type.External ? 1 : -1;
+            Assert.Equal(sign * offsetSum, GeneralOffsetDinIso.Calculate(TypeBackLash.Zero, gearingType, parameters, alphaW, z1, z2, 0), 9);
+            // Боковой зазор уменьшает суммарное смещение на jn / (2 m sin α).
+            Assert.Equal(sign * offsetSum - 0.1 / (2 * 3 * Math.Sin(Alpha)), GeneralOffsetDinIso.Calculate(TypeBackLash.NonZero, gearingType, parameters, alphaW, z1, z2, 0.1), 9);
+
+            double dw1 = WorkingDiameterDinIso.CenterDistanceModel(gearingType, AnalysisType.Pinion, centerDistance, z1, z2);
+            double dw2 = WorkingDiameterDinIso.CenterDistanceModel(gearingType, AnalysisType.Gear, centerDistance, z1, z2);
+            Assert.Equal(z2 / z1, dw2 / dw1, 9);
+            Assert.Equal(centerDistance, (dw2 + sign * dw1) / 2, 9);
+        }
+
+        [Fact]
+        public void TipAndRootDiametersFollowOffsetAndGearingType()
+        {
+            var parameters = Parameters(2);
+            var diameters = new Diameters { PinionPitchDiameter = 40, GearPitchDiameter = 120 };
+            var offsets = new TypeModelData { OffsetFirstObj = 0.3, OffsetSecondObj = 0.1 };
+
+            // da = d + 2 (x m + ha* m + k m)
+            Assert.Equal(40 + 2 * (0.6 + 2 - 0.02), ExternalInternalDiametersDinIso.StandardExternalDa(Plugin.Type.External, AnalysisType.Pinion, parameters, diameters, offsets, -0.01), 9);
+            Assert.Equal(120 + 2 * (0.2 + 2), ExternalInternalDiametersDinIso.StandardExternalDa(Plugin.Type.External, AnalysisType.Gear, parameters, diameters, offsets, 0), 9);
+            // Внутреннее колесо: вершины внутри делительной окружности.
+            Assert.Equal(120 - 2 * (0.2 + 2), ExternalInternalDiametersDinIso.StandardExternalDa(Plugin.Type.Internal, AnalysisType.Gear, parameters, diameters, offsets, 0), 9);
+
+            // df = d - 2 (hf* m - x m), у внутреннего колеса наоборот.
+            Assert.Equal(40 - 2 * (2.5 - 0.6), ExternalInternalDiametersDinIso.StandardInternalDf(Plugin.Type.External, AnalysisType.Pinion, 40, 0.3, 2, 2.5), 9);
+            Assert.Equal(120 + 2 * (2.5 - 0.2), ExternalInternalDiametersDinIso.StandardInternalDf(Plugin.Type.Internal, AnalysisType.Gear, 120, 0.1, 2, 2.5), 9);
+        }
+    }
+}
