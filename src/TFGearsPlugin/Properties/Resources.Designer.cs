@@ -181,6 +181,12 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_AccuracyAnalysis_BacklashNorm_ParameterEHsi {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_BacklashNorm_ParameterEHsi", resourceCulture);
+            }
+        }
+        
         public static string IDS_AccuracyAnalysis_BacklashNorm_Tc {
             get {
                 return ResourceManager.GetString("IDS_AccuracyAnalysis_BacklashNorm_Tc", resourceCulture);
@@ -259,9 +265,27 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_AccuracyAnalysis_Din_LgGear {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_Din_LgGear", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_Din_LgPinion {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_Din_LgPinion", resourceCulture);
+            }
+        }
+        
         public static string IDS_AccuracyAnalysis_ErrorClass {
             get {
                 return ResourceManager.GetString("IDS_AccuracyAnalysis_ErrorClass", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_Iso_AccuracyGrade_Gear {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_Iso_AccuracyGrade_Gear", resourceCulture);
             }
         }
         
@@ -310,6 +334,12 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_AccuracyAnalysis_Kinematic_FupsilonW {
             get {
                 return ResourceManager.GetString("IDS_AccuracyAnalysis_Kinematic_FupsilonW", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_Kinematic_Gear {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_Kinematic_Gear", resourceCulture);
             }
         }
         
@@ -379,9 +409,21 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_AccuracyAnalysis_ResultsDialogTitle {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_ResultsDialogTitle", resourceCulture);
+            }
+        }
+        
         public static string IDS_AccuracyAnalysis_SmoothOperation {
             get {
                 return ResourceManager.GetString("IDS_AccuracyAnalysis_SmoothOperation", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_SmoothOperation_Gear {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_SmoothOperation_Gear", resourceCulture);
             }
         }
         
@@ -406,6 +448,12 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_AccuracySliderLbl {
             get {
                 return ResourceManager.GetString("IDS_AccuracySliderLbl", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyStandard {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyStandard", resourceCulture);
             }
         }
         
@@ -580,6 +628,480 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_BendingTableResultsTitle {
             get {
                 return ResourceManager.GetString("IDS_BendingTableResultsTitle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracy_Din_GradePinion {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracy_Din_GradePinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracy_Din_GradeWheel {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracy_Din_GradeWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracy_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracy_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_Contact {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_Contact", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_Kinematic {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_Kinematic", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_NonStandardValue {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_NonStandardValue", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_ParametersTitle {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_ParametersTitle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_Smothness {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_Smothness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction_Chamfer {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction_Chamfer", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction_ChamferGear {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction_ChamferGear", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction_ChamferGearSameAsPinion {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction_ChamferGearSameAsPinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction_ChamferPinion {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction_ChamferPinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_GeometryAnalysis {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_GeometryAnalysis", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_AddendumAngle {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_AddendumAngle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_CoefficientKa {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_CoefficientKa", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_Diameter {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_Diameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_GostInputType {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_GostInputType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_OffsetCoefPinionDin_Hint {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_OffsetCoefPinionDin_Hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_OffsetCoefPinionGost_Hint {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_OffsetCoefPinionGost_Hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_ThicknessCorrectionCoefPinion_Hint {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_ThicknessCorrectionCoefPinion_Hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_MainParams {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_MainParams", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_NominalParams {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_NominalParams", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToCheckedSection {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToCheckedSection", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToMeasureSection {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToMeasureSection", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_Control {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_Control", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_MeasureSectionDistance {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_MeasureSectionDistance", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_Standard {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_Standard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_Start {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_Start", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Standardized_DataType {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Standardized_DataType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Tool {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Tool", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelNominal_Equivalent {
+            get {
+                return ResourceManager.GetString("IDS_BevelNominal_Equivalent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelNominal_Thickness {
+            get {
+                return ResourceManager.GetString("IDS_BevelNominal_Thickness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelNominal_Tooth {
+            get {
+                return ResourceManager.GetString("IDS_BevelNominal_Tooth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelNominal_Various {
+            get {
+                return ResourceManager.GetString("IDS_BevelNominal_Various", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelOperating_PinionMaterial {
+            get {
+                return ResourceManager.GetString("IDS_BevelOperating_PinionMaterial", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelOperating_RotationDirection_Name {
+            get {
+                return ResourceManager.GetString("IDS_BevelOperating_RotationDirection_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelOperating_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelOperating_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelOperating_WheelMaterial {
+            get {
+                return ResourceManager.GetString("IDS_BevelOperating_WheelMaterial", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPositioning_Binding {
+            get {
+                return ResourceManager.GetString("IDS_BevelPositioning_Binding", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPositioning_BindingPinion {
+            get {
+                return ResourceManager.GetString("IDS_BevelPositioning_BindingPinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPositioning_BindingWheel {
+            get {
+                return ResourceManager.GetString("IDS_BevelPositioning_BindingWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_Evolvent {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_Evolvent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_HypoidSolutionConvergenceType {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_HypoidSolutionConvergenceType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_HypoidSolutionConvergenceValue {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_HypoidSolutionConvergenceValue", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_LoftPrecision {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_LoftPrecision", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_PinionProfileDegree {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_PinionProfileDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_PinionSpiralDegree {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_PinionSpiralDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_SectionCount {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_SectionCount", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_Throhoid {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_Throhoid", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_WheelProfileDegree {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_WheelProfileDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_WheelSpiralDegree {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_WheelSpiralDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_OuterTransverseModule {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_OuterTransverseModule", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_SourceContourStandardDin {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardDin", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_SourceContourStandardGostCircle {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardGostCircle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_SourceContourStandardGostStraight {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardGostStraight", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_SourceContourStandardIso {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardIso", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothAngleDirectionLeft {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothAngleDirectionLeft", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothAngleDirectionRight {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothAngleDirectionRight", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothFormTypeCircle {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothFormTypeCircle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothFormTypeStraight {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothFormTypeStraight", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothFormTypeTangent {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothFormTypeTangent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelReport_GeomAnalysis {
+            get {
+                return ResourceManager.GetString("IDS_BevelReport_GeomAnalysis", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_ClearanceFactor {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_ClearanceFactor", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_DepthFactor {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_DepthFactor", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_Gost_FilletRadiusCoefficientType {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_Gost_FilletRadiusCoefficientType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_MeanAddendumFactorOfWheel {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_MeanAddendumFactorOfWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_ThicknessFactor {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_ThicknessFactor", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_Iso_SurfaceRoughness {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_Iso_SurfaceRoughness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_IsoResults_CoastSide {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_IsoResults_CoastSide", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_IsoResults_DriveSide {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_IsoResults_DriveSide", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_Method {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_Method", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_Standard {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_Standard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStrength_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelStrength_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Binding_CenterTeeth {
+            get {
+                return ResourceManager.GetString("IDS_Binding_CenterTeeth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Binding_Title {
+            get {
+                return ResourceManager.GetString("IDS_Binding_Title", resourceCulture);
             }
         }
         
@@ -772,6 +1294,24 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_CenterGearHint {
             get {
                 return ResourceManager.GetString("IDS_CenterGearHint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Chamfer_Left {
+            get {
+                return ResourceManager.GetString("IDS_Chamfer_Left", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Chamfer_Right {
+            get {
+                return ResourceManager.GetString("IDS_Chamfer_Right", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Chamfer_Symmetrical {
+            get {
+                return ResourceManager.GetString("IDS_Chamfer_Symmetrical", resourceCulture);
             }
         }
         
@@ -1315,6 +1855,48 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_Constants_Cylindrical_GearAnimationPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Cylindrical_GearAnimationPrototypePath", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_Cylindrical_InternalGearAnimationPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Cylindrical_InternalGearAnimationPrototypePath", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_Cylindrical_PinionAnimationPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Cylindrical_PinionAnimationPrototypePath", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_PrototypePrefixWorm {
+            get {
+                return ResourceManager.GetString("IDS_Constants_PrototypePrefixWorm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_PrototypePrefixWormWheel {
+            get {
+                return ResourceManager.GetString("IDS_Constants_PrototypePrefixWormWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_Worm_GearPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Worm_GearPrototypePath", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_Worm_WormPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Worm_WormPrototypePath", resourceCulture);
+            }
+        }
+        
         public static string IDS_ConstantsChamferProfileName {
             get {
                 return ResourceManager.GetString("IDS_ConstantsChamferProfileName", resourceCulture);
@@ -1513,6 +2095,12 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_ContextMenu_FreezeGearingUndo {
+            get {
+                return ResourceManager.GetString("IDS_ContextMenu_FreezeGearingUndo", resourceCulture);
+            }
+        }
+        
         public static string IDS_ContourModuleStandardName {
             get {
                 return ResourceManager.GetString("IDS_ContourModuleStandardName", resourceCulture);
@@ -1531,9 +2119,21 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_CorrectionParams_ChevronDiameter {
+            get {
+                return ResourceManager.GetString("IDS_CorrectionParams_ChevronDiameter", resourceCulture);
+            }
+        }
+        
         public static string IDS_Create2DModelDlg {
             get {
                 return ResourceManager.GetString("IDS_Create2DModelDlg", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CreateBevelGearingPair {
+            get {
+                return ResourceManager.GetString("IDS_CreateBevelGearingPair", resourceCulture);
             }
         }
         
@@ -1681,6 +2281,36 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_CylGearing_Report_StrengthLoad_Additional {
+            get {
+                return ResourceManager.GetString("IDS_CylGearing_Report_StrengthLoad_Additional", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CylGearing_Report_StrengthLoad_Title {
+            get {
+                return ResourceManager.GetString("IDS_CylGearing_Report_StrengthLoad_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CylGearing_Strength_Iso_Method_Title {
+            get {
+                return ResourceManager.GetString("IDS_CylGearing_Strength_Iso_Method_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CylGearing_Strength_StandardSelect_Name {
+            get {
+                return ResourceManager.GetString("IDS_CylGearing_Strength_StandardSelect_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Cylindrical_ConvertPrototypesMessage {
+            get {
+                return ResourceManager.GetString("IDS_Cylindrical_ConvertPrototypesMessage", resourceCulture);
+            }
+        }
+        
         public static string IDS_Decoration {
             get {
                 return ResourceManager.GetString("IDS_Decoration", resourceCulture);
@@ -1816,6 +2446,18 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_DriveParameters {
             get {
                 return ResourceManager.GetString("IDS_DriveParameters", resourceCulture);
+            }
+        }
+        
+        public static string IDS_EditBevelGearingPair {
+            get {
+                return ResourceManager.GetString("IDS_EditBevelGearingPair", resourceCulture);
+            }
+        }
+        
+        public static string IDS_EditGearFragments {
+            get {
+                return ResourceManager.GetString("IDS_EditGearFragments", resourceCulture);
             }
         }
         
@@ -1981,6 +2623,24 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_GearCommand_Selector_Face {
+            get {
+                return ResourceManager.GetString("IDS_GearCommand_Selector_Face", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GearCommand_Selector_LCS {
+            get {
+                return ResourceManager.GetString("IDS_GearCommand_Selector_LCS", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GearCommand_Selector_Node {
+            get {
+                return ResourceManager.GetString("IDS_GearCommand_Selector_Node", resourceCulture);
+            }
+        }
+        
         public static string IDS_GearCurvatureRadiusAtBottomPoint {
             get {
                 return ResourceManager.GetString("IDS_GearCurvatureRadiusAtBottomPoint", resourceCulture);
@@ -2044,6 +2704,12 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_GearingBuildMessage {
             get {
                 return ResourceManager.GetString("IDS_GearingBuildMessage", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GearingDialog_MainTab {
+            get {
+                return ResourceManager.GetString("IDS_GearingDialog_MainTab", resourceCulture);
             }
         }
         
@@ -2188,6 +2854,18 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_GeomerticalAnalysisLabel {
             get {
                 return ResourceManager.GetString("IDS_GeomerticalAnalysisLabel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GeometricParameters_MiddleCalcVariant {
+            get {
+                return ResourceManager.GetString("IDS_GeometricParameters_MiddleCalcVariant", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GeometricParameters_ToleranceRangeType {
+            get {
+                return ResourceManager.GetString("IDS_GeometricParameters_ToleranceRangeType", resourceCulture);
             }
         }
         
@@ -2437,6 +3115,12 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_ISOLubricantViscosity {
+            get {
+                return ResourceManager.GetString("IDS_ISOLubricantViscosity", resourceCulture);
+            }
+        }
+        
         public static string IDS_IsoMaterialEh {
             get {
                 return ResourceManager.GetString("IDS_IsoMaterialEh", resourceCulture);
@@ -2557,6 +3241,18 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_IsoStrengthCyl_MaterialDetermination_Hint {
+            get {
+                return ResourceManager.GetString("IDS_IsoStrengthCyl_MaterialDetermination_Hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_IsoStrengthCyl_MaterialDetermination_Name {
+            get {
+                return ResourceManager.GetString("IDS_IsoStrengthCyl_MaterialDetermination_Name", resourceCulture);
+            }
+        }
+        
         public static string IDS_IsoStrengthTypeQualityME {
             get {
                 return ResourceManager.GetString("IDS_IsoStrengthTypeQualityME", resourceCulture);
@@ -2590,6 +3286,12 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_LeaningAngleSymbol {
             get {
                 return ResourceManager.GetString("IDS_LeaningAngleSymbol", resourceCulture);
+            }
+        }
+        
+        public static string IDS_LeaningDirection {
+            get {
+                return ResourceManager.GetString("IDS_LeaningDirection", resourceCulture);
             }
         }
         
@@ -2686,6 +3388,18 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_LoadTypeTwosided {
             get {
                 return ResourceManager.GetString("IDS_LoadTypeTwosided", resourceCulture);
+            }
+        }
+        
+        public static string IDS_MainParameters_Reprot_TypeCalculationByNolerance_Title {
+            get {
+                return ResourceManager.GetString("IDS_MainParameters_Reprot_TypeCalculationByNolerance_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_MainParameters_Reprot_TypeSingleObject_Title {
+            get {
+                return ResourceManager.GetString("IDS_MainParameters_Reprot_TypeSingleObject_Title", resourceCulture);
             }
         }
         
@@ -2989,6 +3703,12 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_NominalGeneralParams {
+            get {
+                return ResourceManager.GetString("IDS_NominalGeneralParams", resourceCulture);
+            }
+        }
+        
         public static string IDS_Normal {
             get {
                 return ResourceManager.GetString("IDS_Normal", resourceCulture);
@@ -3040,6 +3760,12 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_NotDefineCurveTypeMsg {
             get {
                 return ResourceManager.GetString("IDS_NotDefineCurveTypeMsg", resourceCulture);
+            }
+        }
+        
+        public static string IDS_NotDefinedConnector {
+            get {
+                return ResourceManager.GetString("IDS_NotDefinedConnector", resourceCulture);
             }
         }
         
@@ -3301,6 +4027,12 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_PinionChain_ConsiderIntersections {
+            get {
+                return ResourceManager.GetString("IDS_PinionChain_ConsiderIntersections", resourceCulture);
+            }
+        }
+        
         public static string IDS_PinionCurvatureRadiusAtBottomPoint {
             get {
                 return ResourceManager.GetString("IDS_PinionCurvatureRadiusAtBottomPoint", resourceCulture);
@@ -3397,6 +4129,12 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_PlanetaryMechanism_ShiftType_Name {
+            get {
+                return ResourceManager.GetString("IDS_PlanetaryMechanism_ShiftType_Name", resourceCulture);
+            }
+        }
+        
         public static string IDS_PlanetaryMechanismBindingPoint {
             get {
                 return ResourceManager.GetString("IDS_PlanetaryMechanismBindingPoint", resourceCulture);
@@ -3424,6 +4162,30 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_Power {
             get {
                 return ResourceManager.GetString("IDS_Power", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PowerCharacteristicControls {
+            get {
+                return ResourceManager.GetString("IDS_PowerCharacteristicControls", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PowerCharacteristicControls_Circumferential {
+            get {
+                return ResourceManager.GetString("IDS_PowerCharacteristicControls_Circumferential", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PowerCharacteristicControls_Normal {
+            get {
+                return ResourceManager.GetString("IDS_PowerCharacteristicControls_Normal", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PowerCharacteristicControls_Radial {
+            get {
+                return ResourceManager.GetString("IDS_PowerCharacteristicControls_Radial", resourceCulture);
             }
         }
         
@@ -3478,6 +4240,18 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_PrototypeNotFound {
             get {
                 return ResourceManager.GetString("IDS_PrototypeNotFound", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ProxyObjectNames_BevelGearPair {
+            get {
+                return ResourceManager.GetString("IDS_ProxyObjectNames_BevelGearPair", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ProxyObjectNames_WormGearPair {
+            get {
+                return ResourceManager.GetString("IDS_ProxyObjectNames_WormGearPair", resourceCulture);
             }
         }
         
@@ -3553,6 +4327,18 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_RefreshAnimationWindow_Disabled {
+            get {
+                return ResourceManager.GetString("IDS_RefreshAnimationWindow_Disabled", resourceCulture);
+            }
+        }
+        
+        public static string IDS_RefreshAnimationWindow_Synced {
+            get {
+                return ResourceManager.GetString("IDS_RefreshAnimationWindow_Synced", resourceCulture);
+            }
+        }
+        
         public static string IDS_RefreshCommandAction {
             get {
                 return ResourceManager.GetString("IDS_RefreshCommandAction", resourceCulture);
@@ -3589,6 +4375,108 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_Report_SaveDialog_Description {
+            get {
+                return ResourceManager.GetString("IDS_Report_SaveDialog_Description", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_SaveDialog_FileName {
+            get {
+                return ResourceManager.GetString("IDS_Report_SaveDialog_FileName", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Strength_Material_Elastic {
+            get {
+                return ResourceManager.GetString("IDS_Report_Strength_Material_Elastic", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_AccuracyQualifiers {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_AccuracyQualifiers", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_AccuracyTolerances {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_AccuracyTolerances", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Coefficients {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Coefficients", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_GeomControlParameters {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_GeomControlParameters", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_GeomControlSource {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_GeomControlSource", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_GeomControlStandard {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_GeomControlStandard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Material {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Material", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Material_Gear {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Material_Gear", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Material_Pinion {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Material_Pinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Results {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Results", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Title_Accuracy {
+            get {
+                return ResourceManager.GetString("IDS_Report_Title_Accuracy", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Title_ControlParams {
+            get {
+                return ResourceManager.GetString("IDS_Report_Title_ControlParams", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Title_MainParams {
+            get {
+                return ResourceManager.GetString("IDS_Report_Title_MainParams", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Title_Strength {
+            get {
+                return ResourceManager.GetString("IDS_Report_Title_Strength", resourceCulture);
+            }
+        }
+        
         public static string IDS_ReportGearingCalculationTitle {
             get {
                 return ResourceManager.GetString("IDS_ReportGearingCalculationTitle", resourceCulture);
@@ -3598,6 +4486,12 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_ReportStrengthCalculationTitle {
             get {
                 return ResourceManager.GetString("IDS_ReportStrengthCalculationTitle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ReportWindow_StrengthAnalysis_InnerGearMessage {
+            get {
+                return ResourceManager.GetString("IDS_ReportWindow_StrengthAnalysis_InnerGearMessage", resourceCulture);
             }
         }
         
@@ -4141,6 +5035,42 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_StrengthAnalysis_Gost_Roughness_Fillet {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Gost_Roughness_Fillet", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Gost_Roughness_Working {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Gost_Roughness_Working", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Iso_fHBeta_hint {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fHBeta_hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Iso_fHBetaT_hint {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fHBetaT_hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Iso_fpb_hint {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fpb_hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Iso_fpe_hint {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fpe_hint", resourceCulture);
+            }
+        }
+        
         public static string IDS_StrengthAnalysisResultsTitle {
             get {
                 return ResourceManager.GetString("IDS_StrengthAnalysisResultsTitle", resourceCulture);
@@ -4243,6 +5173,12 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_SymbolDrawing_Undo {
+            get {
+                return ResourceManager.GetString("IDS_SymbolDrawing_Undo", resourceCulture);
+            }
+        }
+        
         public static string IDS_TabName {
             get {
                 return ResourceManager.GetString("IDS_TabName", resourceCulture);
@@ -4342,6 +5278,12 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_ToolTabName {
             get {
                 return ResourceManager.GetString("IDS_ToolTabName", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ToolType_AtStandard {
+            get {
+                return ResourceManager.GetString("IDS_ToolType_AtStandard", resourceCulture);
             }
         }
         
@@ -4474,6 +5416,1440 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_WorkResourceLabel {
             get {
                 return ResourceManager.GetString("IDS_WorkResourceLabel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_DinResults_3967Tab {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_DinResults_3967Tab", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_DinResults_3974Tab {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_DinResults_3974Tab", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_DinResults_3974Tab_WheelTab {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_DinResults_3974Tab_WheelTab", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_DinResults_3974Tab_WormTab {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_DinResults_3974Tab_WormTab", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_DinResults_ParamsWindowTitle {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_DinResults_ParamsWindowTitle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_Backlash {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_Backlash", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_BacklashAccuracy {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_BacklashAccuracy", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_CommonGrade {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_CommonGrade", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_Contact {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_Contact", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_ContactGrade {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_ContactGrade", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_CouplingAccuracy {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_CouplingAccuracy", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_Kinematic {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_Kinematic", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_KinematicGrade {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_KinematicGrade", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_Smoothness {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_Smoothness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_Smoothness_Wheel {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_Smoothness_Wheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_Smoothness_Worm {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_Smoothness_Worm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_SmoothnessGradeWheel {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_SmoothnessGradeWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_Gost_SmoothnessGradeWorm {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_Gost_SmoothnessGradeWorm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_GostResults_BacklashWindowTitle {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_GostResults_BacklashWindowTitle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Accuracy_GostResults_ParamsWindowTitle {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Accuracy_GostResults_ParamsWindowTitle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Binding {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Binding", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Binding_Binding {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Binding_Binding", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Binding_Binding_CenterTeeth {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Binding_Binding_CenterTeeth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Binding_Binding_Hint {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Binding_Binding_Hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Binding_Binding_Wheel {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Binding_Binding_Wheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Binding_Binding_Worm {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Binding_Binding_Worm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Correction {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Correction", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Correction_AutoChamfer {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Correction_AutoChamfer", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Correction_Chamfer {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Correction_Chamfer", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Correction_ChamferWheel {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Correction_ChamferWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Correction_ChamferWheelSameAsWorm {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Correction_ChamferWheelSameAsWorm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Correction_ChamferWorm {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Correction_ChamferWorm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Geometry_BuildType {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Geometry_BuildType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Geometry_CalcStandard {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Geometry_CalcStandard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Geometry_CalcStandard_Din {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Geometry_CalcStandard_Din", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Geometry_CalcStandard_Iso {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Geometry_CalcStandard_Iso", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Geometry_Module {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Geometry_Module", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Geometry_ProfileType {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Geometry_ProfileType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Geometry_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Geometry_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Geometry_ToleranceCalcType {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Geometry_ToleranceCalcType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_AxialBacklash {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_AxialBacklash", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_CenterDistance {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_CenterDistance", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_DiameterQuotient {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_DiameterQuotient", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_GostProfileShiftCoefficient {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_GostProfileShiftCoefficient", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_InputType {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_InputType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_ProfileShiftCoefficientWheel {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_ProfileShiftCoefficientWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_Ratio {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_Ratio", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_WheelDepth {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_WheelDepth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_WormDepth {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_WormDepth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_WormReferenceDiameter {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_WormReferenceDiameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_WormReferenceLeadAngle {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_WormReferenceLeadAngle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_WormReferenceLeadAngle_Left {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_WormReferenceLeadAngle_Left", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Main_WormReferenceLeadAngle_Right {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Main_WormReferenceLeadAngle_Right", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal_Angles {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal_Angles", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal_Common {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal_Common", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal_Diameter {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal_Diameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal_Main {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal_Main", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal_Thickness {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal_Thickness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal_Tool {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal_Tool", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal_ToolContour {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal_ToolContour", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal_Tooth {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal_Tooth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Nominal_Width {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Nominal_Width", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_NonStandardValue {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_NonStandardValue", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_GearSectionCount {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_GearSectionCount", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_LeftWheelThrohoid {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_LeftWheelThrohoid", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_LoftPrecision {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_LoftPrecision", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_RightWheelThrohoid {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_RightWheelThrohoid", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_SweepPrecision {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_SweepPrecision", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_WheelLeftEvolvent {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_WheelLeftEvolvent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_WheelProfileDegree {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_WheelProfileDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_WheelRightEvolvent {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_WheelRightEvolvent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_WormLeftEvolvent {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_WormLeftEvolvent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_WormProfileDegree {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_WormProfileDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Precision_WormRightEvolvent {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Precision_WormRightEvolvent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_Accuracy_Qualifiers {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_Accuracy_Qualifiers", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_Accuracy_Standard {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_Accuracy_Standard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_Accuracy_Standard_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_Accuracy_Standard_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_Accuracy_Tolerances {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_Accuracy_Tolerances", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_Control_ControlDimension {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_Control_ControlDimension", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_Control_Input {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_Control_Input", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_Control_Standard {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_Control_Standard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_Control_Standard_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_Control_Standard_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_GearingLable {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_GearingLable", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_GeneralGearingParameters_AxialBacklash {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_GeneralGearingParameters_AxialBacklash", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_GeneralGearingParameters_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_GeneralGearingParameters_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_GeneralGeometricParameters_Depth {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_GeneralGeometricParameters_Depth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_GeneralGeometricParameters_Diameters {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_GeneralGeometricParameters_Diameters", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_GeneralGeometricParameters_General {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_GeneralGeometricParameters_General", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_GeneralGeometricParameters_Thickness {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_GeneralGeometricParameters_Thickness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_GeneralGeometricParameters_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_GeneralGeometricParameters_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_SourceGenerateContour_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_SourceGenerateContour_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthCoeff_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthCoeff_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthLoad_Additional {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthLoad_Additional", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthLoad_Load {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthLoad_Load", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthLoad_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthLoad_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthMaterial_Lubricant_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthMaterial_Lubricant_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthMaterial_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthMaterial_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthMaterial_Toggle_No {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthMaterial_Toggle_No", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthMaterial_Toggle_Yes {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthMaterial_Toggle_Yes", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthMaterial_Wheel {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthMaterial_Wheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthMaterial_Worm {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthMaterial_Worm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthResult_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthResult_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_StrengthTitle_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_StrengthTitle_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_Tool_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_Tool_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_WheelLable {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_WheelLable", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Report_WormLable {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Report_WormLable", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_Button_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_Button_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_Din_HeightChord_h {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_Din_HeightChord_h", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_Din_HeightChordWheel_h {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_Din_HeightChordWheel_h", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_Din_RollDiameter_D {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_Din_RollDiameter_D", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_Din_RollDiameterWheel_D {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_Din_RollDiameterWheel_D", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_Din_WheelMeasureTeethNumber_k {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_Din_WheelMeasureTeethNumber_k", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_DinWheelTab_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_DinWheelTab_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_DinWormTab_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_DinWormTab_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_Gost_RollDiameter_D {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_Gost_RollDiameter_D", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_GostTab_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_GostTab_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_ResultWindow_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_ResultWindow_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_Tab_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_Tab_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StandardControll_Type {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StandardControll_Type", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Standardized {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Standardized", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Strength {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Strength", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Strength_AccordingAccuracyGradeDIN_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Strength_AccordingAccuracyGradeDIN_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Strength_StandardSelect_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Strength_StandardSelect_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_Coeff_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_Coeff_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffDeflection_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffDeflection_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffEfficiency_Friction_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffEfficiency_Friction_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffEfficiency_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffEfficiency_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffEfficiency_PowerLossGroup_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffEfficiency_PowerLossGroup_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffPittingResistance_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffPittingResistance_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffPittingResistance_Stress_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffPittingResistance_Stress_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffPittingResistance_StressLimit_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffPittingResistance_StressLimit_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffTemperature_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffTemperature_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffToothRootStrength_Limits_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffToothRootStrength_Limits_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffToothRootStrength_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffToothRootStrength_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffToothRootStrength_ShearEnduranceLimitType_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffToothRootStrength_ShearEnduranceLimitType_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffToothRootStrength_Stress_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffToothRootStrength_Stress_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffWearLoadCapacity_Limits_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffWearLoadCapacity_Limits_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffWearLoadCapacity_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffWearLoadCapacity_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffWearLoadCapacity_PermissibleWearType_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffWearLoadCapacity_PermissibleWearType_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_CoeffWearLoadCapacity_Values_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_CoeffWearLoadCapacity_Values_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LoadTab_DrivingType_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LoadTab_DrivingType_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LoadTab_DynamicFactor {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LoadTab_DynamicFactor", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LoadTab_InputType_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LoadTab_InputType_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LoadTab_LifeTime {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LoadTab_LifeTime", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LoadTab_NominalOutputTorque {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LoadTab_NominalOutputTorque", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LoadTab_RotationalSpeed {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LoadTab_RotationalSpeed", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LoadTab_StartPerHourNumber {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LoadTab_StartPerHourNumber", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LoadTab_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LoadTab_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_HousingWithFan {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_HousingWithFan", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_ImmersedWheel {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_ImmersedWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_KinematicViscosity100 {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_KinematicViscosity100", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_KinematicViscosity40 {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_KinematicViscosity40", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_LubricantAdditiveType_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_LubricantAdditiveType_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_LubricantDensity {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_LubricantDensity", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_LubricationAdditiveType_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_LubricationAdditiveType_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_LubricationType_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_LubricationType_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_OilEntranceTemperatureIn {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_OilEntranceTemperatureIn", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_OilEntranceTemperatureOut {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_OilEntranceTemperatureOut", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_SprayQuantity {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_SprayQuantity", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_LubricantTab_WellRibbedHousingMadeOutOfCastIron {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_LubricantTab_WellRibbedHousingMadeOutOfCastIron", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_MaterialTab_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_MaterialTab_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_MaterialTab_Wheel_Material {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_MaterialTab_Wheel_Material", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_MaterialTab_Wheel_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_MaterialTab_Wheel_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_MaterialTab_Worm_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_MaterialTab_Worm_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_MethodSelect_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_MethodSelect_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_NonValidRangeByStandard {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_NonValidRangeByStandard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_OtherTab_AccuracyDin_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_OtherTab_AccuracyDin_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_OtherTab_AmbientTemperature {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_OtherTab_AmbientTemperature", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_OtherTab_BearingSpacing_l1 {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_OtherTab_BearingSpacing_l1", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_OtherTab_BearingSpacing_l11 {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_OtherTab_BearingSpacing_l11", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_OtherTab_BearingSpacing_l12 {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_OtherTab_BearingSpacing_l12", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_OtherTab_BearingType_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_OtherTab_BearingType_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_OtherTab_RimThickness {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_OtherTab_RimThickness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_OtherTab_Title {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_OtherTab_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_Result_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_Result_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_Result_Parameter {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_Result_Parameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_ResultDeflection_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_ResultDeflection_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_ResultEfficiencyTab_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_ResultEfficiencyTab_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_ResultLoadTab_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_ResultLoadTab_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_ResultLoadTab_Worm_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_ResultLoadTab_Worm_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_ResultPittingResistance_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_ResultPittingResistance_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_ResultTemperature_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_ResultTemperature_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_ResultToothRootStrength_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_ResultToothRootStrength_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_StrengthIso_ResultWearLoadCapacity_Name {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_StrengthIso_ResultWearLoadCapacity_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Tool {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Tool", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Tool_ThroatFormRadiush {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Tool_ThroatFormRadiush", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Tool_WormOutsideDiameter {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Tool_WormOutsideDiameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Wheel {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Wheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormGearing_Worm {
+            get {
+                return ResourceManager.GetString("IDS_WormGearing_Worm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_AddendumCoeff {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_AddendumCoeff", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_AngleDirection {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_AngleDirection", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_AngleDirection_Left {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_AngleDirection_Left", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_AngleDirection_Right {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_AngleDirection_Right", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_BaseLeadAngle {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_BaseLeadAngle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_CenterDistance {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_CenterDistance", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_CurvatureCoeff {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_CurvatureCoeff", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_DiameterQuotient {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_DiameterQuotient", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_EdgeCurvatureCoeff {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_EdgeCurvatureCoeff", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_NotRegulated {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_NotRegulated", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_OutsideAddendumWheel {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_OutsideAddendumWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_Parameter_fPx {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_Parameter_fPx", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_Parameter_fr {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_Parameter_fr", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_PressureAxialAngle {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_PressureAxialAngle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_PressureNormalAngle {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_PressureNormalAngle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_ReferenceLeadAngle {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_ReferenceLeadAngle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_SourceGenerationWorm {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_SourceGenerationWorm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_SourceWorm {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_SourceWorm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_SourceWorm_Gost {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_SourceWorm_Gost", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_ThicknessCoeff {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_ThicknessCoeff", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_ToothDepthCoeff {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_ToothDepthCoeff", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_TransversePitch {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_TransversePitch", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WheelAngleDirection {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WheelAngleDirection", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WheelConnectDrawing {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WheelConnectDrawing", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WheelConnectTeethNumber {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WheelConnectTeethNumber", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WheelParameter_fPt2 {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WheelParameter_fPt2", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WheelReferenceDiameter {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WheelReferenceDiameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WheelReferenceTransverseToothThickness {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WheelReferenceTransverseToothThickness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WheelTeethNumber {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WheelTeethNumber", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormAccuracyGrade_Din {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormAccuracyGrade_Din", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormAccuracyGrade_Gost {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormAccuracyGrade_Gost", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormConnectDrawing {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormConnectDrawing", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormConnectTeethNumber {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormConnectTeethNumber", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormConnectType {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormConnectType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormDimensionByRoll {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormDimensionByRoll", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormHeightChord {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormHeightChord", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormLead {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormLead", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormOffsetCoeff {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormOffsetCoeff", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormReferenceDiameter {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormReferenceDiameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormRollDiameter {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormRollDiameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormTeethNumber {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormTeethNumber", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormThicknessChord {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormThicknessChord", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormToothDepth {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormToothDepth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPsTableParameter_WormType {
+            get {
+                return ResourceManager.GetString("IDS_WormPsTableParameter_WormType", resourceCulture);
             }
         }
         
