@@ -181,12 +181,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_AccuracyAnalysis_BacklashNorm_ParameterEHsi {
-            get {
-                return ResourceManager.GetString("IDS_AccuracyAnalysis_BacklashNorm_ParameterEHsi", resourceCulture);
-            }
-        }
-        
         public static string IDS_AccuracyAnalysis_BacklashNorm_Tc {
             get {
                 return ResourceManager.GetString("IDS_AccuracyAnalysis_BacklashNorm_Tc", resourceCulture);
@@ -265,27 +259,9 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_AccuracyAnalysis_Din_LgGear {
-            get {
-                return ResourceManager.GetString("IDS_AccuracyAnalysis_Din_LgGear", resourceCulture);
-            }
-        }
-        
-        public static string IDS_AccuracyAnalysis_Din_LgPinion {
-            get {
-                return ResourceManager.GetString("IDS_AccuracyAnalysis_Din_LgPinion", resourceCulture);
-            }
-        }
-        
         public static string IDS_AccuracyAnalysis_ErrorClass {
             get {
                 return ResourceManager.GetString("IDS_AccuracyAnalysis_ErrorClass", resourceCulture);
-            }
-        }
-        
-        public static string IDS_AccuracyAnalysis_Iso_AccuracyGrade_Gear {
-            get {
-                return ResourceManager.GetString("IDS_AccuracyAnalysis_Iso_AccuracyGrade_Gear", resourceCulture);
             }
         }
         
@@ -334,12 +310,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_AccuracyAnalysis_Kinematic_FupsilonW {
             get {
                 return ResourceManager.GetString("IDS_AccuracyAnalysis_Kinematic_FupsilonW", resourceCulture);
-            }
-        }
-        
-        public static string IDS_AccuracyAnalysis_Kinematic_Gear {
-            get {
-                return ResourceManager.GetString("IDS_AccuracyAnalysis_Kinematic_Gear", resourceCulture);
             }
         }
         
@@ -409,21 +379,9 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_AccuracyAnalysis_ResultsDialogTitle {
-            get {
-                return ResourceManager.GetString("IDS_AccuracyAnalysis_ResultsDialogTitle", resourceCulture);
-            }
-        }
-        
         public static string IDS_AccuracyAnalysis_SmoothOperation {
             get {
                 return ResourceManager.GetString("IDS_AccuracyAnalysis_SmoothOperation", resourceCulture);
-            }
-        }
-        
-        public static string IDS_AccuracyAnalysis_SmoothOperation_Gear {
-            get {
-                return ResourceManager.GetString("IDS_AccuracyAnalysis_SmoothOperation_Gear", resourceCulture);
             }
         }
         
@@ -448,12 +406,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_AccuracySliderLbl {
             get {
                 return ResourceManager.GetString("IDS_AccuracySliderLbl", resourceCulture);
-            }
-        }
-        
-        public static string IDS_AccuracyStandard {
-            get {
-                return ResourceManager.GetString("IDS_AccuracyStandard", resourceCulture);
             }
         }
         
@@ -628,480 +580,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_BendingTableResultsTitle {
             get {
                 return ResourceManager.GetString("IDS_BendingTableResultsTitle", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelAccuracy_Din_GradePinion {
-            get {
-                return ResourceManager.GetString("IDS_BevelAccuracy_Din_GradePinion", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelAccuracy_Din_GradeWheel {
-            get {
-                return ResourceManager.GetString("IDS_BevelAccuracy_Din_GradeWheel", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelAccuracy_Title {
-            get {
-                return ResourceManager.GetString("IDS_BevelAccuracy_Title", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelAccuracyGostParameters_Contact {
-            get {
-                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_Contact", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelAccuracyGostParameters_Kinematic {
-            get {
-                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_Kinematic", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelAccuracyGostParameters_NonStandardValue {
-            get {
-                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_NonStandardValue", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelAccuracyGostParameters_ParametersTitle {
-            get {
-                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_ParametersTitle", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelAccuracyGostParameters_Smothness {
-            get {
-                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_Smothness", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Correction {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Correction", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Correction_Chamfer {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Correction_Chamfer", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Correction_ChamferGear {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Correction_ChamferGear", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Correction_ChamferGearSameAsPinion {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Correction_ChamferGearSameAsPinion", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Correction_ChamferPinion {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Correction_ChamferPinion", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_GeometryAnalysis {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_GeometryAnalysis", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Main_AddendumAngle {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Main_AddendumAngle", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Main_CoefficientKa {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Main_CoefficientKa", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Main_Diameter {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Main_Diameter", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Main_GostInputType {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Main_GostInputType", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Main_OffsetCoefPinionDin_Hint {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Main_OffsetCoefPinionDin_Hint", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Main_OffsetCoefPinionGost_Hint {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Main_OffsetCoefPinionGost_Hint", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Main_ThicknessCorrectionCoefPinion_Hint {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Main_ThicknessCorrectionCoefPinion_Hint", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_MainParams {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_MainParams", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_NominalParams {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_NominalParams", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_StandardGeomAnalysis {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToCheckedSection {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToCheckedSection", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToMeasureSection {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToMeasureSection", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_StandardGeomAnalysis_Control {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_Control", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_StandardGeomAnalysis_MeasureSectionDistance {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_MeasureSectionDistance", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_StandardGeomAnalysis_Standard {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_Standard", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_StandardGeomAnalysis_Start {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_Start", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Standardized_DataType {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Standardized_DataType", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelGearing_Tool {
-            get {
-                return ResourceManager.GetString("IDS_BevelGearing_Tool", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelNominal_Equivalent {
-            get {
-                return ResourceManager.GetString("IDS_BevelNominal_Equivalent", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelNominal_Thickness {
-            get {
-                return ResourceManager.GetString("IDS_BevelNominal_Thickness", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelNominal_Tooth {
-            get {
-                return ResourceManager.GetString("IDS_BevelNominal_Tooth", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelNominal_Various {
-            get {
-                return ResourceManager.GetString("IDS_BevelNominal_Various", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelOperating_PinionMaterial {
-            get {
-                return ResourceManager.GetString("IDS_BevelOperating_PinionMaterial", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelOperating_RotationDirection_Name {
-            get {
-                return ResourceManager.GetString("IDS_BevelOperating_RotationDirection_Name", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelOperating_Title {
-            get {
-                return ResourceManager.GetString("IDS_BevelOperating_Title", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelOperating_WheelMaterial {
-            get {
-                return ResourceManager.GetString("IDS_BevelOperating_WheelMaterial", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPositioning_Binding {
-            get {
-                return ResourceManager.GetString("IDS_BevelPositioning_Binding", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPositioning_BindingPinion {
-            get {
-                return ResourceManager.GetString("IDS_BevelPositioning_BindingPinion", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPositioning_BindingWheel {
-            get {
-                return ResourceManager.GetString("IDS_BevelPositioning_BindingWheel", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_Evolvent {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_Evolvent", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_HypoidSolutionConvergenceType {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_HypoidSolutionConvergenceType", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_HypoidSolutionConvergenceValue {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_HypoidSolutionConvergenceValue", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_LoftPrecision {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_LoftPrecision", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_PinionProfileDegree {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_PinionProfileDegree", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_PinionSpiralDegree {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_PinionSpiralDegree", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_SectionCount {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_SectionCount", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_Throhoid {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_Throhoid", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_Title {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_Title", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_WheelProfileDegree {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_WheelProfileDegree", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPrecision_WheelSpiralDegree {
-            get {
-                return ResourceManager.GetString("IDS_BevelPrecision_WheelSpiralDegree", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_OuterTransverseModule {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_OuterTransverseModule", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_SourceContourStandardDin {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardDin", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_SourceContourStandardGostCircle {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardGostCircle", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_SourceContourStandardGostStraight {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardGostStraight", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_SourceContourStandardIso {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardIso", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_ToothAngleDirectionLeft {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothAngleDirectionLeft", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_ToothAngleDirectionRight {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothAngleDirectionRight", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_ToothFormTypeCircle {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothFormTypeCircle", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_ToothFormTypeStraight {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothFormTypeStraight", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelPsTableParameter_ToothFormTypeTangent {
-            get {
-                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothFormTypeTangent", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelReport_GeomAnalysis {
-            get {
-                return ResourceManager.GetString("IDS_BevelReport_GeomAnalysis", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardized_ClearanceFactor {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardized_ClearanceFactor", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardized_DepthFactor {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardized_DepthFactor", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardized_Gost_FilletRadiusCoefficientType {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardized_Gost_FilletRadiusCoefficientType", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardized_MeanAddendumFactorOfWheel {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardized_MeanAddendumFactorOfWheel", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardized_ThicknessFactor {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardized_ThicknessFactor", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardStrength_Iso_SurfaceRoughness {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardStrength_Iso_SurfaceRoughness", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardStrength_IsoResults_CoastSide {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardStrength_IsoResults_CoastSide", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardStrength_IsoResults_DriveSide {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardStrength_IsoResults_DriveSide", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardStrength_Method {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardStrength_Method", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardStrength_Standard {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardStrength_Standard", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStandardStrength_Title {
-            get {
-                return ResourceManager.GetString("IDS_BevelStandardStrength_Title", resourceCulture);
-            }
-        }
-        
-        public static string IDS_BevelStrength_Title {
-            get {
-                return ResourceManager.GetString("IDS_BevelStrength_Title", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Binding_CenterTeeth {
-            get {
-                return ResourceManager.GetString("IDS_Binding_CenterTeeth", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Binding_Title {
-            get {
-                return ResourceManager.GetString("IDS_Binding_Title", resourceCulture);
             }
         }
         
@@ -1294,24 +772,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_CenterGearHint {
             get {
                 return ResourceManager.GetString("IDS_CenterGearHint", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Chamfer_Left {
-            get {
-                return ResourceManager.GetString("IDS_Chamfer_Left", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Chamfer_Right {
-            get {
-                return ResourceManager.GetString("IDS_Chamfer_Right", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Chamfer_Symmetrical {
-            get {
-                return ResourceManager.GetString("IDS_Chamfer_Symmetrical", resourceCulture);
             }
         }
         
@@ -1855,48 +1315,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_Constants_Cylindrical_GearAnimationPrototypePath {
-            get {
-                return ResourceManager.GetString("IDS_Constants_Cylindrical_GearAnimationPrototypePath", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Constants_Cylindrical_InternalGearAnimationPrototypePath {
-            get {
-                return ResourceManager.GetString("IDS_Constants_Cylindrical_InternalGearAnimationPrototypePath", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Constants_Cylindrical_PinionAnimationPrototypePath {
-            get {
-                return ResourceManager.GetString("IDS_Constants_Cylindrical_PinionAnimationPrototypePath", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Constants_PrototypePrefixWorm {
-            get {
-                return ResourceManager.GetString("IDS_Constants_PrototypePrefixWorm", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Constants_PrototypePrefixWormWheel {
-            get {
-                return ResourceManager.GetString("IDS_Constants_PrototypePrefixWormWheel", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Constants_Worm_GearPrototypePath {
-            get {
-                return ResourceManager.GetString("IDS_Constants_Worm_GearPrototypePath", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Constants_Worm_WormPrototypePath {
-            get {
-                return ResourceManager.GetString("IDS_Constants_Worm_WormPrototypePath", resourceCulture);
-            }
-        }
-        
         public static string IDS_ConstantsChamferProfileName {
             get {
                 return ResourceManager.GetString("IDS_ConstantsChamferProfileName", resourceCulture);
@@ -2095,12 +1513,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_ContextMenu_FreezeGearingUndo {
-            get {
-                return ResourceManager.GetString("IDS_ContextMenu_FreezeGearingUndo", resourceCulture);
-            }
-        }
-        
         public static string IDS_ContourModuleStandardName {
             get {
                 return ResourceManager.GetString("IDS_ContourModuleStandardName", resourceCulture);
@@ -2119,21 +1531,9 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_CorrectionParams_ChevronDiameter {
-            get {
-                return ResourceManager.GetString("IDS_CorrectionParams_ChevronDiameter", resourceCulture);
-            }
-        }
-        
         public static string IDS_Create2DModelDlg {
             get {
                 return ResourceManager.GetString("IDS_Create2DModelDlg", resourceCulture);
-            }
-        }
-        
-        public static string IDS_CreateBevelGearingPair {
-            get {
-                return ResourceManager.GetString("IDS_CreateBevelGearingPair", resourceCulture);
             }
         }
         
@@ -2281,36 +1681,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_CylGearing_Report_StrengthLoad_Additional {
-            get {
-                return ResourceManager.GetString("IDS_CylGearing_Report_StrengthLoad_Additional", resourceCulture);
-            }
-        }
-        
-        public static string IDS_CylGearing_Report_StrengthLoad_Title {
-            get {
-                return ResourceManager.GetString("IDS_CylGearing_Report_StrengthLoad_Title", resourceCulture);
-            }
-        }
-        
-        public static string IDS_CylGearing_Strength_Iso_Method_Title {
-            get {
-                return ResourceManager.GetString("IDS_CylGearing_Strength_Iso_Method_Title", resourceCulture);
-            }
-        }
-        
-        public static string IDS_CylGearing_Strength_StandardSelect_Name {
-            get {
-                return ResourceManager.GetString("IDS_CylGearing_Strength_StandardSelect_Name", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Cylindrical_ConvertPrototypesMessage {
-            get {
-                return ResourceManager.GetString("IDS_Cylindrical_ConvertPrototypesMessage", resourceCulture);
-            }
-        }
-        
         public static string IDS_Decoration {
             get {
                 return ResourceManager.GetString("IDS_Decoration", resourceCulture);
@@ -2446,18 +1816,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_DriveParameters {
             get {
                 return ResourceManager.GetString("IDS_DriveParameters", resourceCulture);
-            }
-        }
-        
-        public static string IDS_EditBevelGearingPair {
-            get {
-                return ResourceManager.GetString("IDS_EditBevelGearingPair", resourceCulture);
-            }
-        }
-        
-        public static string IDS_EditGearFragments {
-            get {
-                return ResourceManager.GetString("IDS_EditGearFragments", resourceCulture);
             }
         }
         
@@ -2623,24 +1981,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_GearCommand_Selector_Face {
-            get {
-                return ResourceManager.GetString("IDS_GearCommand_Selector_Face", resourceCulture);
-            }
-        }
-        
-        public static string IDS_GearCommand_Selector_LCS {
-            get {
-                return ResourceManager.GetString("IDS_GearCommand_Selector_LCS", resourceCulture);
-            }
-        }
-        
-        public static string IDS_GearCommand_Selector_Node {
-            get {
-                return ResourceManager.GetString("IDS_GearCommand_Selector_Node", resourceCulture);
-            }
-        }
-        
         public static string IDS_GearCurvatureRadiusAtBottomPoint {
             get {
                 return ResourceManager.GetString("IDS_GearCurvatureRadiusAtBottomPoint", resourceCulture);
@@ -2704,12 +2044,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_GearingBuildMessage {
             get {
                 return ResourceManager.GetString("IDS_GearingBuildMessage", resourceCulture);
-            }
-        }
-        
-        public static string IDS_GearingDialog_MainTab {
-            get {
-                return ResourceManager.GetString("IDS_GearingDialog_MainTab", resourceCulture);
             }
         }
         
@@ -2854,18 +2188,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_GeomerticalAnalysisLabel {
             get {
                 return ResourceManager.GetString("IDS_GeomerticalAnalysisLabel", resourceCulture);
-            }
-        }
-        
-        public static string IDS_GeometricParameters_MiddleCalcVariant {
-            get {
-                return ResourceManager.GetString("IDS_GeometricParameters_MiddleCalcVariant", resourceCulture);
-            }
-        }
-        
-        public static string IDS_GeometricParameters_ToleranceRangeType {
-            get {
-                return ResourceManager.GetString("IDS_GeometricParameters_ToleranceRangeType", resourceCulture);
             }
         }
         
@@ -3115,12 +2437,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_ISOLubricantViscosity {
-            get {
-                return ResourceManager.GetString("IDS_ISOLubricantViscosity", resourceCulture);
-            }
-        }
-        
         public static string IDS_IsoMaterialEh {
             get {
                 return ResourceManager.GetString("IDS_IsoMaterialEh", resourceCulture);
@@ -3241,18 +2557,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_IsoStrengthCyl_MaterialDetermination_Hint {
-            get {
-                return ResourceManager.GetString("IDS_IsoStrengthCyl_MaterialDetermination_Hint", resourceCulture);
-            }
-        }
-        
-        public static string IDS_IsoStrengthCyl_MaterialDetermination_Name {
-            get {
-                return ResourceManager.GetString("IDS_IsoStrengthCyl_MaterialDetermination_Name", resourceCulture);
-            }
-        }
-        
         public static string IDS_IsoStrengthTypeQualityME {
             get {
                 return ResourceManager.GetString("IDS_IsoStrengthTypeQualityME", resourceCulture);
@@ -3286,12 +2590,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_LeaningAngleSymbol {
             get {
                 return ResourceManager.GetString("IDS_LeaningAngleSymbol", resourceCulture);
-            }
-        }
-        
-        public static string IDS_LeaningDirection {
-            get {
-                return ResourceManager.GetString("IDS_LeaningDirection", resourceCulture);
             }
         }
         
@@ -3388,18 +2686,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_LoadTypeTwosided {
             get {
                 return ResourceManager.GetString("IDS_LoadTypeTwosided", resourceCulture);
-            }
-        }
-        
-        public static string IDS_MainParameters_Reprot_TypeCalculationByNolerance_Title {
-            get {
-                return ResourceManager.GetString("IDS_MainParameters_Reprot_TypeCalculationByNolerance_Title", resourceCulture);
-            }
-        }
-        
-        public static string IDS_MainParameters_Reprot_TypeSingleObject_Title {
-            get {
-                return ResourceManager.GetString("IDS_MainParameters_Reprot_TypeSingleObject_Title", resourceCulture);
             }
         }
         
@@ -3703,12 +2989,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_NominalGeneralParams {
-            get {
-                return ResourceManager.GetString("IDS_NominalGeneralParams", resourceCulture);
-            }
-        }
-        
         public static string IDS_Normal {
             get {
                 return ResourceManager.GetString("IDS_Normal", resourceCulture);
@@ -3760,12 +3040,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_NotDefineCurveTypeMsg {
             get {
                 return ResourceManager.GetString("IDS_NotDefineCurveTypeMsg", resourceCulture);
-            }
-        }
-        
-        public static string IDS_NotDefinedConnector {
-            get {
-                return ResourceManager.GetString("IDS_NotDefinedConnector", resourceCulture);
             }
         }
         
@@ -4027,12 +3301,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_PinionChain_ConsiderIntersections {
-            get {
-                return ResourceManager.GetString("IDS_PinionChain_ConsiderIntersections", resourceCulture);
-            }
-        }
-        
         public static string IDS_PinionCurvatureRadiusAtBottomPoint {
             get {
                 return ResourceManager.GetString("IDS_PinionCurvatureRadiusAtBottomPoint", resourceCulture);
@@ -4129,12 +3397,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_PlanetaryMechanism_ShiftType_Name {
-            get {
-                return ResourceManager.GetString("IDS_PlanetaryMechanism_ShiftType_Name", resourceCulture);
-            }
-        }
-        
         public static string IDS_PlanetaryMechanismBindingPoint {
             get {
                 return ResourceManager.GetString("IDS_PlanetaryMechanismBindingPoint", resourceCulture);
@@ -4162,30 +3424,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_Power {
             get {
                 return ResourceManager.GetString("IDS_Power", resourceCulture);
-            }
-        }
-        
-        public static string IDS_PowerCharacteristicControls {
-            get {
-                return ResourceManager.GetString("IDS_PowerCharacteristicControls", resourceCulture);
-            }
-        }
-        
-        public static string IDS_PowerCharacteristicControls_Circumferential {
-            get {
-                return ResourceManager.GetString("IDS_PowerCharacteristicControls_Circumferential", resourceCulture);
-            }
-        }
-        
-        public static string IDS_PowerCharacteristicControls_Normal {
-            get {
-                return ResourceManager.GetString("IDS_PowerCharacteristicControls_Normal", resourceCulture);
-            }
-        }
-        
-        public static string IDS_PowerCharacteristicControls_Radial {
-            get {
-                return ResourceManager.GetString("IDS_PowerCharacteristicControls_Radial", resourceCulture);
             }
         }
         
@@ -4240,18 +3478,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_PrototypeNotFound {
             get {
                 return ResourceManager.GetString("IDS_PrototypeNotFound", resourceCulture);
-            }
-        }
-        
-        public static string IDS_ProxyObjectNames_BevelGearPair {
-            get {
-                return ResourceManager.GetString("IDS_ProxyObjectNames_BevelGearPair", resourceCulture);
-            }
-        }
-        
-        public static string IDS_ProxyObjectNames_WormGearPair {
-            get {
-                return ResourceManager.GetString("IDS_ProxyObjectNames_WormGearPair", resourceCulture);
             }
         }
         
@@ -4327,18 +3553,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_RefreshAnimationWindow_Disabled {
-            get {
-                return ResourceManager.GetString("IDS_RefreshAnimationWindow_Disabled", resourceCulture);
-            }
-        }
-        
-        public static string IDS_RefreshAnimationWindow_Synced {
-            get {
-                return ResourceManager.GetString("IDS_RefreshAnimationWindow_Synced", resourceCulture);
-            }
-        }
-        
         public static string IDS_RefreshCommandAction {
             get {
                 return ResourceManager.GetString("IDS_RefreshCommandAction", resourceCulture);
@@ -4375,108 +3589,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_Report_SaveDialog_Description {
-            get {
-                return ResourceManager.GetString("IDS_Report_SaveDialog_Description", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_SaveDialog_FileName {
-            get {
-                return ResourceManager.GetString("IDS_Report_SaveDialog_FileName", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Strength_Material_Elastic {
-            get {
-                return ResourceManager.GetString("IDS_Report_Strength_Material_Elastic", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_AccuracyQualifiers {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_AccuracyQualifiers", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_AccuracyTolerances {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_AccuracyTolerances", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_Coefficients {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_Coefficients", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_GeomControlParameters {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_GeomControlParameters", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_GeomControlSource {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_GeomControlSource", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_GeomControlStandard {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_GeomControlStandard", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_Material {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_Material", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_Material_Gear {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_Material_Gear", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_Material_Pinion {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_Material_Pinion", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Subtitle_Results {
-            get {
-                return ResourceManager.GetString("IDS_Report_Subtitle_Results", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Title_Accuracy {
-            get {
-                return ResourceManager.GetString("IDS_Report_Title_Accuracy", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Title_ControlParams {
-            get {
-                return ResourceManager.GetString("IDS_Report_Title_ControlParams", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Title_MainParams {
-            get {
-                return ResourceManager.GetString("IDS_Report_Title_MainParams", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Report_Title_Strength {
-            get {
-                return ResourceManager.GetString("IDS_Report_Title_Strength", resourceCulture);
-            }
-        }
-        
         public static string IDS_ReportGearingCalculationTitle {
             get {
                 return ResourceManager.GetString("IDS_ReportGearingCalculationTitle", resourceCulture);
@@ -4486,12 +3598,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_ReportStrengthCalculationTitle {
             get {
                 return ResourceManager.GetString("IDS_ReportStrengthCalculationTitle", resourceCulture);
-            }
-        }
-        
-        public static string IDS_ReportWindow_StrengthAnalysis_InnerGearMessage {
-            get {
-                return ResourceManager.GetString("IDS_ReportWindow_StrengthAnalysis_InnerGearMessage", resourceCulture);
             }
         }
         
@@ -5035,42 +4141,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_StrengthAnalysis_Gost_Roughness_Fillet {
-            get {
-                return ResourceManager.GetString("IDS_StrengthAnalysis_Gost_Roughness_Fillet", resourceCulture);
-            }
-        }
-        
-        public static string IDS_StrengthAnalysis_Gost_Roughness_Working {
-            get {
-                return ResourceManager.GetString("IDS_StrengthAnalysis_Gost_Roughness_Working", resourceCulture);
-            }
-        }
-        
-        public static string IDS_StrengthAnalysis_Iso_fHBeta_hint {
-            get {
-                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fHBeta_hint", resourceCulture);
-            }
-        }
-        
-        public static string IDS_StrengthAnalysis_Iso_fHBetaT_hint {
-            get {
-                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fHBetaT_hint", resourceCulture);
-            }
-        }
-        
-        public static string IDS_StrengthAnalysis_Iso_fpb_hint {
-            get {
-                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fpb_hint", resourceCulture);
-            }
-        }
-        
-        public static string IDS_StrengthAnalysis_Iso_fpe_hint {
-            get {
-                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fpe_hint", resourceCulture);
-            }
-        }
-        
         public static string IDS_StrengthAnalysisResultsTitle {
             get {
                 return ResourceManager.GetString("IDS_StrengthAnalysisResultsTitle", resourceCulture);
@@ -5173,12 +4243,6 @@ namespace SelroLia.Gears.Plugin.Properties {
             }
         }
         
-        public static string IDS_SymbolDrawing_Undo {
-            get {
-                return ResourceManager.GetString("IDS_SymbolDrawing_Undo", resourceCulture);
-            }
-        }
-        
         public static string IDS_TabName {
             get {
                 return ResourceManager.GetString("IDS_TabName", resourceCulture);
@@ -5278,12 +4342,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_ToolTabName {
             get {
                 return ResourceManager.GetString("IDS_ToolTabName", resourceCulture);
-            }
-        }
-        
-        public static string IDS_ToolType_AtStandard {
-            get {
-                return ResourceManager.GetString("IDS_ToolType_AtStandard", resourceCulture);
             }
         }
         
@@ -5416,6 +4474,978 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_WorkResourceLabel {
             get {
                 return ResourceManager.GetString("IDS_WorkResourceLabel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_YieldStrength {
+            get {
+                return ResourceManager.GetString("IDS_YieldStrength", resourceCulture);
+            }
+        }
+        
+        public static string IDS_YieldStrengthLabel {
+            get {
+                return ResourceManager.GetString("IDS_YieldStrengthLabel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_YieldStressStrength {
+            get {
+                return ResourceManager.GetString("IDS_YieldStressStrength", resourceCulture);
+            }
+        }
+        
+        public static string IDS_YoungModulus {
+            get {
+                return ResourceManager.GetString("IDS_YoungModulus", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Zoom {
+            get {
+                return ResourceManager.GetString("IDS_Zoom", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_BacklashNorm_ParameterEHsi {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_BacklashNorm_ParameterEHsi", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_Din_LgGear {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_Din_LgGear", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_Din_LgPinion {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_Din_LgPinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_Iso_AccuracyGrade_Gear {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_Iso_AccuracyGrade_Gear", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_Kinematic_Gear {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_Kinematic_Gear", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_ResultsDialogTitle {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_ResultsDialogTitle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyAnalysis_SmoothOperation_Gear {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyAnalysis_SmoothOperation_Gear", resourceCulture);
+            }
+        }
+        
+        public static string IDS_AccuracyStandard {
+            get {
+                return ResourceManager.GetString("IDS_AccuracyStandard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracy_Din_GradePinion {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracy_Din_GradePinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracy_Din_GradeWheel {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracy_Din_GradeWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracy_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracy_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_Contact {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_Contact", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_Kinematic {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_Kinematic", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_NonStandardValue {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_NonStandardValue", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_ParametersTitle {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_ParametersTitle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelAccuracyGostParameters_Smothness {
+            get {
+                return ResourceManager.GetString("IDS_BevelAccuracyGostParameters_Smothness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction_Chamfer {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction_Chamfer", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction_ChamferGear {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction_ChamferGear", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction_ChamferGearSameAsPinion {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction_ChamferGearSameAsPinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Correction_ChamferPinion {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Correction_ChamferPinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_GeometryAnalysis {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_GeometryAnalysis", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_AddendumAngle {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_AddendumAngle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_CoefficientKa {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_CoefficientKa", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_Diameter {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_Diameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_GostInputType {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_GostInputType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_OffsetCoefPinionDin_Hint {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_OffsetCoefPinionDin_Hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_OffsetCoefPinionGost_Hint {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_OffsetCoefPinionGost_Hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Main_ThicknessCorrectionCoefPinion_Hint {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Main_ThicknessCorrectionCoefPinion_Hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_MainParams {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_MainParams", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_NominalParams {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_NominalParams", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToCheckedSection {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToCheckedSection", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToMeasureSection {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_ConeDistanceToMeasureSection", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_Control {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_Control", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_MeasureSectionDistance {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_MeasureSectionDistance", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_Standard {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_Standard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_StandardGeomAnalysis_Start {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_StandardGeomAnalysis_Start", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Standardized_DataType {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Standardized_DataType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelGearing_Tool {
+            get {
+                return ResourceManager.GetString("IDS_BevelGearing_Tool", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelNominal_Equivalent {
+            get {
+                return ResourceManager.GetString("IDS_BevelNominal_Equivalent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelNominal_Thickness {
+            get {
+                return ResourceManager.GetString("IDS_BevelNominal_Thickness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelNominal_Tooth {
+            get {
+                return ResourceManager.GetString("IDS_BevelNominal_Tooth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelNominal_Various {
+            get {
+                return ResourceManager.GetString("IDS_BevelNominal_Various", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelOperating_PinionMaterial {
+            get {
+                return ResourceManager.GetString("IDS_BevelOperating_PinionMaterial", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelOperating_RotationDirection_Name {
+            get {
+                return ResourceManager.GetString("IDS_BevelOperating_RotationDirection_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelOperating_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelOperating_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelOperating_WheelMaterial {
+            get {
+                return ResourceManager.GetString("IDS_BevelOperating_WheelMaterial", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPositioning_Binding {
+            get {
+                return ResourceManager.GetString("IDS_BevelPositioning_Binding", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPositioning_BindingPinion {
+            get {
+                return ResourceManager.GetString("IDS_BevelPositioning_BindingPinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPositioning_BindingWheel {
+            get {
+                return ResourceManager.GetString("IDS_BevelPositioning_BindingWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_Evolvent {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_Evolvent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_HypoidSolutionConvergenceType {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_HypoidSolutionConvergenceType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_HypoidSolutionConvergenceValue {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_HypoidSolutionConvergenceValue", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_LoftPrecision {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_LoftPrecision", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_PinionProfileDegree {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_PinionProfileDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_PinionSpiralDegree {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_PinionSpiralDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_SectionCount {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_SectionCount", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_Throhoid {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_Throhoid", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_WheelProfileDegree {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_WheelProfileDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPrecision_WheelSpiralDegree {
+            get {
+                return ResourceManager.GetString("IDS_BevelPrecision_WheelSpiralDegree", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_OuterTransverseModule {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_OuterTransverseModule", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_SourceContourStandardDin {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardDin", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_SourceContourStandardGostCircle {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardGostCircle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_SourceContourStandardGostStraight {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardGostStraight", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_SourceContourStandardIso {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_SourceContourStandardIso", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothAngleDirectionLeft {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothAngleDirectionLeft", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothAngleDirectionRight {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothAngleDirectionRight", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothFormTypeCircle {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothFormTypeCircle", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothFormTypeStraight {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothFormTypeStraight", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelPsTableParameter_ToothFormTypeTangent {
+            get {
+                return ResourceManager.GetString("IDS_BevelPsTableParameter_ToothFormTypeTangent", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelReport_GeomAnalysis {
+            get {
+                return ResourceManager.GetString("IDS_BevelReport_GeomAnalysis", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_ClearanceFactor {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_ClearanceFactor", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_DepthFactor {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_DepthFactor", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_Gost_FilletRadiusCoefficientType {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_Gost_FilletRadiusCoefficientType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_MeanAddendumFactorOfWheel {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_MeanAddendumFactorOfWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardized_ThicknessFactor {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardized_ThicknessFactor", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_Iso_SurfaceRoughness {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_Iso_SurfaceRoughness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_IsoResults_CoastSide {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_IsoResults_CoastSide", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_IsoResults_DriveSide {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_IsoResults_DriveSide", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_Method {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_Method", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_Standard {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_Standard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStandardStrength_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelStandardStrength_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_BevelStrength_Title {
+            get {
+                return ResourceManager.GetString("IDS_BevelStrength_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Binding_CenterTeeth {
+            get {
+                return ResourceManager.GetString("IDS_Binding_CenterTeeth", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Binding_Title {
+            get {
+                return ResourceManager.GetString("IDS_Binding_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Chamfer_Left {
+            get {
+                return ResourceManager.GetString("IDS_Chamfer_Left", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Chamfer_Right {
+            get {
+                return ResourceManager.GetString("IDS_Chamfer_Right", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Chamfer_Symmetrical {
+            get {
+                return ResourceManager.GetString("IDS_Chamfer_Symmetrical", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_Cylindrical_GearAnimationPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Cylindrical_GearAnimationPrototypePath", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_Cylindrical_InternalGearAnimationPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Cylindrical_InternalGearAnimationPrototypePath", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_Cylindrical_PinionAnimationPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Cylindrical_PinionAnimationPrototypePath", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_PrototypePrefixWorm {
+            get {
+                return ResourceManager.GetString("IDS_Constants_PrototypePrefixWorm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_PrototypePrefixWormWheel {
+            get {
+                return ResourceManager.GetString("IDS_Constants_PrototypePrefixWormWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_Worm_GearPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Worm_GearPrototypePath", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Constants_Worm_WormPrototypePath {
+            get {
+                return ResourceManager.GetString("IDS_Constants_Worm_WormPrototypePath", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ContextMenu_FreezeGearingUndo {
+            get {
+                return ResourceManager.GetString("IDS_ContextMenu_FreezeGearingUndo", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CorrectionParams_ChevronDiameter {
+            get {
+                return ResourceManager.GetString("IDS_CorrectionParams_ChevronDiameter", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CreateBevelGearingPair {
+            get {
+                return ResourceManager.GetString("IDS_CreateBevelGearingPair", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CylGearing_Report_StrengthLoad_Additional {
+            get {
+                return ResourceManager.GetString("IDS_CylGearing_Report_StrengthLoad_Additional", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CylGearing_Report_StrengthLoad_Title {
+            get {
+                return ResourceManager.GetString("IDS_CylGearing_Report_StrengthLoad_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CylGearing_Strength_Iso_Method_Title {
+            get {
+                return ResourceManager.GetString("IDS_CylGearing_Strength_Iso_Method_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_CylGearing_Strength_StandardSelect_Name {
+            get {
+                return ResourceManager.GetString("IDS_CylGearing_Strength_StandardSelect_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Cylindrical_ConvertPrototypesMessage {
+            get {
+                return ResourceManager.GetString("IDS_Cylindrical_ConvertPrototypesMessage", resourceCulture);
+            }
+        }
+        
+        public static string IDS_EditBevelGearingPair {
+            get {
+                return ResourceManager.GetString("IDS_EditBevelGearingPair", resourceCulture);
+            }
+        }
+        
+        public static string IDS_EditGearFragments {
+            get {
+                return ResourceManager.GetString("IDS_EditGearFragments", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GearCommand_Selector_Face {
+            get {
+                return ResourceManager.GetString("IDS_GearCommand_Selector_Face", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GearCommand_Selector_LCS {
+            get {
+                return ResourceManager.GetString("IDS_GearCommand_Selector_LCS", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GearCommand_Selector_Node {
+            get {
+                return ResourceManager.GetString("IDS_GearCommand_Selector_Node", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GearingDialog_MainTab {
+            get {
+                return ResourceManager.GetString("IDS_GearingDialog_MainTab", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GeometricParameters_MiddleCalcVariant {
+            get {
+                return ResourceManager.GetString("IDS_GeometricParameters_MiddleCalcVariant", resourceCulture);
+            }
+        }
+        
+        public static string IDS_GeometricParameters_ToleranceRangeType {
+            get {
+                return ResourceManager.GetString("IDS_GeometricParameters_ToleranceRangeType", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ISOLubricantViscosity {
+            get {
+                return ResourceManager.GetString("IDS_ISOLubricantViscosity", resourceCulture);
+            }
+        }
+        
+        public static string IDS_IsoStrengthCyl_MaterialDetermination_Hint {
+            get {
+                return ResourceManager.GetString("IDS_IsoStrengthCyl_MaterialDetermination_Hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_IsoStrengthCyl_MaterialDetermination_Name {
+            get {
+                return ResourceManager.GetString("IDS_IsoStrengthCyl_MaterialDetermination_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_LeaningDirection {
+            get {
+                return ResourceManager.GetString("IDS_LeaningDirection", resourceCulture);
+            }
+        }
+        
+        public static string IDS_MainParameters_Reprot_TypeCalculationByNolerance_Title {
+            get {
+                return ResourceManager.GetString("IDS_MainParameters_Reprot_TypeCalculationByNolerance_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_MainParameters_Reprot_TypeSingleObject_Title {
+            get {
+                return ResourceManager.GetString("IDS_MainParameters_Reprot_TypeSingleObject_Title", resourceCulture);
+            }
+        }
+        
+        public static string IDS_NominalGeneralParams {
+            get {
+                return ResourceManager.GetString("IDS_NominalGeneralParams", resourceCulture);
+            }
+        }
+        
+        public static string IDS_NotDefinedConnector {
+            get {
+                return ResourceManager.GetString("IDS_NotDefinedConnector", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PinionChain_ConsiderIntersections {
+            get {
+                return ResourceManager.GetString("IDS_PinionChain_ConsiderIntersections", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PlanetaryMechanism_ShiftType_Name {
+            get {
+                return ResourceManager.GetString("IDS_PlanetaryMechanism_ShiftType_Name", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PowerCharacteristicControls {
+            get {
+                return ResourceManager.GetString("IDS_PowerCharacteristicControls", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PowerCharacteristicControls_Circumferential {
+            get {
+                return ResourceManager.GetString("IDS_PowerCharacteristicControls_Circumferential", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PowerCharacteristicControls_Normal {
+            get {
+                return ResourceManager.GetString("IDS_PowerCharacteristicControls_Normal", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PowerCharacteristicControls_Radial {
+            get {
+                return ResourceManager.GetString("IDS_PowerCharacteristicControls_Radial", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ProxyObjectNames_BevelGearPair {
+            get {
+                return ResourceManager.GetString("IDS_ProxyObjectNames_BevelGearPair", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ProxyObjectNames_WormGearPair {
+            get {
+                return ResourceManager.GetString("IDS_ProxyObjectNames_WormGearPair", resourceCulture);
+            }
+        }
+        
+        public static string IDS_RefreshAnimationWindow_Disabled {
+            get {
+                return ResourceManager.GetString("IDS_RefreshAnimationWindow_Disabled", resourceCulture);
+            }
+        }
+        
+        public static string IDS_RefreshAnimationWindow_Synced {
+            get {
+                return ResourceManager.GetString("IDS_RefreshAnimationWindow_Synced", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_SaveDialog_Description {
+            get {
+                return ResourceManager.GetString("IDS_Report_SaveDialog_Description", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_SaveDialog_FileName {
+            get {
+                return ResourceManager.GetString("IDS_Report_SaveDialog_FileName", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Strength_Material_Elastic {
+            get {
+                return ResourceManager.GetString("IDS_Report_Strength_Material_Elastic", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_AccuracyQualifiers {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_AccuracyQualifiers", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_AccuracyTolerances {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_AccuracyTolerances", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Coefficients {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Coefficients", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_GeomControlParameters {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_GeomControlParameters", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_GeomControlSource {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_GeomControlSource", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_GeomControlStandard {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_GeomControlStandard", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Material {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Material", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Material_Gear {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Material_Gear", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Material_Pinion {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Material_Pinion", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Subtitle_Results {
+            get {
+                return ResourceManager.GetString("IDS_Report_Subtitle_Results", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Title_Accuracy {
+            get {
+                return ResourceManager.GetString("IDS_Report_Title_Accuracy", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Title_ControlParams {
+            get {
+                return ResourceManager.GetString("IDS_Report_Title_ControlParams", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Title_MainParams {
+            get {
+                return ResourceManager.GetString("IDS_Report_Title_MainParams", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Report_Title_Strength {
+            get {
+                return ResourceManager.GetString("IDS_Report_Title_Strength", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ReportWindow_StrengthAnalysis_InnerGearMessage {
+            get {
+                return ResourceManager.GetString("IDS_ReportWindow_StrengthAnalysis_InnerGearMessage", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Gost_Roughness_Fillet {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Gost_Roughness_Fillet", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Gost_Roughness_Working {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Gost_Roughness_Working", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Iso_fHBeta_hint {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fHBeta_hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Iso_fHBetaT_hint {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fHBetaT_hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Iso_fpb_hint {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fpb_hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_StrengthAnalysis_Iso_fpe_hint {
+            get {
+                return ResourceManager.GetString("IDS_StrengthAnalysis_Iso_fpe_hint", resourceCulture);
+            }
+        }
+        
+        public static string IDS_SymbolDrawing_Undo {
+            get {
+                return ResourceManager.GetString("IDS_SymbolDrawing_Undo", resourceCulture);
+            }
+        }
+        
+        public static string IDS_ToolType_AtStandard {
+            get {
+                return ResourceManager.GetString("IDS_ToolType_AtStandard", resourceCulture);
             }
         }
         
@@ -6850,36 +6880,6 @@ namespace SelroLia.Gears.Plugin.Properties {
         public static string IDS_WormPsTableParameter_WormType {
             get {
                 return ResourceManager.GetString("IDS_WormPsTableParameter_WormType", resourceCulture);
-            }
-        }
-        
-        public static string IDS_YieldStrength {
-            get {
-                return ResourceManager.GetString("IDS_YieldStrength", resourceCulture);
-            }
-        }
-        
-        public static string IDS_YieldStrengthLabel {
-            get {
-                return ResourceManager.GetString("IDS_YieldStrengthLabel", resourceCulture);
-            }
-        }
-        
-        public static string IDS_YieldStressStrength {
-            get {
-                return ResourceManager.GetString("IDS_YieldStressStrength", resourceCulture);
-            }
-        }
-        
-        public static string IDS_YoungModulus {
-            get {
-                return ResourceManager.GetString("IDS_YoungModulus", resourceCulture);
-            }
-        }
-        
-        public static string IDS_Zoom {
-            get {
-                return ResourceManager.GetString("IDS_Zoom", resourceCulture);
             }
         }
     }
