@@ -1,5 +1,5 @@
-// Shared by the stand-ins for FastReport (its PDF export) and SelectPdf (not the real libraries): a small writer of
-// PDF 1.4 files that lays out plain text (paragraphs and table rows with cell frames) on A4-sized pages.
+// Stand-in helper shared by the stand-ins for FastReport (its PDF export) and SelectPdf (not the real libraries):
+// a small writer of PDF 1.4 files that lays out plain text (paragraphs, table rows) on pages.
 // The standard fonts Helvetica and Helvetica-Bold are used (not embedded); characters outside ASCII (Cyrillic,
 // Greek, symbols) are given codes 128..255 of a font through an /Encoding /Differences array with /uniXXXX glyph
 // names, and every font carries a /ToUnicode map, so the texts can be read back from the file.

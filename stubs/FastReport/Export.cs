@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
 using FastReport.Preview;
 using SelroLia.Stubs;
@@ -134,7 +133,7 @@ namespace FastReport.Export.Html
         {
             Font font = style.Font;
             var css = new StringBuilder();
-            css.Append("font-family:'").Append(font.Name).Append("';font-size:")
+            css.Append("font-family:'").Append(string.IsNullOrEmpty(font.OriginalFontName) ? font.Name : font.OriginalFontName).Append("';font-size:")
                 .Append(font.SizeInPoints.ToString(System.Globalization.CultureInfo.InvariantCulture)).Append("pt;");
             if (font.Bold)
             {
@@ -181,8 +180,10 @@ namespace FastReport.Export.Html
             return css.ToString();
         }
 
+        // Only the characters HTML reserves are escaped: the document is UTF-8.
         private static string Encode(string text) =>
-            WebUtility.HtmlEncode(text ?? "").Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "<br>");
+            (text ?? "").Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;")
+                .Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "<br>");
     }
 }
 

@@ -75,7 +75,7 @@ namespace SelectPdf
         private const float DefaultFontSize = 10f;
         private const float SideMargin = 28f;
 
-        private static readonly Regex Token = new Regex(@"<!--.*?-->|<(/?)([a-zA-Z][a-zA-Z0-9]*)([^>]*)>|[^<]+|<",
+        private static readonly Regex Token = new Regex(@"<!--.*?-->|<[!?][^>]*>|<(/?)([a-zA-Z][a-zA-Z0-9]*)([^>]*)>|[^<]+|<",
             RegexOptions.Singleline | RegexOptions.Compiled);
 
         public HtmlToPdfOptions Options { get; } = new HtmlToPdfOptions();
@@ -117,7 +117,7 @@ namespace SelectPdf
             {
                 foreach (Match m in Token.Matches(html))
                 {
-                    if (m.Value.StartsWith("<!--", StringComparison.Ordinal))
+                    if (m.Value.StartsWith("<!", StringComparison.Ordinal) || m.Value.StartsWith("<?", StringComparison.Ordinal))
                     {
                         continue;
                     }
