@@ -300,8 +300,10 @@ namespace FastReport
                     return b;
                 case string s:
                     return bool.TryParse(s, out bool parsed) && parsed;
+                case IConvertible number:
+                    return Convert.ToDouble(number, CultureInfo.InvariantCulture) != 0;
                 default:
-                    return Convert.ToDouble(value, CultureInfo.InvariantCulture) != 0;
+                    return true;
             }
         }
 
