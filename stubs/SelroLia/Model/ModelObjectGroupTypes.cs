@@ -1,0 +1,9 @@
+// Stand-in for the SelroLia CAD host API (not the real host): enumeration.
+
+namespace SelroLia.Model
+{
+    public enum ModelObjectGroupTypes
+    {
+        Operation3D
+    }
+}

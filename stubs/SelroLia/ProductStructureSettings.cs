@@ -1,0 +1,8 @@
+// Stand-in for the SelroLia CAD host API (not the real host): product structure settings.
+
+namespace SelroLia
+{
+    public class ProductStructureSettings
+    {
+    }
+}
