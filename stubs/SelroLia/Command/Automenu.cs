@@ -1,0 +1,16 @@
+// Stand-in for the SelroLia CAD host API (not the real host): the automenu of a running command.
+
+using System.Collections.Generic;
+
+namespace SelroLia.Command
+{
+    public class Automenu
+    {
+        public Automenu(Button[] buttons)
+        {
+            Buttons = new List<Button>(buttons ?? new Button[0]).AsReadOnly();
+        }
+
+        public IList<Button> Buttons { get; }
+    }
+}

@@ -1,0 +1,78 @@
+// Stand-in for the SelroLia CAD host API (not the real host): the selection filter buttons a command shows.
+
+using System.Collections.Generic;
+using SelroLia.Model;
+
+namespace SelroLia.Command
+{
+    public class FilterOwner
+    {
+        private class FilterButton
+        {
+            public bool Visible;
+            public bool Checked;
+            public bool Grayed;
+            public string ToolTip;
+        }
+
+        private readonly Dictionary<ObjectType, FilterButton> filterButtons = new Dictionary<ObjectType, FilterButton>();
+        private int notificationsSuspended;
+
+        private FilterButton GetButton(ObjectType type)
+        {
+            if (!filterButtons.TryGetValue(type, out var button))
+            {
+                button = new FilterButton();
+                filterButtons[type] = button;
+            }
+            return button;
+        }
+
+        public void ShowSelectionFilterButton(ObjectType type, bool show)
+        {
+            GetButton(type).Visible = show;
+        }
+
+        public void HideAllSelectionFilterButtons()
+        {
+            foreach (var button in filterButtons.Values)
+                button.Visible = false;
+        }
+
+        /// <param name="isChecked">Button pressed: objects of the type can be selected.</param>
+        /// <param name="isGrayed">Button shown grayed.</param>
+        public void SetSelectionFilterButtonState(ObjectType type, bool isChecked, bool isGrayed)
+        {
+            var button = GetButton(type);
+            button.Checked = isChecked;
+            button.Grayed = isGrayed;
+        }
+
+        /// <returns>Whether the button of the type is shown.</returns>
+        public bool GetSelectionFilterButtonState(ObjectType type, ref bool isChecked, ref bool isGrayed)
+        {
+            if (!filterButtons.TryGetValue(type, out var button) || !button.Visible)
+                return false;
+            isChecked = button.Checked;
+            isGrayed = button.Grayed;
+            return true;
+        }
+
+        public void SetSelectionFilterButtonToolTip(ObjectType type, string toolTip)
+        {
+            GetButton(type).ToolTip = toolTip;
+        }
+
+        /// <summary>The host does not report filter changes to the command until <see cref="ResumeSelectionFilterNotifications"/>.</summary>
+        public void SuspendSelectionFilterNotifications()
+        {
+            notificationsSuspended++;
+        }
+
+        public void ResumeSelectionFilterNotifications()
+        {
+            if (notificationsSuspended > 0)
+                notificationsSuspended--;
+        }
+    }
+}

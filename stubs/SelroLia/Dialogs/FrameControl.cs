@@ -1,0 +1,27 @@
+// Stand-in for the SelroLia CAD host API (not the real host): a framed group of controls with a header.
+
+using System.Collections.Generic;
+
+namespace SelroLia.Dialogs
+{
+    public class FrameControl : BaseControl
+    {
+        public FrameControl()
+        {
+            Children = new ControlCollection(this);
+        }
+
+        public IList<BaseControl> Children { get; }
+
+        public string HeaderText { get; set; }
+
+        public GroupControlOrientation Orientation { get; set; }
+
+        /// <summary>Adds a child control and returns it.</summary>
+        public T Add<T>(T control) where T : BaseControl
+        {
+            Children.Add(control);
+            return control;
+        }
+    }
+}

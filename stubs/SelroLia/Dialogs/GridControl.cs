@@ -1,0 +1,111 @@
+// Stand-in for the SelroLia CAD host API (not the real host): controls in the cells of a grid.
+
+using System.Collections.Generic;
+using System.Linq;
+
+namespace SelroLia.Dialogs
+{
+    /// <summary>
+    /// A grid of rows and columns; a cell holds one control and may span several cells.
+    /// Setting a control outside the grid grows it.
+    /// </summary>
+    public class GridControl : BaseControl
+    {
+        private readonly Dictionary<(int Row, int Column), BaseControl> cells = new Dictionary<(int, int), BaseControl>();
+        private readonly Dictionary<(int Row, int Column), (int Rows, int Columns)> spans = new Dictionary<(int, int), (int, int)>();
+        private readonly HashSet<int> autoWidthColumns = new HashSet<int>();
+        private readonly List<int> separatorRows = new List<int>();
+        private readonly List<double> widthRatios = new List<double>();
+        private int rowCount;
+
+        public GridControl()
+        {
+        }
+
+        public GridControl(string name, int rowCount, int columnCount)
+        {
+            Name = name;
+            RowCount = rowCount;
+            ColumnCount = columnCount;
+        }
+
+        public int RowCount
+        {
+            get => rowCount;
+            set
+            {
+                rowCount = value;
+                RemoveCells(c => c.Row >= value);
+            }
+        }
+
+        public int ColumnCount
+        {
+            get => widthRatios.Count;
+            set
+            {
+                while (widthRatios.Count < value)
+                    widthRatios.Add(1);
+                if (widthRatios.Count > value)
+                    widthRatios.RemoveRange(value, widthRatios.Count - value);
+                RemoveCells(c => c.Column >= value);
+            }
+        }
+
+        /// <summary>Relative widths of the columns (one per column).</summary>
+        public IList<double> WidthRatios => widthRatios;
+
+        /// <summary>The controls in the cells, row by row.</summary>
+        public IList<BaseControl> Children => cells.OrderBy(c => c.Key.Row).ThenBy(c => c.Key.Column).Select(c => c.Value).ToList();
+
+        public void SetControl(int row, int column, BaseControl control)
+        {
+            if (row >= RowCount)
+                RowCount = row + 1;
+            if (column >= ColumnCount)
+                ColumnCount = column + 1;
+            if (control == null)
+            {
+                cells.Remove((row, column));
+                return;
+            }
+            control.Parent = this;
+            cells[(row, column)] = control;
+        }
+
+        public BaseControl GetControl(int row, int column)
+        {
+            return cells.TryGetValue((row, column), out var control) ? control : null;
+        }
+
+        public void SetColumnSpan(int row, int column, int span)
+        {
+            spans.TryGetValue((row, column), out var old);
+            spans[(row, column)] = (old.Rows == 0 ? 1 : old.Rows, span);
+        }
+
+        public void SetRowSpan(int row, int column, int span)
+        {
+            spans.TryGetValue((row, column), out var old);
+            spans[(row, column)] = (span, old.Columns == 0 ? 1 : old.Columns);
+        }
+
+        /// <summary>The column takes the width of its widest control.</summary>
+        public void SetAutoWidth(int column)
+        {
+            autoWidthColumns.Add(column);
+        }
+
+        /// <summary>Draws a separator line below the last used row.</summary>
+        public void AddSeparator()
+        {
+            separatorRows.Add(cells.Count == 0 ? 0 : cells.Keys.Max(c => c.Row) + 1);
+        }
+
+        private void RemoveCells(System.Func<(int Row, int Column), bool> outside)
+        {
+            foreach (var key in cells.Keys.Where(outside).ToList())
+                cells.Remove(key);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the SelroLia CAD host API (not the real host): an object picked into an object select control.
+
+using SelroLia.Model;
+
+namespace SelroLia.Dialogs
+{
+    public class ObjectSelectControlItem
+    {
+        public ObjectSelectControlItem(ModelObject modelObject)
+        {
+            ModelObject = modelObject;
+        }
+
+        /// <summary>The object (null when it is gone).</summary>
+        public ModelObject ModelObject { get; }
+
+        public static implicit operator ObjectSelectControlItem(ModelObject modelObject)
+        {
+            return new ObjectSelectControlItem(modelObject);
+        }
+    }
+}

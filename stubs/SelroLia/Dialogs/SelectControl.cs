@@ -1,0 +1,57 @@
+// Stand-in for the SelroLia CAD host API (not the real host): a choice of one item from a list.
+
+using System;
+using System.Collections.Generic;
+
+namespace SelroLia.Dialogs
+{
+    /// <summary>
+    /// A list of items with one selected. Selecting an item (by <see cref="SelectedItem"/> or <see cref="SelectedIndex"/>)
+    /// raises <see cref="SelectedItemChanged"/>, as a user's choice does.
+    /// </summary>
+    public class SelectControl : BaseControl
+    {
+        private SelectControlItem selectedItem;
+
+        public SelectControl()
+        {
+            Items = new List<SelectControlItem>();
+        }
+
+        public IList<SelectControlItem> Items { get; }
+
+        public SelectControlMode Mode { get; set; }
+
+        public bool AllowComboBoxMode { get; set; }
+
+        public bool AllowListBoxMode { get; set; }
+
+        public bool AllowRadioButtonMode { get; set; }
+
+        public bool AllowToolBarMode { get; set; }
+
+        /// <summary>The selected item; null when none (or when it is no longer among <see cref="Items"/>).</summary>
+        public SelectControlItem SelectedItem
+        {
+            get => selectedItem != null && Items.Contains(selectedItem) ? selectedItem : null;
+            set
+            {
+                if (value != null && !Items.Contains(value))
+                    throw new ArgumentException("The item is not in the list of the control.", nameof(value));
+                if (ReferenceEquals(SelectedItem, value))
+                    return;
+                selectedItem = value;
+                Raise(SelectedItemChanged, new SelectControlItemChangedEventArgs(value));
+            }
+        }
+
+        /// <summary>Index of the selected item in <see cref="Items"/>; -1 when none.</summary>
+        public int SelectedIndex
+        {
+            get => SelectedItem == null ? -1 : Items.IndexOf(SelectedItem);
+            set => SelectedItem = value >= 0 && value < Items.Count ? Items[value] : null;
+        }
+
+        public event EventHandler<SelectControlItemChangedEventArgs> SelectedItemChanged;
+    }
+}

@@ -1,0 +1,42 @@
+// Stand-in for the SelroLia CAD host API (not the real host): a table of texts with a header row.
+
+using System.Collections.Generic;
+
+namespace SelroLia.Dialogs
+{
+    public class SimpleListControl : BaseControl
+    {
+        private readonly List<string[]> rows = new List<string[]>();
+
+        public int ColumnCount { get; set; }
+
+        /// <summary>Rows shown without scrolling.</summary>
+        public int RowCount { get; set; }
+
+        public IList<string> Headers { get; private set; } = new string[0];
+
+        public IList<double> WidthCoefficients { get; private set; } = new double[0];
+
+        public IList<string[]> Rows => rows.AsReadOnly();
+
+        public void SetHeaders(params string[] headers)
+        {
+            Headers = headers;
+        }
+
+        public void SetWidthCoefficients(params double[] coefficients)
+        {
+            WidthCoefficients = coefficients;
+        }
+
+        public void AddRow(params string[] cells)
+        {
+            rows.Add(cells);
+        }
+
+        public void RemoveAll()
+        {
+            rows.Clear();
+        }
+    }
+}

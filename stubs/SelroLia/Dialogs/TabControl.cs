@@ -1,0 +1,61 @@
+// Stand-in for the SelroLia CAD host API (not the real host): tabs, one shown at a time.
+
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+
+namespace SelroLia.Dialogs
+{
+    /// <summary>
+    /// Tabs. Setting <see cref="SelectedTab"/> raises <see cref="SelectedTabChanged"/>, as a user's click on a tab does.
+    /// </summary>
+    public class TabControl : BaseControl
+    {
+        private Tab selectedTab;
+
+        public TabControl()
+        {
+            Tabs = new TabCollection(this);
+        }
+
+        public IList<Tab> Tabs { get; }
+
+        /// <summary>The controls the tabs show.</summary>
+        public IList<BaseControl> Children => Tabs.Where(t => t.Control != null).Select(t => t.Control).ToList();
+
+        /// <summary>The shown tab (the first one until another is chosen).</summary>
+        public Tab SelectedTab
+        {
+            get => selectedTab != null && Tabs.Contains(selectedTab) ? selectedTab : Tabs.FirstOrDefault();
+            set
+            {
+                if (value != null && !Tabs.Contains(value))
+                    throw new ArgumentException("The tab is not in the control.", nameof(value));
+                if (ReferenceEquals(SelectedTab, value))
+                    return;
+                selectedTab = value;
+                Raise(SelectedTabChanged, new TabControlSelectedTabChangedEventArgs(value));
+            }
+        }
+
+        public event EventHandler<TabControlSelectedTabChangedEventArgs> SelectedTabChanged;
+
+        private class TabCollection : Collection<Tab>
+        {
+            private readonly TabControl owner;
+
+            public TabCollection(TabControl owner)
+            {
+                this.owner = owner;
+            }
+
+            protected override void InsertItem(int index, Tab item)
+            {
+                if (item?.Control != null)
+                    item.Control.Parent = owner;
+                base.InsertItem(index, item);
+            }
+        }
+    }
+}

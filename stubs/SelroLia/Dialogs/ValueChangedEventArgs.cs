@@ -1,0 +1,17 @@
+// Stand-in for the SelroLia CAD host API (not the real host): a numeric input's value changed.
+
+namespace SelroLia.Dialogs
+{
+    public class ValueChangedEventArgs : BaseEventArgs
+    {
+        public ValueChangedEventArgs(double oldValue, double newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public double OldValue { get; }
+
+        public double NewValue { get; }
+    }
+}
