@@ -1,8 +1,22 @@
-// Stand-in for the SelroLia CAD host API (not the real host): report generator.
+// Stand-in for the SelroLia CAD host API (not the real host): the context of a report generator.
+
+using SelroLia.Model;
 
 namespace SelroLia.CadReportGenerator
 {
+    /// <summary>
+    /// Контекст генератора отчёта.
+    /// </summary>
     public class GenerContext
     {
+        /// <summary>
+        /// Документ, для которого формируется отчёт.
+        /// </summary>
+        public Document ReportDocument { get; internal set; }
+
+        /// <summary>
+        /// Документ, в который выводится отчёт вместо документа структуры.
+        /// </summary>
+        public Document ReportDocumentOverride { get; set; }
     }
 }

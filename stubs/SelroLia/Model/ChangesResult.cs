@@ -1,8 +1,20 @@
-// Stand-in for the SelroLia CAD host API (not the real host): result of EndChanges.
+// Stand-in for the SelroLia CAD host API (not the real host): the result of a block of changes.
 
 namespace SelroLia.Model
 {
+    /// <summary>
+    /// Результат завершения блока изменений.
+    /// </summary>
     public class ChangesResult
     {
+        internal ChangesResult(int errorCount)
+        {
+            ErrorCount = errorCount;
+        }
+
+        /// <summary>
+        /// Число сообщений об ошибках в диагностике документа после изменений.
+        /// </summary>
+        public int ErrorCount { get; }
     }
 }

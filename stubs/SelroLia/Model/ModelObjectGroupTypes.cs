@@ -1,9 +1,15 @@
-// Stand-in for the SelroLia CAD host API (not the real host): enumeration.
+// Stand-in for the SelroLia CAD host API (not the real host): names of object groups.
 
 namespace SelroLia.Model
 {
-    public enum ModelObjectGroupTypes
+    /// <summary>
+    /// Имена групп модельных объектов (значения <see cref="ObjectType"/>).
+    /// </summary>
+    public static class ModelObjectGroupTypes
     {
-        Operation3D
+        /// <summary>
+        /// Операция приложения, строящая 3D модель.
+        /// </summary>
+        public const ObjectType Operation3D = ObjectType.Operation3D;
     }
 }

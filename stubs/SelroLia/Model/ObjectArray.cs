@@ -1,8 +1,26 @@
-// Stand-in for the SelroLia CAD host API (not the real host): an array of objects.
+// Stand-in for the SelroLia CAD host API (not the real host): an array of model objects passed to the host.
+
+using System.Collections.Generic;
 
 namespace SelroLia.Model
 {
-    public class ObjectArray
+    /// <summary>
+    /// Массив модельных объектов.
+    /// </summary>
+    public class ObjectArray : List<ModelObject>
     {
+        public ObjectArray()
+        {
+        }
+
+        public ObjectArray(ModelObject obj)
+        {
+            if (obj != null)
+                Add(obj);
+        }
+
+        public ObjectArray(IEnumerable<ModelObject> objects) : base(objects)
+        {
+        }
     }
 }

@@ -1,20 +1,36 @@
-// Stand-in for the SelroLia CAD host API (not the real host): enumeration.
+// Stand-in for the SelroLia CAD host API (not the real host): types (groups) of model objects.
 
 namespace SelroLia.Model
 {
+    /// <summary>
+    /// Тип (группа) модельного объекта.
+    /// </summary>
     public enum ObjectType
     {
-        Face,
-        Feature,
-        LCS,
-        Lcs,
-        LocalCoordinateSystem,
-        LocalCoordinateSystem3D,
-        Model3DFace,
+        Unknown,
+        Variable,
+        Page,
+        Layer,
+        Node,
+        Construction,
+        Outline,
+        Area,
+        Fragment,
+        Projection,
         Model3DObject,
         Model3DTopol,
-        Projection,
+        Model3DFace,
+        Face = Model3DFace,
+        Vertex,
+        Feature,
+        LocalCoordinateSystem3D,
+        LocalCoordinateSystem = LocalCoordinateSystem3D,
+        LCS = LocalCoordinateSystem3D,
+        Lcs = LocalCoordinateSystem3D,
         TopolReference,
-        Vertex
+        Node3D,
+        Operation3D,
+        Mate,
+        ProductStructure
     }
 }

@@ -1,8 +1,82 @@
-// Stand-in for the SelroLia CAD host API (not the real host): 2D model object.
+// Stand-in for the SelroLia CAD host API (not the real host): a 2D fragment: a document file inserted into a drawing.
+
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Linq;
+using SelroLia.Model.Model3D;
 
 namespace SelroLia.Model.Model2D
 {
-    public class Fragment : ModelObject
+    /// <summary>
+    /// 2D фрагмент: файл документа, вставленный в чертёж, с значениями переменных файла.
+    /// </summary>
+    public class Fragment : PageObject
     {
+        private readonly FragmentLink _link;
+        private Page _fragmentDocumentPage;
+
+        internal Fragment(Document document) : base(document)
+        {
+            _link = new FragmentLink(this, null);
+        }
+
+        public Fragment(Document document, string filePath) : base(document)
+        {
+            _link = new FragmentLink(this, filePath);
+        }
+
+        /// <summary>
+        /// Ссылка на файл фрагмента.
+        /// </summary>
+        public FileLink FileLink => _link.FileLink;
+
+        /// <summary>
+        /// Полный путь файла фрагмента.
+        /// </summary>
+        public string FullFilePath => _link.FullFilePath;
+
+        public override string DisplayName => string.IsNullOrEmpty(Name) ? Path.GetFileNameWithoutExtension(_link.FilePath ?? "") : Name;
+
+        public override ObjectType GroupType => ObjectType.Fragment;
+
+        /// <summary>
+        /// Точка привязки фрагмента на странице, мм.
+        /// </summary>
+        public double? StartX { get; set; }
+
+        public double? StartY { get; set; }
+
+        /// <summary>
+        /// Угол поворота фрагмента, градусы.
+        /// </summary>
+        public double? Angle { get; set; }
+
+        /// <summary>
+        /// Имя страницы файла фрагмента, которая вставлена.
+        /// </summary>
+        public string FragmentPageName { get; set; }
+
+        /// <summary>
+        /// Страница файла фрагмента, которая вставлена.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Page FragmentDocumentPage
+        {
+            get => _fragmentDocumentPage;
+            set
+            {
+                _fragmentDocumentPage = value;
+                FragmentPageName = value?.Name;
+            }
+        }
+
+        /// <summary>
+        /// Значения переменных файла фрагмента.
+        /// </summary>
+        public IList<FragmentVariableValue> GetVariables() => _link.GetVariables();
+
+        internal override void WriteData(XElement element) => _link.Write(element);
+
+        internal override void ReadData(XElement element) => _link.Read(element);
     }
 }

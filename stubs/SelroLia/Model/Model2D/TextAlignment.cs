@@ -1,8 +1,14 @@
-// Stand-in for the SelroLia CAD host API (not the real host): 2D model object.
+// Stand-in for the SelroLia CAD host API (not the real host): the alignment of a text.
 
 namespace SelroLia.Model.Model2D
 {
-    public class TextAlignment : ModelObject
+    /// <summary>
+    /// Выравнивание текста.
+    /// </summary>
+    public enum TextAlignment
     {
+        Left,
+        Center,
+        Right
     }
 }

@@ -1,37 +1,13 @@
-// Stand-in for the SelroLia CAD host API (not the real host): pipe path.
+// Stand-in for the SelroLia CAD host API (not the real host): a 3D pipe path.
 
 namespace SelroLia.Model.Model3D
 {
+    /// <summary>
+    /// 3D путь.
+    /// </summary>
     public class PipePath3D : Object3D
     {
-        public enum Coordinate
-        {
-            X,
-            Y,
-            Z
-        }
-
-        public class BaseSegment
-        {
-        }
-
-        public class SegmentOnPath : BaseSegment
-        {
-        }
-
-        public class SegmentOnSurface : BaseSegment
-        {
-        }
-
-        public class SegmentPolyline : BaseSegment
-        {
-        }
-
-        public class SegmentSplineToPoint : BaseSegment
-        {
-        }
-
-        public class SegmentSplineToPolyline : BaseSegment
+        public PipePath3D(Document document) : base(document)
         {
         }
     }

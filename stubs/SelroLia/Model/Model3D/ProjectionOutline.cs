@@ -1,8 +1,48 @@
-// Stand-in for the SelroLia CAD host API (not the real host): projection outline.
+// Stand-in for the SelroLia CAD host API (not the real host): an outline of a drawing projection.
+
+using System.Collections.Generic;
+using SelroLia.Model.Model2D;
 
 namespace SelroLia.Model.Model3D
 {
-    public class ProjectionOutline : ModelObject
+    /// <summary>
+    /// Линия проекции (отрезок на странице, построенный проекцией).
+    /// </summary>
+    public class ProjectionOutline : PageObject
     {
+        public ProjectionOutline(Document document) : base(document)
+        {
+        }
+
+        /// <summary>
+        /// Проекция, которой построена линия.
+        /// </summary>
+        public SimpleDrawingProjection Projection { get; set; }
+
+        public double X1 { get; set; }
+
+        public double Y1 { get; set; }
+
+        public double X2 { get; set; }
+
+        public double Y2 { get; set; }
+
+        public ArrowType StartArrowType { get; set; }
+
+        public ArrowType EndArrowType { get; set; }
+
+        /// <summary>
+        /// Геометрия линии (<see cref="LineGeometry"/>).
+        /// </summary>
+        public object Geometry => new LineGeometry(X1, Y1, X2, Y2);
+
+        public override ObjectType GroupType => ObjectType.Outline;
+
+        protected override IEnumerable<ModelObject> GetParentObjects()
+        {
+            foreach (var parent in base.GetParentObjects())
+                yield return parent;
+            yield return Projection;
+        }
     }
 }

@@ -1,13 +1,37 @@
-// Stand-in for the SelroLia CAD host API (not the real host): sweep.
+// Stand-in for the SelroLia CAD host API (not the real host): a 3D sweep (pipe) operation.
+
+using System.Collections.Generic;
 
 namespace SelroLia.Model.Model3D
 {
+    /// <summary>
+    /// Операция протягивания профиля вдоль траектории.
+    /// </summary>
     public class Swept : Operation
     {
+        public Swept(Document document) : base(document)
+        {
+        }
+
+        /// <summary>
+        /// Способ задания закона закручивания.
+        /// </summary>
         public enum LawType
         {
             Function,
             Table
         }
+
+        /// <summary>
+        /// Точность построения.
+        /// </summary>
+        public Parameter Accuracy { get; set; } = new Parameter(0.001);
+
+        public LawType TwistLawType { get; set; }
+
+        /// <summary>
+        /// Таблица закона закручивания: пары (параметр траектории, угол).
+        /// </summary>
+        public IList<KeyValuePair<double, double>> TwistLaw { get; } = new List<KeyValuePair<double, double>>();
     }
 }

@@ -1,8 +1,17 @@
-// Stand-in for the SelroLia CAD host API (not the real host): view.
+// Stand-in for the SelroLia CAD host API (not the real host): a window (view) of a document.
 
 namespace SelroLia.Model.Model3D
 {
+    /// <summary>
+    /// Окно документа.
+    /// </summary>
     public class View
     {
+        internal View(Document document)
+        {
+            Document = document;
+        }
+
+        public Document Document { get; }
     }
 }

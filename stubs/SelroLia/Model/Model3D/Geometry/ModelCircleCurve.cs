@@ -1,8 +1,14 @@
-// Stand-in for the SelroLia CAD host API (not the real host): geometry.
+// Stand-in for the SelroLia CAD host API (not the real host): a circle curve of the model geometry.
 
 namespace SelroLia.Model.Model3D.Geometry
 {
-    public class ModelCircleCurve
+    /// <summary>
+    /// Окружность геометрии модели (ребро).
+    /// </summary>
+    public class ModelCircleCurve : CircleCurve
     {
+        public ModelCircleCurve(ModelPoint3D center, ModelDirection normal, double radius) : base(center, normal, radius)
+        {
+        }
     }
 }

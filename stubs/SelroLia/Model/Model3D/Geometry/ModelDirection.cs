@@ -1,8 +1,19 @@
-// Stand-in for the SelroLia CAD host API (not the real host): geometry.
+// Stand-in for the SelroLia CAD host API (not the real host): a direction of the model geometry.
 
 namespace SelroLia.Model.Model3D.Geometry
 {
-    public class ModelDirection
+    /// <summary>
+    /// Направление геометрии модели.
+    /// </summary>
+    public class ModelDirection : BaseDirection
     {
+        public ModelDirection(double x, double y, double z) : base(x, y, z)
+        {
+        }
+
+        /// <summary>
+        /// Направление определено (не нулевое).
+        /// </summary>
+        public bool Valid => Magnitude > 0 && !double.IsNaN(Magnitude);
     }
 }

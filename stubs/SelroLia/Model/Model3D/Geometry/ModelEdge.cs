@@ -1,8 +1,65 @@
-// Stand-in for the SelroLia CAD host API (not the real host): geometry.
+// Stand-in for the SelroLia CAD host API (not the real host): an edge of a body.
+
+using System.Collections.Generic;
 
 namespace SelroLia.Model.Model3D.Geometry
 {
-    public class ModelEdge
+    /// <summary>
+    /// Ребро тела.
+    /// </summary>
+    public class ModelEdge : ModelTopol
     {
+        public ModelEdge(GeometryData geometry)
+        {
+            Geometry = geometry;
+        }
+
+        public GeometryData Geometry { get; }
+
+        /// <summary>
+        /// Кривая ребра.
+        /// </summary>
+        public CircleCurve Curve => Geometry?.Curve;
+
+        /// <summary>
+        /// Грани, которым принадлежит ребро.
+        /// </summary>
+        public IList<ModelFace> Faces { get; } = new List<ModelFace>();
+
+        /// <summary>
+        /// Геометрия ребра.
+        /// </summary>
+        public class GeometryData
+        {
+            /// <summary>
+            /// Кривая ребра (окружность; <c>null</c> для других кривых).
+            /// </summary>
+            public CircleCurve Curve { get; set; }
+
+            /// <summary>
+            /// Точка кривой (центр окружности).
+            /// </summary>
+            public ModelPoint3D CurvePoint { get; set; }
+
+            /// <summary>
+            /// Средняя точка ребра.
+            /// </summary>
+            public ModelPoint3D MiddlePoint { get; set; }
+
+            /// <summary>
+            /// Плоскость кривой.
+            /// </summary>
+            public ModelPlane Plane { get; set; }
+
+            /// <summary>
+            /// Направление (нормаль плоскости кривой).
+            /// </summary>
+            public ModelDirection Direction { get; set; }
+
+            /// <summary>
+            /// Ось кривой.
+            /// </summary>
+            public ModelAxis Axis { get; set; }
+        }
     }
 }

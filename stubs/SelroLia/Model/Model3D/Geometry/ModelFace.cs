@@ -1,8 +1,38 @@
-// Stand-in for the SelroLia CAD host API (not the real host): geometry.
+// Stand-in for the SelroLia CAD host API (not the real host): a face of a body.
+
+using System.Collections.Generic;
 
 namespace SelroLia.Model.Model3D.Geometry
 {
-    public class ModelFace
+    /// <summary>
+    /// Грань тела.
+    /// </summary>
+    public class ModelFace : ModelTopol
     {
+        public ModelFace(ModelSurface surface, GeometryData geometry)
+        {
+            Surface = surface;
+            Geometry = geometry;
+        }
+
+        public ModelSurface Surface { get; }
+
+        public GeometryData Geometry { get; }
+
+        /// <summary>
+        /// Рёбра грани.
+        /// </summary>
+        public IList<ModelEdge> Edges { get; } = new List<ModelEdge>();
+
+        /// <summary>
+        /// Геометрия грани.
+        /// </summary>
+        public class GeometryData
+        {
+            /// <summary>
+            /// Направление грани (нормаль плоскости, ось цилиндра).
+            /// </summary>
+            public ModelDirection Direction { get; set; }
+        }
     }
 }

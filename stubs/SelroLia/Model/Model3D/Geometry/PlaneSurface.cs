@@ -1,8 +1,17 @@
-// Stand-in for the SelroLia CAD host API (not the real host): geometry.
+// Stand-in for the SelroLia CAD host API (not the real host): a plane surface.
 
 namespace SelroLia.Model.Model3D.Geometry
 {
-    public class PlaneSurface
+    /// <summary>
+    /// Плоская поверхность.
+    /// </summary>
+    public class PlaneSurface : ModelSurface
     {
+        public PlaneSurface(ModelPlane plane)
+        {
+            Plane = plane;
+        }
+
+        public ModelPlane Plane { get; }
     }
 }
