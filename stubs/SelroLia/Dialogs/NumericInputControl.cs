@@ -177,7 +177,7 @@ namespace SelroLia.Dialogs
         {
             if (from == null || to == null || ReferenceEquals(from, to))
                 return number;
-            return number; //TMPCONV return Unit.Convert(from, to, number);
+            return Unit.Convert(from, to, number);
         }
     }
 }

@@ -14,6 +14,9 @@ namespace SelroLia.Dialogs
         /// <summary>The object (null when it is gone).</summary>
         public ModelObject ModelObject { get; }
 
+        /// <summary>Id of the object (0 when there is none).</summary>
+        public ObjectId PlainObject => ModelObject?.ObjectId ?? new ObjectId(0);
+
         public static implicit operator ObjectSelectControlItem(ModelObject modelObject)
         {
             return new ObjectSelectControlItem(modelObject);
