@@ -3,7 +3,7 @@
 namespace SelroLia.Command
 {
     /// <summary>
-    /// A button of a command's automenu.
+    /// Кнопка автоменю команды.
     /// </summary>
     public abstract class Button
     {
@@ -22,10 +22,10 @@ namespace SelroLia.Command
             ButtonStyle = buttonStyle;
         }
 
-        /// <summary>Command id the button sends (the key code it stands for is <see cref="Key"/>).</summary>
+        /// <summary>Идентификатор команды кнопки.</summary>
         public int Id { get; }
 
-        /// <summary>Key the host sends to the command when the button is pressed.</summary>
+        /// <summary>Клавиша, которую система передаёт команде при нажатии кнопки.</summary>
         public KeyCode Key { get; }
 
         public Style ButtonStyle { get; }

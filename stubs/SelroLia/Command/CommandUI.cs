@@ -16,7 +16,7 @@ namespace SelroLia.Command
 
         public int CommandId { get; }
 
-        /// <summary>Whether the plug-in left the command enabled (set through <see cref="Enable"/>).</summary>
+        /// <summary>Оставил ли плагин команду доступной (задаётся через <see cref="Enable"/>).</summary>
         public bool IsEnabled { get; private set; } = true;
 
         public void Enable(bool enable)

@@ -39,8 +39,8 @@ namespace SelroLia.Command
                 button.Visible = false;
         }
 
-        /// <param name="isChecked">Button pressed: objects of the type can be selected.</param>
-        /// <param name="isGrayed">Button shown grayed.</param>
+        /// <param name="isChecked">Кнопка нажата: объекты этого типа можно выбирать.</param>
+        /// <param name="isGrayed">Кнопка показана серой.</param>
         public void SetSelectionFilterButtonState(ObjectType type, bool isChecked, bool isGrayed)
         {
             var button = GetButton(type);
@@ -48,7 +48,7 @@ namespace SelroLia.Command
             button.Grayed = isGrayed;
         }
 
-        /// <returns>Whether the button of the type is shown.</returns>
+        /// <returns>Показана ли кнопка этого типа.</returns>
         public bool GetSelectionFilterButtonState(ObjectType type, ref bool isChecked, ref bool isGrayed)
         {
             if (!filterButtons.TryGetValue(type, out var button) || !button.Visible)
@@ -63,7 +63,7 @@ namespace SelroLia.Command
             GetButton(type).ToolTip = toolTip;
         }
 
-        /// <summary>The host does not report filter changes to the command until <see cref="ResumeSelectionFilterNotifications"/>.</summary>
+        /// <summary>Система не сообщает команде об изменениях фильтра до <see cref="ResumeSelectionFilterNotifications"/>.</summary>
         public void SuspendSelectionFilterNotifications()
         {
             notificationsSuspended++;

@@ -3,7 +3,7 @@
 namespace SelroLia.Command
 {
     /// <summary>
-    /// Key codes (virtual-key values; the property manager's and the grey keypad's keys above NON_ALPHANUMERIC).
+    /// Коды клавиш (виртуальные коды; клавиши окна свойств и серой клавиатуры — выше NON_ALPHANUMERIC).
     /// </summary>
     public enum KeyCode
     {

@@ -17,7 +17,7 @@ namespace SelroLia.Command
 
         public KeyCode Code { get; }
 
-        /// <summary>Object under the cursor when the key was sent.</summary>
+        /// <summary>Объект под курсором в момент нажатия клавиши.</summary>
         public ModelObject SelectedObject { get; }
 
         public bool Handled { get; set; }

@@ -6,9 +6,9 @@ using SelroLia.Model.Model3D;
 namespace SelroLia.Command
 {
     /// <summary>
-    /// A plug-in command. <see cref="Run"/> starts it (raises <see cref="Initialize"/>), <see cref="Terminate"/> ends it
-    /// (raises <see cref="Exit"/>). While it runs the host sends it keys and asks it about selections; the Perform*
-    /// methods are those acts of the host.
+    /// Команда плагина. <see cref="Run"/> запускает её (вызывает <see cref="Initialize"/>), <see cref="Terminate"/> завершает
+    /// (вызывает <see cref="Exit"/>). Пока она работает, система передаёт ей клавиши и спрашивает о выборе объектов; методы Perform* —
+    /// эти действия системы.
     /// </summary>
     public class PluginCommand : FilterOwner
     {
@@ -21,15 +21,15 @@ namespace SelroLia.Command
 
         public virtual int ID => 0;
 
-        /// <summary>The view the command was run in.</summary>
+        /// <summary>Окно вида, в котором запущена команда.</summary>
         public View View { get; private set; }
 
         public bool IsRunning { get; private set; }
 
-        /// <summary>The automenu the command shows.</summary>
+        /// <summary>Автоменю команды.</summary>
         public Automenu Automenu { get; set; }
 
-        /// <summary>The properties window the command shows.</summary>
+        /// <summary>Окно свойств команды.</summary>
         public PropertiesWindow PropertiesWindow { get; set; }
 
         public event InitializeEventHandler Initialize;
@@ -56,9 +56,9 @@ namespace SelroLia.Command
         }
 
         /// <summary>
-        /// The host's act: a key pressed (or an automenu button with that key) while the cursor is on <paramref name="selectedObject"/>.
+        /// Действие системы: нажата клавиша (или кнопка автоменю с этой клавишей), курсор на <paramref name="selectedObject"/>.
         /// </summary>
-        /// <returns>Whether the command handled the key.</returns>
+        /// <returns>Обработала ли команда клавишу.</returns>
         public bool PerformKeyPress(KeyCode code, ModelObject selectedObject = null)
         {
             if (!IsRunning)
@@ -69,9 +69,9 @@ namespace SelroLia.Command
         }
 
         /// <summary>
-        /// The host's act: asks the command whether an object under the cursor may be (pre)selected.
+        /// Действие системы: спрашивает команду, можно ли выбрать (предвыбрать) объект под курсором.
         /// </summary>
-        /// <returns>The command's answer.</returns>
+        /// <returns>Ответ команды.</returns>
         public bool PerformSelect(SelectEventArgs.SelectMode mode, ObjectType groupType, ModelObject obj)
         {
             if (!IsRunning)

@@ -7,8 +7,8 @@ using SelroLia.Dialogs;
 namespace SelroLia.Command
 {
     /// <summary>
-    /// The properties window: forms of controls under a header with buttons. <see cref="PerformHeaderButtonPress"/>
-    /// is the host's act of a user pressing a header button.
+    /// Окно свойств: формы элементов под заголовком с кнопками. <see cref="PerformHeaderButtonPress"/> —
+    /// действие системы: пользователь нажимает кнопку заголовка.
     /// </summary>
     public class PropertiesWindow
     {
@@ -28,7 +28,7 @@ namespace SelroLia.Command
 
         public HeaderType PropertiesHeaderType { get; set; }
 
-        /// <summary>The forms appended, in order.</summary>
+        /// <summary>Добавленные формы по порядку.</summary>
         public IList<PropertiesWindowFormBase> Forms => forms.AsReadOnly();
 
         public event PropetiesWindowHeaderButtonPressedEventHandler HeaderButtonPressed;
@@ -52,9 +52,9 @@ namespace SelroLia.Command
         }
 
         /// <summary>
-        /// The host's act: a user presses a header button. A disabled button does nothing.
+        /// Действие системы: пользователь нажимает кнопку заголовка. Недоступная кнопка ничего не делает.
         /// </summary>
-        /// <returns>Whether the button was enabled and its press reported.</returns>
+        /// <returns>Была ли кнопка доступна и передано ли её нажатие.</returns>
         public bool PerformHeaderButtonPress(PropertiesWindowHeaderButton button)
         {
             if (!IsHeaderButtonEnabled(button))

@@ -26,12 +26,12 @@ namespace SelroLia.Command
 
         public SelectMode Mode { get; }
 
-        /// <summary>Group of the objects the cursor offers.</summary>
+        /// <summary>Группа объектов, которые предлагает курсор.</summary>
         public ObjectType GroupType { get; }
 
         public ModelObject Object { get; }
 
-        /// <summary>The command's answer: true lets the object be selected.</summary>
+        /// <summary>Ответ команды: true разрешает выбрать объект.</summary>
         public bool Result { get; set; }
     }
 }

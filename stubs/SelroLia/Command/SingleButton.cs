@@ -4,7 +4,7 @@ namespace SelroLia.Command
 {
     public class SingleButton : Button
     {
-        /// <param name="id">Id of the automenu command registered by the plug-in.</param>
+        /// <param name="id">Идентификатор команды автоменю, зарегистрированной плагином.</param>
         public SingleButton(int id, KeyCode key, Style buttonStyle) : base(id, key, buttonStyle)
         {
         }

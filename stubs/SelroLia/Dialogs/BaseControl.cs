@@ -7,15 +7,15 @@ using System.Collections.ObjectModel;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// A dialog control: label, states, lock and events. A value set through a property raises the event a user's
-    /// edit raises, unless <see cref="SuppressEvents"/> is in force on the control or on a control holding it.
+    /// Элемент диалога: подпись, состояния, замок и события. Значение, заданное через свойство, вызывает событие,
+    /// как правка пользователя, если на элементе или содержащем его элементе не действует <see cref="SuppressEvents"/>.
     /// </summary>
     public class BaseControl
     {
         private int suppressCount;
         private CheckState lockState;
 
-        /// <summary>The control holding this one.</summary>
+        /// <summary>Элемент, содержащий этот.</summary>
         public BaseControl Parent { get; internal set; }
 
         public string Name { get; set; }
@@ -40,14 +40,14 @@ namespace SelroLia.Dialogs
 
         public double MinHeight { get; set; }
 
-        /// <summary>How the lock box of the control is shown.</summary>
+        /// <summary>Как показан замок элемента.</summary>
         public ToolVisibility LockMode { get; set; }
 
         public ControlLockBehavior LockBehavior { get; set; }
 
         /// <summary>
-        /// The lock: Unchecked = the user's value, Checked = the value set automatically. A change raises
-        /// <see cref="LockedChanged"/>, then <see cref="Locked"/> (to Unchecked) or <see cref="Unlocked"/> (to Checked).
+        /// Замок: Unchecked — значение пользователя, Checked — значение задаётся автоматически. Изменение вызывает
+        /// <see cref="LockedChanged"/>, затем <see cref="Locked"/> (в Unchecked) или <see cref="Unlocked"/> (в Checked).
         /// </summary>
         public CheckState LockState
         {
@@ -68,10 +68,10 @@ namespace SelroLia.Dialogs
 
         public event EventHandler<BaseEventArgs> Unlocked;
 
-        /// <summary>Whether events of the control are suppressed now (by it or by a control holding it).</summary>
+        /// <summary>Подавлены ли сейчас события элемента (им самим или содержащим его элементом).</summary>
         public bool AreEventsSuppressed => suppressCount > 0 || (Parent != null && Parent.AreEventsSuppressed);
 
-        /// <summary>Suppresses the control's events (and its children's) until the result is disposed.</summary>
+        /// <summary>Подавляет события элемента (и его дочерних) до освобождения результата.</summary>
         public IDisposable SuppressEvents()
         {
             suppressCount++;
@@ -103,7 +103,7 @@ namespace SelroLia.Dialogs
         }
     }
 
-    /// <summary>Children of a control: adding one makes this control its parent.</summary>
+    /// <summary>Дочерние элементы: добавленный элемент получает этот элемент родителем.</summary>
     internal class ControlCollection : Collection<BaseControl>
     {
         private readonly BaseControl owner;

@@ -12,7 +12,7 @@ namespace SelroLia.Dialogs
 
         public event EventHandler<BaseEventArgs> Clicked;
 
-        /// <summary>The host's act: a user clicks the button (when it is enabled and shown).</summary>
+        /// <summary>Действие системы: пользователь нажимает кнопку (если она доступна и видна).</summary>
         public void PerformClick()
         {
             if (IsEnabled && IsVisible)

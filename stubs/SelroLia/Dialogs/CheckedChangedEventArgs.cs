@@ -9,7 +9,7 @@ namespace SelroLia.Dialogs
             Arg = arg;
         }
 
-        /// <summary>The new check state.</summary>
+        /// <summary>Новое состояние флажка.</summary>
         public CheckState Arg { get; }
 
         public bool Handled { get; set; }

@@ -6,7 +6,7 @@ using SelroLia.Model;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// A Windows Forms control that shows a page of a document, zoomed to a rectangle or to the page's limits.
+    /// Элемент Windows Forms, показывающий страницу документа в заданном прямоугольнике или в границах страницы.
     /// </summary>
     public class Control : System.Windows.Forms.Control
     {
@@ -18,10 +18,10 @@ namespace SelroLia.Dialogs
 
         public bool DrawPaperBorder { get; set; } = true;
 
-        /// <summary>The shown area of the page; null: the limits of the page's drawing.</summary>
+        /// <summary>Показываемая область страницы; null — границы чертежа страницы.</summary>
         public Rectangle ZoomRectangle { get; private set; }
 
-        /// <summary>Times the view was redrawn.</summary>
+        /// <summary>Сколько раз вид перерисовывался.</summary>
         public int RedrawCount { get; private set; }
 
         public void Redraw()

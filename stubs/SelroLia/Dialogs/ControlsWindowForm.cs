@@ -10,7 +10,7 @@ namespace SelroLia.Dialogs
         {
         }
 
-        /// <param name="floatingWindowId">Id under which the host keeps the form's floating window.</param>
+        /// <param name="floatingWindowId">Идентификатор, под которым система хранит плавающее окно формы.</param>
         public ControlsWindowForm(string floatingWindowId)
         {
             FloatingWindowId = floatingWindowId;

@@ -17,7 +17,7 @@ namespace SelroLia.Dialogs
 
         public GroupControlOrientation Orientation { get; set; }
 
-        /// <summary>Adds a child control and returns it.</summary>
+        /// <summary>Добавляет дочерний элемент и возвращает его.</summary>
         public T Add<T>(T control) where T : BaseControl
         {
             Children.Add(control);

@@ -6,8 +6,8 @@ using System.Linq;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// A grid of rows and columns; a cell holds one control and may span several cells.
-    /// Setting a control outside the grid grows it.
+    /// Сетка строк и столбцов; ячейка содержит один элемент и может охватывать несколько ячеек.
+    /// Элемент, заданный за пределами сетки, расширяет её.
     /// </summary>
     public class GridControl : BaseControl
     {
@@ -52,10 +52,10 @@ namespace SelroLia.Dialogs
             }
         }
 
-        /// <summary>Relative widths of the columns (one per column).</summary>
+        /// <summary>Относительные ширины столбцов (по одной на столбец).</summary>
         public IList<double> WidthRatios => widthRatios;
 
-        /// <summary>The controls in the cells, row by row.</summary>
+        /// <summary>Элементы в ячейках, по строкам.</summary>
         public IList<BaseControl> Children => cells.OrderBy(c => c.Key.Row).ThenBy(c => c.Key.Column).Select(c => c.Value).ToList();
 
         public void SetControl(int row, int column, BaseControl control)
@@ -90,13 +90,13 @@ namespace SelroLia.Dialogs
             spans[(row, column)] = (span, old.Columns == 0 ? 1 : old.Columns);
         }
 
-        /// <summary>The column takes the width of its widest control.</summary>
+        /// <summary>Столбец принимает ширину самого широкого элемента.</summary>
         public void SetAutoWidth(int column)
         {
             autoWidthColumns.Add(column);
         }
 
-        /// <summary>Draws a separator line below the last used row.</summary>
+        /// <summary>Проводит разделительную линию под последней занятой строкой.</summary>
         public void AddSeparator()
         {
             separatorRows.Add(cells.Count == 0 ? 0 : cells.Keys.Max(c => c.Row) + 1);

@@ -10,7 +10,7 @@ namespace SelroLia.Dialogs
 
         public event EventHandler<BaseEventArgs> Clicked;
 
-        /// <summary>The host's act: a user clicks the button.</summary>
+        /// <summary>Действие системы: пользователь нажимает кнопку.</summary>
         public void PerformClick()
         {
             Clicked?.Invoke(this, new BaseEventArgs());

@@ -9,7 +9,7 @@ namespace SelroLia.Dialogs
             Arg = arg;
         }
 
-        /// <summary>The new lock state.</summary>
+        /// <summary>Новое состояние замка.</summary>
         public CheckState Arg { get; }
     }
 }

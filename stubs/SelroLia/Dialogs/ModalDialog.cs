@@ -6,9 +6,9 @@ using System.Collections.Generic;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// A modal dialog. Here <see cref="ShowDialog"/> does not wait for a user: it raises <see cref="Showing"/> (where a
-    /// test or the example acts as the user: edits the controls, calls <see cref="PerformOk"/> or <see cref="PerformCancel"/>)
-    /// and returns the result the host-side act set, Cancel (false) when none did.
+    /// Модальный диалог. Здесь <see cref="ShowDialog"/> не ждёт пользователя: вызывает <see cref="Showing"/> (в нём
+    /// тест или пример действует за пользователя: правит элементы, вызывает <see cref="PerformOk"/> или <see cref="PerformCancel"/>)
+    /// и возвращает результат, заданный действием системы, или Отмена (false), если его не было.
     /// </summary>
     public class ModalDialog
     {
@@ -27,25 +27,25 @@ namespace SelroLia.Dialogs
 
         public IList<ModalDialogPage> Pages { get; } = new List<ModalDialogPage>();
 
-        /// <summary>True while the dialog is shown.</summary>
+        /// <summary>True, пока диалог показан.</summary>
         public bool IsShown { get; private set; }
 
-        /// <summary>Raised by the host when any modal dialog is shown; the sender is the dialog.</summary>
+        /// <summary>Вызывается системой при показе любого модального диалога; sender — диалог.</summary>
         public static event EventHandler Showing;
 
-        /// <summary>The host's act: the user closes the dialog with OK (or will, when it is shown next).</summary>
+        /// <summary>Действие системы: пользователь закрывает диалог кнопкой OK (или закроет при следующем показе).</summary>
         public void PerformOk()
         {
             pendingResult = true;
         }
 
-        /// <summary>The host's act: the user closes the dialog with Cancel.</summary>
+        /// <summary>Действие системы: пользователь закрывает диалог кнопкой Отмена.</summary>
         public void PerformCancel()
         {
             pendingResult = false;
         }
 
-        /// <returns>True when the dialog was closed with OK.</returns>
+        /// <returns>True, если диалог закрыт кнопкой OK.</returns>
         public virtual bool ShowDialog()
         {
             IsShown = true;

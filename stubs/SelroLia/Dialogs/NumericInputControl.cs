@@ -9,8 +9,8 @@ using SelroLia.Model.Units;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// A numeric input. <see cref="Value"/> is in <see cref="Unit"/>. Setting a value raises <see cref="ValueChanged"/>
-    /// and then <see cref="ChangesApplied"/>, as a user's edit confirmed with Enter does (unless events are suppressed).
+    /// Поле ввода числа. <see cref="Value"/> — в единицах <see cref="Unit"/>. Установка значения вызывает <see cref="ValueChanged"/>
+    /// и затем <see cref="ChangesApplied"/>, как правка пользователя, подтверждённая Enter (если события не подавлены).
     /// </summary>
     public class NumericInputControl : BaseControl
     {
@@ -31,7 +31,7 @@ namespace SelroLia.Dialogs
 
         public Unit Unit { get; set; }
 
-        /// <summary>Variable of the document the user gave instead of a number.</summary>
+        /// <summary>Переменная документа, заданная пользователем вместо числа.</summary>
         public Variable Variable
         {
             get => variable;
@@ -48,7 +48,7 @@ namespace SelroLia.Dialogs
 
         public bool AutoAddLabelColon { get; set; }
 
-        /// <summary>Step of the shown value (0: shown as it is).</summary>
+        /// <summary>Шаг показываемого значения (0 — показывается как есть).</summary>
         public double Precision { get; set; }
 
         public Range Range { get; set; }
@@ -59,31 +59,31 @@ namespace SelroLia.Dialogs
             set => Range = new Range(value, Range?.Max ?? double.MaxValue);
         }
 
-        /// <summary>Value the control takes when cleared (in <see cref="DefaultUnit"/> as given).</summary>
+        /// <summary>Значение, которое элемент принимает при сбросе (в единицах <see cref="DefaultUnit"/>).</summary>
         public double DefaultValue { get; set; }
 
-        /// <summary>Unit the default value was given in.</summary>
+        /// <summary>Единица, в которой задано значение по умолчанию.</summary>
         public Unit DefaultUnit => defaultUnit ?? Unit;
 
-        /// <summary>The control shows that the edited objects have different values.</summary>
+        /// <summary>Элемент показывает, что у редактируемых объектов разные значения.</summary>
         public bool IsManyValues { get; set; }
 
         public string ManyValuesText { get; set; }
 
-        /// <summary>Marks the value valid or invalid (shown in red).</summary>
+        /// <summary>Отмечает значение как верное или неверное (показывается красным).</summary>
         public bool IsValid { get; set; } = true;
 
         public bool IsValueInRange => Range == null || Range.Contains(Value);
 
-        /// <summary>True while a user types into the control.</summary>
+        /// <summary>True, пока пользователь вводит значение в элемент.</summary>
         public bool IsFocused { get; private set; }
 
         public ValueListMode ValueListMode { get; set; }
 
-        /// <summary>Values the control offers in its drop-down list.</summary>
+        /// <summary>Значения, которые элемент предлагает в выпадающем списке.</summary>
         public IList<ValueListItem> ValueList { get; }
 
-        /// <summary>The text the control shows.</summary>
+        /// <summary>Текст, который показывает элемент.</summary>
         public string Text
         {
             get
@@ -108,7 +108,7 @@ namespace SelroLia.Dialogs
             Value = newValue;
         }
 
-        /// <summary>Sets the value given in <paramref name="unit"/> (converted to the control's unit) and the variable.</summary>
+        /// <summary>Задаёт значение в единицах <paramref name="unit"/> (переводится в единицы элемента) и переменную.</summary>
         public void SetValue(double newValue, Variable newVariable, Unit unit = null)
         {
             Apply(Convert(newValue, unit, Unit), newVariable);
@@ -120,7 +120,7 @@ namespace SelroLia.Dialogs
             defaultUnit = unit;
         }
 
-        /// <summary>Clears the user's value: the control takes its default value.</summary>
+        /// <summary>Сбрасывает значение пользователя: элемент принимает значение по умолчанию.</summary>
         public void ClearValue()
         {
             IsManyValues = false;
@@ -132,7 +132,7 @@ namespace SelroLia.Dialogs
             Range = new Range(min, max);
         }
 
-        /// <param name="limitValue">Bring the current value into the range.</param>
+        /// <param name="limitValue">Привести текущее значение в диапазон.</param>
         public void SetRange(Range range, bool limitValue)
         {
             Range = range;
@@ -141,8 +141,8 @@ namespace SelroLia.Dialogs
         }
 
         /// <summary>
-        /// The host's act: a user types a value and confirms it; events see the control focused meanwhile.
-        /// A read-only or disabled control does not take it.
+        /// Действие системы: пользователь вводит значение и подтверждает его; в обработчиках событий элемент в фокусе.
+        /// Элемент только для чтения или недоступный его не принимает.
         /// </summary>
         public void PerformInput(double newValue)
         {

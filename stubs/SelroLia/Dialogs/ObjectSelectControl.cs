@@ -8,32 +8,32 @@ using SelroLia.Model;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// Objects picked by the user. The Perform* methods are the user's acts: each raises <see cref="StateUpdated"/>.
+    /// Объекты, выбранные пользователем. Методы Perform* — действия пользователя; каждый вызывает <see cref="StateUpdated"/>.
     /// </summary>
     public class ObjectSelectControl : BaseControl
     {
         public IList<ObjectSelectControlItem> Objects { get; } = new List<ObjectSelectControlItem>();
 
-        /// <summary>Rows of <see cref="Objects"/> the user highlighted.</summary>
+        /// <summary>Строки <see cref="Objects"/>, выделенные пользователем.</summary>
         public IList<int> SelectedRows { get; } = new List<int>();
 
         public event EventHandler<ObjectSelectControlStateUpdateEventArgs> StateUpdated;
 
-        /// <summary>The host's act: a user starts picking objects for the control.</summary>
+        /// <summary>Действие системы: пользователь начинает выбор объектов для элемента.</summary>
         public void PerformBeginEdit()
         {
             if (IsEnabled)
                 Raise(StateUpdated, new ObjectSelectControlStateUpdateEventArgs(true, null));
         }
 
-        /// <summary>The host's act: a user picks an object into the control.</summary>
+        /// <summary>Действие системы: пользователь выбирает объект в элемент.</summary>
         public void PerformAddObject(ModelObject modelObject)
         {
             Objects.Add(modelObject);
             Raise(StateUpdated, new ObjectSelectControlStateUpdateEventArgs(false, null));
         }
 
-        /// <summary>The host's act: a user removes the objects of the control.</summary>
+        /// <summary>Действие системы: пользователь удаляет объекты из элемента.</summary>
         public void PerformRemoveObjects()
         {
             var removed = Objects.ToList();

@@ -11,10 +11,10 @@ namespace SelroLia.Dialogs
             ModelObject = modelObject;
         }
 
-        /// <summary>The object (null when it is gone).</summary>
+        /// <summary>Объект (null, если его больше нет).</summary>
         public ModelObject ModelObject { get; }
 
-        /// <summary>Id of the object (0 when there is none).</summary>
+        /// <summary>Идентификатор объекта (0, если объекта нет).</summary>
         public ObjectId PlainObject => ModelObject?.ObjectId ?? new ObjectId(0);
 
         public static implicit operator ObjectSelectControlItem(ModelObject modelObject)

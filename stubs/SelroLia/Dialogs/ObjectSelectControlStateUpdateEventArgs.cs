@@ -12,7 +12,7 @@ namespace SelroLia.Dialogs
             RemovedObjects = removedObjects ?? new List<ObjectSelectControlItem>();
         }
 
-        /// <summary>The user started picking objects for the control.</summary>
+        /// <summary>Пользователь начал выбор объектов для элемента.</summary>
         public bool HasNewEditBegun { get; }
 
         public bool HasRemovedObjects => RemovedObjects.Count > 0;

@@ -10,7 +10,7 @@ namespace SelroLia.Dialogs
             Max = max;
         }
 
-        /// <summary>Any real value.</summary>
+        /// <summary>Любое действительное значение.</summary>
         public static Range AnyRealValue => new Range(double.MinValue, double.MaxValue);
 
         public double Min { get; }

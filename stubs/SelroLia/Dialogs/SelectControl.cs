@@ -6,8 +6,8 @@ using System.Collections.Generic;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// A list of items with one selected. Selecting an item (by <see cref="SelectedItem"/> or <see cref="SelectedIndex"/>)
-    /// raises <see cref="SelectedItemChanged"/>, as a user's choice does.
+    /// Список с одним выбранным элементом. Выбор элемента (через <see cref="SelectedItem"/> или <see cref="SelectedIndex"/>)
+    /// вызывает <see cref="SelectedItemChanged"/>, как выбор пользователя.
     /// </summary>
     public class SelectControl : BaseControl
     {
@@ -30,7 +30,7 @@ namespace SelroLia.Dialogs
 
         public bool AllowToolBarMode { get; set; }
 
-        /// <summary>The selected item; null when none (or when it is no longer among <see cref="Items"/>).</summary>
+        /// <summary>Выбранный элемент; null, если выбора нет (или элемента больше нет в <see cref="Items"/>).</summary>
         public SelectControlItem SelectedItem
         {
             get => selectedItem != null && Items.Contains(selectedItem) ? selectedItem : null;
@@ -45,7 +45,7 @@ namespace SelroLia.Dialogs
             }
         }
 
-        /// <summary>Index of the selected item in <see cref="Items"/>; -1 when none.</summary>
+        /// <summary>Индекс выбранного элемента в <see cref="Items"/>; -1, если выбора нет.</summary>
         public int SelectedIndex
         {
             get => SelectedItem == null ? -1 : Items.IndexOf(SelectedItem);

@@ -10,7 +10,7 @@ namespace SelroLia.Dialogs
 
         public int ColumnCount { get; set; }
 
-        /// <summary>Rows shown without scrolling.</summary>
+        /// <summary>Число строк, видимых без прокрутки.</summary>
         public int RowCount { get; set; }
 
         public IList<string> Headers { get; private set; } = new string[0];

@@ -5,8 +5,8 @@ using System;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// A slider. Setting <see cref="Value"/> raises <see cref="ValueChanged"/> as a user's move does, and shows the
-    /// value in <see cref="LinkedInputControl"/>.
+    /// Ползунок. Установка <see cref="Value"/> вызывает <see cref="ValueChanged"/>, как движение пользователя, и показывает
+    /// значение в <see cref="LinkedInputControl"/>.
     /// </summary>
     public class SliderControl : BaseControl
     {

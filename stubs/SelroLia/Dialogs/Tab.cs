@@ -4,7 +4,7 @@ namespace SelroLia.Dialogs
 {
     public class Tab
     {
-        /// <summary>The control the tab shows (its label is the tab's title).</summary>
+        /// <summary>Элемент, который показывает вкладка (его подпись — заголовок вкладки).</summary>
         public BaseControl Control { get; set; }
     }
 }

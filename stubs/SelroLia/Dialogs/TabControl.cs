@@ -8,7 +8,7 @@ using System.Linq;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// Tabs. Setting <see cref="SelectedTab"/> raises <see cref="SelectedTabChanged"/>, as a user's click on a tab does.
+    /// Вкладки. Установка <see cref="SelectedTab"/> вызывает <see cref="SelectedTabChanged"/>, как щелчок пользователя по вкладке.
     /// </summary>
     public class TabControl : BaseControl
     {
@@ -21,10 +21,10 @@ namespace SelroLia.Dialogs
 
         public IList<Tab> Tabs { get; }
 
-        /// <summary>The controls the tabs show.</summary>
+        /// <summary>Элементы, которые показывают вкладки.</summary>
         public IList<BaseControl> Children => Tabs.Where(t => t.Control != null).Select(t => t.Control).ToList();
 
-        /// <summary>The shown tab (the first one until another is chosen).</summary>
+        /// <summary>Показанная вкладка (первая, пока не выбрана другая).</summary>
         public Tab SelectedTab
         {
             get => selectedTab != null && Tabs.Contains(selectedTab) ? selectedTab : Tabs.FirstOrDefault();

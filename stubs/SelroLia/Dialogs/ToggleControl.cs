@@ -6,8 +6,8 @@ using System.Collections.Generic;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// A check box. Setting <see cref="CheckState"/> or <see cref="IsChecked"/> raises <see cref="CheckedChanged"/>,
-    /// and <see cref="Checked"/> when it becomes checked, as a user's click does.
+    /// Флажок. Установка <see cref="CheckState"/> или <see cref="IsChecked"/> вызывает <see cref="CheckedChanged"/>,
+    /// и <see cref="Checked"/> при включении, как щелчок пользователя.
     /// </summary>
     public class ToggleControl : BaseControl
     {
@@ -46,7 +46,7 @@ namespace SelroLia.Dialogs
 
         public event EventHandler<BaseEventArgs> Checked;
 
-        /// <summary>Adds a child control and returns it.</summary>
+        /// <summary>Добавляет дочерний элемент и возвращает его.</summary>
         public T Add<T>(T control) where T : BaseControl
         {
             Children.Add(control);

@@ -9,7 +9,7 @@ namespace SelroLia.Dialogs
             Type = type;
         }
 
-        /// <param name="text">The value as the list shows it.</param>
+        /// <param name="text">Значение так, как его показывает список.</param>
         public ValueListItem(string text)
         {
             Type = ValueListItemType.Value;

@@ -13,7 +13,7 @@ namespace SelroLia.Dialogs
         {
         }
 
-        /// <summary>The hosted element.</summary>
+        /// <summary>Встроенный элемент.</summary>
         public object Content { get; }
     }
 }

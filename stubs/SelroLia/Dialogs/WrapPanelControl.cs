@@ -13,7 +13,7 @@ namespace SelroLia.Dialogs
 
         public IList<BaseControl> Children { get; }
 
-        /// <summary>Adds a child control and returns it.</summary>
+        /// <summary>Добавляет дочерний элемент и возвращает его.</summary>
         public T Add<T>(T control) where T : BaseControl
         {
             Children.Add(control);
