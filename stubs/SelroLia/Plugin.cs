@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using SelroLia.Command;
 using SelroLia.Model;
 using SelroLia.Model.Model3D;
 
@@ -136,7 +137,9 @@ namespace SelroLia
         {
         }
 
-        // TODO: OnUpdateCommand(CommandUI cmdUI) needs SelroLia.Command.CommandUI (hostui branch).
+        protected virtual void OnUpdateCommand(CommandUI cmdUI)
+        {
+        }
 
         protected virtual ProxyObject CreateObject(Document Document, IntPtr OwnerHandle, int TypeID)
         {
@@ -212,6 +215,11 @@ namespace SelroLia
         /// Пользователь выбрал команду приложения.
         /// </summary>
         public void ExecuteCommand(Document document, int cmdId) => OnCommand(document, cmdId);
+
+        /// <summary>
+        /// САПР спрашивает состояние пункта команды (доступна ли команда).
+        /// </summary>
+        public void UpdateCommand(CommandUI cmdUI) => OnUpdateCommand(cmdUI);
 
         /// <summary>
         /// САПР воссоздаёт объект приложения (при чтении документа) по типу.

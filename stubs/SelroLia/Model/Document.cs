@@ -51,9 +51,9 @@ namespace SelroLia.Model
         public bool IsOptimizationRunning { get; internal set; }
 
         /// <summary>
-        /// Документ открыт (не закрыт).
+        /// Документ закрыт.
         /// </summary>
-        public bool IsOpen { get; private set; } = true;
+        public bool IsDisposed { get; private set; }
 
         /// <summary>
         /// Идёт блок изменений (между <see cref="BeginChanges"/> и <see cref="EndChanges()"/>).
@@ -219,9 +219,9 @@ namespace SelroLia.Model
         /// </summary>
         public void Close()
         {
-            if (!IsOpen)
+            if (IsDisposed)
                 return;
-            IsOpen = false;
+            IsDisposed = true;
             Application.RemoveDocument(this);
         }
 

@@ -100,6 +100,11 @@ namespace SelroLia.Model
         public ModelAttributes GetAttributes() => _attributes;
 
         /// <summary>
+        /// Объект относится к типу (группе) <paramref name="type"/>.
+        /// </summary>
+        public bool IsKindOf(ObjectType type) => GroupType == type;
+
+        /// <summary>
         /// Перестраивает объект.
         /// </summary>
         public virtual void Regenerate(bool full)

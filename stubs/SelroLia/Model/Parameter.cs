@@ -19,6 +19,11 @@ namespace SelroLia.Model
         /// </summary>
         public double Value { get; }
 
+        /// <summary>
+        /// Значение равно числу с точностью 1e-9.
+        /// </summary>
+        public bool DoublesAreEqual(double value) => System.Math.Abs(Value - value) < 1e-9;
+
         public static implicit operator double(Parameter parameter) => parameter?.Value ?? 0;
 
         public static implicit operator Parameter(double value) => new Parameter(value);

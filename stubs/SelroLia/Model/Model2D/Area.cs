@@ -42,14 +42,9 @@ namespace SelroLia.Model.Model2D
         }
 
         /// <summary>
-        /// Контур области: отрезки линий изображения.
+        /// Удаляет все контуры.
         /// </summary>
-        public class Contour
-        {
-            internal List<OutlineContourSegment> SegmentList { get; } = new List<OutlineContourSegment>();
-
-            public IList<OutlineContourSegment> Segments => SegmentList.AsReadOnly();
-        }
+        public void DeleteAllContours() => _contours.Clear();
 
         protected override IEnumerable<ModelObject> GetParentObjects() =>
             base.GetParentObjects().Concat(_contours.SelectMany(contour => contour.SegmentList).Select(segment => (ModelObject)segment.Outline));

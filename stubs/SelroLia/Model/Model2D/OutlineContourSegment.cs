@@ -7,7 +7,7 @@ namespace SelroLia.Model.Model2D
     /// </summary>
     public class OutlineContourSegment
     {
-        public OutlineContourSegment(Area.Contour contour)
+        public OutlineContourSegment(Contour contour)
         {
             contour.SegmentList.Add(this);
         }

@@ -8,7 +8,7 @@ namespace SelroLia.Model.Model3D
     /// <summary>
     /// Линия проекции (отрезок на странице, построенный проекцией).
     /// </summary>
-    public class ProjectionOutline : PageObject
+    public class ProjectionOutline : Outline
     {
         public ProjectionOutline(Document document) : base(document)
         {
@@ -27,16 +27,24 @@ namespace SelroLia.Model.Model3D
 
         public double Y2 { get; set; }
 
-        public ArrowType StartArrowType { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public new ArrowType StartArrowType
+        {
+            get => (ArrowType)base.StartArrowType;
+            set => base.StartArrowType = (int)value;
+        }
 
-        public ArrowType EndArrowType { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public new ArrowType EndArrowType
+        {
+            get => (ArrowType)base.EndArrowType;
+            set => base.EndArrowType = (int)value;
+        }
 
         /// <summary>
         /// Геометрия линии (<see cref="LineGeometry"/>).
         /// </summary>
-        public object Geometry => new LineGeometry(X1, Y1, X2, Y2);
-
-        public override ObjectType GroupType => ObjectType.Outline;
+        public override object Geometry => new LineGeometry(X1, Y1, X2, Y2);
 
         protected override IEnumerable<ModelObject> GetParentObjects()
         {

@@ -1,7 +1,5 @@
 // Stand-in for the SelroLia CAD host API (not the real host): a 3D sweep (pipe) operation.
 
-using System.Collections.Generic;
-
 namespace SelroLia.Model.Model3D
 {
     /// <summary>
@@ -30,8 +28,9 @@ namespace SelroLia.Model.Model3D
         public LawType TwistLawType { get; set; }
 
         /// <summary>
-        /// Таблица закона закручивания: пары (параметр траектории, угол).
+        /// Таблица закона закручивания: точки (X — доля траектории, %, Y — угол, градусы).
         /// </summary>
-        public IList<KeyValuePair<double, double>> TwistLaw { get; } = new List<KeyValuePair<double, double>>();
+        [System.Xml.Serialization.XmlIgnore]
+        public Drawing.Point[] TwistLaw { get; set; } = new Drawing.Point[0];
     }
 }

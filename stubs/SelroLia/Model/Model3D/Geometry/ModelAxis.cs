@@ -16,5 +16,10 @@ namespace SelroLia.Model.Model3D.Geometry
         public ModelPoint3D Origin { get; }
 
         public ModelDirection Direction { get; }
+
+        /// <summary>
+        /// Проекция точки на ось.
+        /// </summary>
+        public Point3D PointProjection(BasePoint3D point) => new Axis(this).PointProjection(point);
     }
 }

@@ -7,6 +7,10 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class Point3D : BasePoint3D
     {
+        public Point3D() : base(0, 0, 0)
+        {
+        }
+
         public Point3D(double x, double y, double z) : base(x, y, z)
         {
         }
@@ -19,6 +23,11 @@ namespace SelroLia.Model.Model3D.Geometry
         /// Скалярное произведение вектора на направление.
         /// </summary>
         public static double operator *(Point3D a, BaseDirection b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
+
+        /// <summary>
+        /// Точка, сдвинутая на вектор.
+        /// </summary>
+        public static Point3D operator +(Point3D a, BaseDirection b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
 
         public static Point3D operator *(Point3D a, double k) => new Point3D(a.X * k, a.Y * k, a.Z * k);
 
