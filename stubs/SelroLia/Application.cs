@@ -164,10 +164,15 @@ namespace SelroLia
             var plugin = factory.CreateInstance();
             if (plugin == null)
                 return null;
-            LoadedPlugins.Add(plugin);
             plugin.Initialize();
             plugin.CreateTools();
             return plugin;
+        }
+
+        internal static void RegisterPlugin(Plugin plugin)
+        {
+            if (!LoadedPlugins.Contains(plugin))
+                LoadedPlugins.Add(plugin);
         }
 
         internal static Plugin FindPlugin(Guid id) => LoadedPlugins.FirstOrDefault(plugin => plugin.ID == id);
@@ -195,7 +200,7 @@ namespace SelroLia
             {
                 DocumentFile.Load(document, fileName);
             }
-            catch (Exception)
+            catch (Exception e) when (e is System.Xml.XmlException || e is InvalidDataException)
             {
                 return null;
             }

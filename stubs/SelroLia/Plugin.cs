@@ -202,6 +202,7 @@ namespace SelroLia
         /// </summary>
         public void Initialize()
         {
+            Application.RegisterPlugin(this);
             OnInitialize();
             Initialized = true;
         }

@@ -55,7 +55,7 @@ namespace SelroLia.Model.Model3D
         /// <summary>
         /// Тип объекта (по нему приложение воссоздаёт объект).
         /// </summary>
-        protected abstract int TypeID { get; }
+        protected virtual int TypeID => 0;
 
         /// <summary>
         /// Имя типа объекта.
