@@ -264,7 +264,16 @@ namespace SelroLia.Model
                 _objects = document._objects.ToList();
                 _attributes = document._attributes.ToXml();
                 foreach (var obj in _objects)
-                    _states[obj] = obj.ToXml();
+                {
+                    try
+                    {
+                        _states[obj] = obj.ToXml();
+                    }
+                    catch (Exception)
+                    {
+                        // Состояние объекта, которое не записывается, при отмене не восстанавливается.
+                    }
+                }
             }
 
             public string Name { get; }
@@ -282,7 +291,8 @@ namespace SelroLia.Model
                     foreach (var obj in _objects)
                     {
                         obj.Deleted = false;
-                        obj.FromXml(_states[obj]);
+                        if (_states.TryGetValue(obj, out var state))
+                            obj.FromXml(state);
                     }
                 }
                 finally

@@ -95,7 +95,7 @@ namespace SelroLia.Model
         /// <summary>
         /// Родители объекта: объекты, от которых он зависит.
         /// </summary>
-        public IEnumerable<Reference> Parents => GetParentObjects().Where(obj => obj != null).Select(obj => new Reference(obj, obj is Page ? 6599 : 0));
+        public IEnumerable<Reference> Parents => GetParentObjects().Where(obj => obj != null && !obj.Deleted).Select(obj => new Reference(obj, obj is Page ? 6599 : 0));
 
         public ModelAttributes GetAttributes() => _attributes;
 

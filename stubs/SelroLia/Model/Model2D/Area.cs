@@ -52,7 +52,7 @@ namespace SelroLia.Model.Model2D
         internal override void WriteData(XElement element)
         {
             foreach (var contour in _contours)
-                element.Add(new XElement("Contour", contour.SegmentList.Where(segment => segment.Outline != null).Select(segment =>
+                element.Add(new XElement("Contour", contour.SegmentList.Where(segment => segment.Outline != null && !segment.Outline.Deleted).Select(segment =>
                     new XElement("Segment", new XAttribute("Outline", segment.Outline.ObjectId.Value), new XAttribute("Direction", segment.Direction ? "true" : "false")))));
         }
 

@@ -70,7 +70,7 @@ namespace SelroLia.Model.Model3D
 
         private static void Write(XElement element, string name, OperandsArray operands)
         {
-            foreach (var operand in operands.Where(o => o.Operation != null))
+            foreach (var operand in operands.Where(o => o.Operation != null && !o.Operation.Deleted))
                 element.Add(new XElement(name, new XAttribute("object", operand.Operation.ObjectId.Value), new XAttribute("Keep", operand.Keep ? "true" : "false")));
         }
 

@@ -72,11 +72,11 @@ namespace SelroLia.Model.Model3D
         }
 
         /// <summary>
-        /// Объект, на который указывает ссылка с кодом <paramref name="code"/> (<c>null</c>, если ссылки нет).
+        /// Ссылка объекта приложения с кодом <paramref name="code"/> (<c>null</c>, если ссылки нет или объект удалён).
         /// </summary>
-        public ModelObject GetReference(int code)
+        public Reference GetReference(int code)
         {
-            return _references.TryGetValue(code, out var obj) && !obj.Deleted ? obj : null;
+            return _references.TryGetValue(code, out var obj) && !obj.Deleted ? new Reference(obj) : null;
         }
 
         /// <summary>
