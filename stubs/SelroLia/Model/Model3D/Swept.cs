@@ -1,0 +1,36 @@
+// Stand-in for the SelroLia CAD host API (not the real host): a 3D sweep (pipe) operation.
+
+namespace SelroLia.Model.Model3D
+{
+    /// <summary>
+    /// Операция протягивания профиля вдоль траектории.
+    /// </summary>
+    public class Swept : Operation
+    {
+        public Swept(Document document) : base(document)
+        {
+        }
+
+        /// <summary>
+        /// Способ задания закона закручивания.
+        /// </summary>
+        public enum LawType
+        {
+            Function,
+            Table
+        }
+
+        /// <summary>
+        /// Точность построения.
+        /// </summary>
+        public Parameter Accuracy { get; set; } = new Parameter(0.001);
+
+        public LawType TwistLawType { get; set; }
+
+        /// <summary>
+        /// Таблица закона закручивания: точки (X — доля траектории, %, Y — угол, градусы).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Drawing.Point[] TwistLaw { get; set; } = new Drawing.Point[0];
+    }
+}
