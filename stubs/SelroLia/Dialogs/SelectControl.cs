@@ -30,14 +30,14 @@ namespace SelroLia.Dialogs
 
         public bool AllowToolBarMode { get; set; }
 
-        /// <summary>Выбранный элемент; null, если выбора нет (или элемента больше нет в <see cref="Items"/>).</summary>
+        /// <summary>Выбранный элемент; null, если выбора нет. Элемент не из <see cref="Items"/> выбрать нельзя: выбор снимается.</summary>
         public SelectControlItem SelectedItem
         {
             get => selectedItem != null && Items.Contains(selectedItem) ? selectedItem : null;
             set
             {
                 if (value != null && !Items.Contains(value))
-                    throw new ArgumentException("The item is not in the list of the control.", nameof(value));
+                    value = null;
                 if (ReferenceEquals(SelectedItem, value))
                     return;
                 selectedItem = value;

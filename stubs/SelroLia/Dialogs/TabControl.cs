@@ -31,7 +31,7 @@ namespace SelroLia.Dialogs
             set
             {
                 if (value != null && !Tabs.Contains(value))
-                    throw new ArgumentException("The tab is not in the control.", nameof(value));
+                    return;
                 if (ReferenceEquals(SelectedTab, value))
                     return;
                 selectedTab = value;
