@@ -38,6 +38,11 @@ namespace SelroLia.Model
 
         public SelectionContainer Selection { get; }
 
+        /// <summary>
+        /// Ссылки документа на файлы.
+        /// </summary>
+        public FileLinkContainer FileLinks => new FileLinkContainer(this);
+
         public DiagnosticsContainer Diagnostics { get; }
 
         /// <summary>

@@ -17,6 +17,11 @@ namespace SelroLia.Model
         /// </summary>
         public int Value { get; }
 
+        /// <summary>
+        /// Идентификатор не указывает ни на какой объект.
+        /// </summary>
+        public bool IsEmpty => Value == 0;
+
         public override bool Equals(object obj) => obj is ObjectId other && other.Value == Value;
 
         public override int GetHashCode() => Value;
