@@ -14,13 +14,13 @@ namespace SelroLia.Model
     {
         public Page(Document document) : base(document)
         {
-            Rank = document.GetPages().Count(page => page != this);
+            Rank = (uint)document.GetPages().Count(page => page != this);
         }
 
         /// <summary>
         /// Номер страницы в документе (с нуля).
         /// </summary>
-        public int Rank { get; set; }
+        public uint Rank { get; set; }
 
         /// <summary>
         /// Границы страницы, мм.
