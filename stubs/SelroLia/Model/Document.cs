@@ -70,8 +70,6 @@ namespace SelroLia.Model
         /// </summary>
         public IList<Plugin> AttachedPlugins => _plugins.AsReadOnly();
 
-        internal bool Loading { get; set; }
-
         public ModelAttributes GetAttributes() => _attributes;
 
         public IList<ModelObject> GetObjects() => _objects.ToList();
@@ -285,24 +283,16 @@ namespace SelroLia.Model
 
             public void Restore()
             {
-                _document.Loading = true;
-                try
+                foreach (var obj in _document._objects.Except(_objects))
+                    obj.Deleted = true;
+                _document._objects.Clear();
+                _document._objects.AddRange(_objects);
+                _document._attributes.FromXml(_attributes);
+                foreach (var obj in _objects)
                 {
-                    foreach (var obj in _document._objects.Except(_objects))
-                        obj.Deleted = true;
-                    _document._objects.Clear();
-                    _document._objects.AddRange(_objects);
-                    _document._attributes.FromXml(_attributes);
-                    foreach (var obj in _objects)
-                    {
-                        obj.Deleted = false;
-                        if (_states.TryGetValue(obj, out var state))
-                            obj.FromXml(state);
-                    }
-                }
-                finally
-                {
-                    _document.Loading = false;
+                    obj.Deleted = false;
+                    if (_states.TryGetValue(obj, out var state))
+                        obj.FromXml(state);
                 }
             }
         }

@@ -68,28 +68,20 @@ namespace SelroLia.Model
             var root = XDocument.Load(filePath).Root;
             if (root == null || root.Name != "Document")
                 throw new InvalidDataException("Not a document file: " + filePath);
-            document.Loading = true;
-            try
+            document.ClearObjects();
+            document.GetAttributes().FromXml(root.Element("Attributes"));
+            var created = new List<KeyValuePair<ModelObject, XElement>>();
+            foreach (var element in root.Elements().Where(e => e.Name != "Attributes"))
             {
-                document.ClearObjects();
-                document.GetAttributes().FromXml(root.Element("Attributes"));
-                var created = new List<KeyValuePair<ModelObject, XElement>>();
-                foreach (var element in root.Elements().Where(e => e.Name != "Attributes"))
-                {
-                    if (!ObjectTypes.TryGetValue(element.Name.LocalName, out var type))
-                        throw new InvalidDataException("Unknown object type: " + element.Name.LocalName);
-                    var obj = (ModelObject)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                        null, new object[] { document }, CultureInfo.InvariantCulture);
-                    document.SetObjectId(obj, (int)element.Attribute("id"));
-                    created.Add(new KeyValuePair<ModelObject, XElement>(obj, element));
-                }
-                foreach (var pair in created)
-                    pair.Key.FromXml(pair.Value);
+                if (!ObjectTypes.TryGetValue(element.Name.LocalName, out var type))
+                    throw new InvalidDataException("Unknown object type: " + element.Name.LocalName);
+                var obj = (ModelObject)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                    null, new object[] { document }, CultureInfo.InvariantCulture);
+                document.SetObjectId(obj, (int)element.Attribute("id"));
+                created.Add(new KeyValuePair<ModelObject, XElement>(obj, element));
             }
-            finally
-            {
-                document.Loading = false;
-            }
+            foreach (var pair in created)
+                pair.Key.FromXml(pair.Value);
         }
 
         private static IEnumerable<PropertyInfo> SavedProperties(Type type)
