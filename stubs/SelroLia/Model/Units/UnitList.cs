@@ -19,7 +19,8 @@ namespace SelroLia.Model.Units
             AngularVelocity.RadianPerSecond, AngularVelocity.DegreePerSecond, AngularVelocity.RevolutionsPerMinute,
             Density.GramPerCubicCentimeter, FlowRate.CubicMeterPerSecond, Force.Newton,
             KinematicViscosity.SquareMillimeterPerSecond, KinematicViscosity.SquareCentimeterPerSecond,
-            Mass.Milligram, Power.Watt, Pressure.Megapascal, Temperature.CelsiusDegree, Time.Hour, Torque.NewtonMeter
+            Mass.Milligram, Power.Watt, Pressure.Megapascal, Temperature.CelsiusDegree, Time.Hour, Torque.NewtonMeter,
+            ThermalExpansionCoefficient._1PerDegree
         };
 
         internal UnitList()

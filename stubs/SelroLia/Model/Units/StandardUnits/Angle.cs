@@ -8,8 +8,12 @@ namespace SelroLia.Model.Units.StandardUnits
     /// <summary>
     /// Единицы угла.
     /// </summary>
-    public static class Angle
+    public class Angle
     {
+        protected Angle()
+        {
+        }
+
         public static Unit Radian { get; } = new Unit(3, "angle", "Радиан", "рад", 1);
 
         public static Unit Degree { get; } = new Unit(4, "angle", "Градус", "°", Math.PI / 180);

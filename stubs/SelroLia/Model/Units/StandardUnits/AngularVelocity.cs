@@ -8,8 +8,12 @@ namespace SelroLia.Model.Units.StandardUnits
     /// <summary>
     /// Единицы угловой скорости.
     /// </summary>
-    public static class AngularVelocity
+    public class AngularVelocity
     {
+        protected AngularVelocity()
+        {
+        }
+
         public static Unit RadianPerSecond { get; } = new Unit(6, "angular velocity", "Радиан в секунду", "рад/с", 1);
 
         public static Unit DegreePerSecond { get; } = new Unit(7, "angular velocity", "Градус в секунду", "°/с", Math.PI / 180);

@@ -1,13 +1,16 @@
 // Stand-in for the SelroLia CAD host API (not the real host): standard units of kinematic viscosity.
 
-
 namespace SelroLia.Model.Units.StandardUnits
 {
     /// <summary>
     /// Единицы кинематической вязкости.
     /// </summary>
-    public static class KinematicViscosity
+    public class KinematicViscosity
     {
+        protected KinematicViscosity()
+        {
+        }
+
         public static Unit SquareMillimeterPerSecond { get; } = new Unit(12, "kinematic viscosity", "Квадратный миллиметр в секунду", "мм²/с", 1e-6);
 
         public static Unit SquareCentimeterPerSecond { get; } = new Unit(13, "kinematic viscosity", "Квадратный сантиметр в секунду", "см²/с", 1e-4);

@@ -1,13 +1,16 @@
 // Stand-in for the SelroLia CAD host API (not the real host): standard units of power.
 
-
 namespace SelroLia.Model.Units.StandardUnits
 {
     /// <summary>
     /// Единицы мощности.
     /// </summary>
-    public static class Power
+    public class Power
     {
+        protected Power()
+        {
+        }
+
         public static Unit Watt { get; } = new Unit(15, "power", "Ватт", "Вт", 1);
     }
 }

@@ -1,0 +1,110 @@
+// Stand-in for the SelroLia CAD host API (not the real host): the standard units under the short name StandardUnits.
+
+namespace SelroLia
+{
+    /// <summary>
+    /// Стандартные единицы измерения под коротким именем <c>StandardUnits</c> (так их называет код приложения,
+    /// импортирующий только <c>SelroLia.Model.Units</c>): те же единицы, что в пространстве имён
+    /// <c>SelroLia.Model.Units.StandardUnits</c>.
+    /// </summary>
+    public static class StandardUnits
+    {
+        public class Angle : Model.Units.StandardUnits.Angle
+        {
+            private Angle()
+            {
+            }
+        }
+
+        public class AngularVelocity : Model.Units.StandardUnits.AngularVelocity
+        {
+            private AngularVelocity()
+            {
+            }
+        }
+
+        public class Density : Model.Units.StandardUnits.Density
+        {
+            private Density()
+            {
+            }
+        }
+
+        public class FlowRate : Model.Units.StandardUnits.FlowRate
+        {
+            private FlowRate()
+            {
+            }
+        }
+
+        public class Force : Model.Units.StandardUnits.Force
+        {
+            private Force()
+            {
+            }
+        }
+
+        public class KinematicViscosity : Model.Units.StandardUnits.KinematicViscosity
+        {
+            private KinematicViscosity()
+            {
+            }
+        }
+
+        public class Length : Model.Units.StandardUnits.Length
+        {
+            private Length()
+            {
+            }
+        }
+
+        public class Mass : Model.Units.StandardUnits.Mass
+        {
+            private Mass()
+            {
+            }
+        }
+
+        public class Power : Model.Units.StandardUnits.Power
+        {
+            private Power()
+            {
+            }
+        }
+
+        public class Pressure : Model.Units.StandardUnits.Pressure
+        {
+            private Pressure()
+            {
+            }
+        }
+
+        public class Temperature : Model.Units.StandardUnits.Temperature
+        {
+            private Temperature()
+            {
+            }
+        }
+
+        public class ThermalExpansionCoefficient : Model.Units.StandardUnits.ThermalExpansionCoefficient
+        {
+            private ThermalExpansionCoefficient()
+            {
+            }
+        }
+
+        public class Time : Model.Units.StandardUnits.Time
+        {
+            private Time()
+            {
+            }
+        }
+
+        public class Torque : Model.Units.StandardUnits.Torque
+        {
+            private Torque()
+            {
+            }
+        }
+    }
+}
