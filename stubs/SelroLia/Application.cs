@@ -169,6 +169,14 @@ namespace SelroLia
             return plugin;
         }
 
+        /// <summary>
+        /// Выгружает приложение: оно больше не получает событий документов.
+        /// </summary>
+        public static void UnloadPlugin(Plugin plugin)
+        {
+            LoadedPlugins.Remove(plugin);
+        }
+
         internal static void RegisterPlugin(Plugin plugin)
         {
             if (!LoadedPlugins.Contains(plugin))

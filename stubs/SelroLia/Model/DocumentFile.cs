@@ -26,6 +26,19 @@
 // one of its public settable properties: numbers in invariant culture ("2.5"), booleans "true"/"false", enumerations
 // by name, references to other objects (Page, Layer, CenterNode, ...) by their id. Properties left out keep their
 // defaults. A file path of a fragment ("File") is absolute or relative to the folder of the document that holds it.
+//
+// Objects with data beyond their properties (child elements):
+//   Page                  <Bounds Left Bottom Right Top /> (mm), <Properties SetColors BackgroundColor ThicknessRepresentation Thickness />
+//   Area                  <Contour><Segment Outline="id" Direction="true|false" /></Contour>
+//   SplineConstruction    <Point X Y Weight />
+//   Fragment, Fragment3D  File="...", <Value name value />; Fragment3D also Material="name",
+//                         <Transformations><Group Name><Transformation Kind Axis SecondAxis Value Point="x y z" /></Group></Transformations>,
+//                         <Freedom EnableMoveX ... EnableRotationZ />
+//   LCS, PointsLCS        <Geometry Origin="x y z" X="x y z" Y="x y z" /> (origin in metres, axis directions)
+//   BooleanOperation      <First object="id" Keep="false" />, <Second object="id" Keep="false" />
+//   Model3DObjectGroup    <Member object="id" />
+//   ExternalOperation     as above
+// Named elements the plug-in looks up (pages, variables, constructions, outlines) are found by their Name.
 
 using System;
 using System.Collections.Generic;

@@ -96,10 +96,11 @@ namespace SelroLia.Model
             var properties = element.Element("Properties");
             if (properties != null)
             {
-                Properties.PageColors.SetColors = (bool)properties.Attribute("SetColors");
-                Properties.PageColors.BackgroundColor = (int)properties.Attribute("BackgroundColor");
-                Properties.Lines.ThicknessRepresentation = (Configuration.LineThicknessRepresentation)System.Enum.Parse(typeof(Configuration.LineThicknessRepresentation), (string)properties.Attribute("ThicknessRepresentation"));
-                Properties.Lines.Thickness.Value = (double)properties.Attribute("Thickness");
+                Properties.PageColors.SetColors = (bool?)properties.Attribute("SetColors") ?? false;
+                Properties.PageColors.BackgroundColor = (int?)properties.Attribute("BackgroundColor") ?? 0;
+                Properties.Lines.ThicknessRepresentation = (Configuration.LineThicknessRepresentation)System.Enum.Parse(typeof(Configuration.LineThicknessRepresentation),
+                    (string)properties.Attribute("ThicknessRepresentation") ?? nameof(Configuration.LineThicknessRepresentation.Physical));
+                Properties.Lines.Thickness.Value = (double?)properties.Attribute("Thickness") ?? Properties.Lines.Thickness.Value;
             }
         }
 
