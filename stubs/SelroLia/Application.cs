@@ -72,10 +72,19 @@ namespace SelroLia
         }
 
         /// <summary>
-        /// Открывает документ из файла; при неудаче возвращает <c>null</c>.
+        /// Открывает документ из файла (уже открытый документ этого файла возвращается как есть);
+        /// при неудаче возвращает <c>null</c>.
         /// </summary>
         public static Document OpenDocument(string FileName, bool Visible = true, bool ReadOnly = false)
         {
+            string fullPath = string.IsNullOrEmpty(FileName) ? null : Path.GetFullPath(FileName);
+            var open = OpenDocuments.FirstOrDefault(d => d.FilePath == fullPath);
+            if (open != null)
+            {
+                if (Visible)
+                    ActiveDocument = open;
+                return open;
+            }
             var document = Open(FileName);
             if (document == null)
                 return null;
