@@ -7,19 +7,21 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class ModelPoint3D : BasePoint3D
     {
+        private readonly ModelObject _owner;
+
         public ModelPoint3D(double x, double y, double z, ModelObject owner = null) : base(x, y, z)
         {
-            Owner = owner;
+            _owner = owner;
         }
 
         /// <summary>
         /// Объект, которому принадлежит точка.
         /// </summary>
-        public ModelObject Owner { get; }
+        public override ModelObject Owner => _owner;
 
         /// <summary>
         /// Точка определена.
         /// </summary>
-        public bool Valid => !double.IsNaN(X) && !double.IsNaN(Y) && !double.IsNaN(Z);
+        public override bool Valid => !double.IsNaN(X) && !double.IsNaN(Y) && !double.IsNaN(Z);
     }
 }
