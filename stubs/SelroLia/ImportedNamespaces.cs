@@ -1,6 +1,20 @@
 // Stand-in for the SelroLia CAD host API (not the real host): host namespaces that plug-in files import while using
 // none of their types; each holds only an internal marker so that the imports resolve.
 
+namespace SelroLia.Geometry
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace SelroLia.Geometry.Evolvents
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
 namespace SelroLia.Reporting
 {
     internal static class NamespaceMarker

@@ -7,7 +7,7 @@ namespace SelroLia.Model.Model3D.Geometry
     /// <summary>
     /// Точка в пространстве (координаты в метрах).
     /// </summary>
-    public class BasePoint3D : Model.Geometry
+    public class BasePoint3D
     {
         public BasePoint3D(double x, double y, double z)
         {

@@ -17,11 +17,11 @@ namespace SelroLia.Model.Model3D.Geometry
         /// <summary>
         /// Объект, которому принадлежит точка.
         /// </summary>
-        public override ModelObject Owner => _owner;
+        public ModelObject Owner => _owner;
 
         /// <summary>
         /// Точка определена.
         /// </summary>
-        public override bool Valid => !double.IsNaN(X) && !double.IsNaN(Y) && !double.IsNaN(Z);
+        public bool Valid => !double.IsNaN(X) && !double.IsNaN(Y) && !double.IsNaN(Z);
     }
 }
