@@ -38,6 +38,11 @@ namespace SelroLia.Model
 
         public SelectionContainer Selection { get; }
 
+        /// <summary>
+        /// Ссылки документа на файлы.
+        /// </summary>
+        public FileLinkContainer FileLinks => new FileLinkContainer(this);
+
         public DiagnosticsContainer Diagnostics { get; }
 
         /// <summary>
@@ -64,8 +69,6 @@ namespace SelroLia.Model
         /// Приложения, подключённые к документу.
         /// </summary>
         public IList<Plugin> AttachedPlugins => _plugins.AsReadOnly();
-
-        internal bool Loading { get; set; }
 
         public ModelAttributes GetAttributes() => _attributes;
 
@@ -280,24 +283,16 @@ namespace SelroLia.Model
 
             public void Restore()
             {
-                _document.Loading = true;
-                try
+                foreach (var obj in _document._objects.Except(_objects))
+                    obj.Deleted = true;
+                _document._objects.Clear();
+                _document._objects.AddRange(_objects);
+                _document._attributes.FromXml(_attributes);
+                foreach (var obj in _objects)
                 {
-                    foreach (var obj in _document._objects.Except(_objects))
-                        obj.Deleted = true;
-                    _document._objects.Clear();
-                    _document._objects.AddRange(_objects);
-                    _document._attributes.FromXml(_attributes);
-                    foreach (var obj in _objects)
-                    {
-                        obj.Deleted = false;
-                        if (_states.TryGetValue(obj, out var state))
-                            obj.FromXml(state);
-                    }
-                }
-                finally
-                {
-                    _document.Loading = false;
+                    obj.Deleted = false;
+                    if (_states.TryGetValue(obj, out var state))
+                        obj.FromXml(state);
                 }
             }
         }
