@@ -19,6 +19,11 @@ namespace SelroLia.Gears.Plugin
             _elementsChangers = elementsChangers;
         }
 
+        public GearDocument(string path, Elements2DChanger elements2DChanger, Elements3DChanger elements3DChanger)
+            : this(path, new IElementChanger[] { elements2DChanger, elements3DChanger })
+        {
+        }
+
         internal Document Edit(GearData gearData)
         {
             return DefineGear(gearData);

@@ -10,6 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using SelroLia.Dialogs;
 using FormsIcon = System.Drawing.Icon;
+using LorroRex = SelroLia.Gears.Plugin.TFGearsPlugin;
 
 namespace SelroLia.Gears.Plugin
 {

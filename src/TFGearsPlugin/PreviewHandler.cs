@@ -5,7 +5,7 @@ namespace SelroLia.Gears.Plugin
 {
     class PreviewHandler
     {
-        Model.Model3D.ExternalOperation _operation;
+        SelroLia.Model.Model3D.ExternalOperation _operation;
         Document _document;
         SelroLia.Plugin _owner;
 

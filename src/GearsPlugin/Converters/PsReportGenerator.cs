@@ -7,6 +7,7 @@ using SelroLia.Gears.Plugin.Interface;
 using SelroLia.Model;
 using SelroLia.Model.Data.ProductStructure;
 using SelroLia.Model.Model2D.ParagraphText;
+using LorroRex = SelroLia.Gears.Plugin.TFGearsPlugin;
 
 namespace SelroLia.Gears.Plugin
 {
@@ -26,14 +27,14 @@ namespace SelroLia.Gears.Plugin
         private static readonly double _tablePageOffset = 15d;
 
         private readonly LorroRex _plugin;
-        private readonly Model.Document _document;
+        private readonly SelroLia.Model.Document _document;
         private double _tableWidth = 110d;
 
         /// <summary>
         /// Конструктор.
         /// </summary>
         /// <param name="document">Текущий документ.</param>
-        public PsReportGenerator(LorroRex lorroRex, Model.Document document)
+        public PsReportGenerator(LorroRex lorroRex, SelroLia.Model.Document document)
         {
             _plugin = lorroRex;
             _document = document;

@@ -20,6 +20,8 @@ namespace SelroLia.Gears.Plugin.ProxyObjects
         {
             get
             {
+                if (_object == null && _owner.Owner != null)
+                    _object = _owner.Owner.GetReference(_code) as T;
                 return _object;
             }
             set
@@ -37,8 +39,17 @@ namespace SelroLia.Gears.Plugin.ProxyObjects
         {
             if (_owner.Owner != null)
                 _owner.Owner.SetReference(_code, source == null ? null : new ModelObject.Reference(source));
-            else
-                _object = source;
+            _object = source;
+        }
+
+        public override void SetValue(ModelObject val)
+        {
+            _object = val as T;
+        }
+
+        public override void SetReferenceBase(ModelObject obj)
+        {
+            SetReference(obj as T);
         }
 
         public override void ReleaseReference()

@@ -39,7 +39,7 @@ namespace SelroLia.Gears.Plugin
             return result;
         }
 
-        private IEnumerable<OutlineContourSegment> GetSortedOutlines(Model.Model2D.Contour contour, IEnumerable<Outline> items)
+        private IEnumerable<OutlineContourSegment> GetSortedOutlines(SelroLia.Model.Model2D.Contour contour, IEnumerable<Outline> items)
         {
             var sortItems = items.Select(i => GetSortItem(i)).Where(i => i != null).ToList();
 

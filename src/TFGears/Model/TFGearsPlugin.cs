@@ -72,7 +72,7 @@ namespace SelroLia.Gears.Plugin
 
         public DialogData Parameters { get; set; }
 
-        public bool IsLcsBound => Parameters.BuildType3D == Build3DType.LCS && PinionLCS.Value != null && GearLCS.Value != null;
+        public bool IsLcsBound => PinionLCS.Value != null && GearLCS.Value != null;
 
         public GearPair() => Init();
 
@@ -174,7 +174,7 @@ namespace SelroLia.Gears.Plugin
             Object3D gear = GearLCS.Value ?? GearObject.Value;
             if (pinion != null && gear != null)
             {
-                Unit unit = Parameters.CenterDistance.Unit ?? Model.Units.StandardUnits.Length.Millimeter;
+                Unit unit = Parameters.CenterDistance.Unit ?? SelroLia.Model.Units.StandardUnits.Length.Millimeter;
                 double newValue = SelroLiaUtils.CalcDistanceByYParallel(pinion, gear, unit);
                 if (!Utils.DoublesAreEqual(newValue, Parameters.CenterDistance.Value))
                 {
@@ -393,7 +393,7 @@ namespace SelroLia.Gears.Plugin
                         offset = pinionPoint.Distance(gearPoint);
                         if ((gearPoint - pinionPoint).NormalizedVector() == pinionDirection.NormalizedVector())
                             offset *= -1;
-                        offset = Unit.Convert(Model.Units.StandardUnits.Length.Meter, Model.Units.StandardUnits.Length.Millimeter, offset);
+                        offset = Unit.Convert(SelroLia.Model.Units.StandardUnits.Length.Meter, SelroLia.Model.Units.StandardUnits.Length.Millimeter, offset);
                         return true;
                     }
                 }

@@ -1,17 +1,14 @@
-using Calculation.SpurGearContact;
 using SelroLia;
 using SelroLia.Gears.Plugin.Interface;
-using SelroLia.Gears.Plugin.Loc;
 using SelroLia.Model;
-using SelroLia.Model.Macrodesigner;
-using static SelroLia.Gears.Plugin.CalcConverter;
 
 namespace SelroLia.Gears.Plugin
 {
     enum TypeFormula
     {
         GeneralFormula = 0,
-        SpecialFormula
+        SpecialFormula,
+        OldFormula = SpecialFormula
     }
 
     enum TypeGostLoadOnObject
@@ -41,12 +38,14 @@ namespace SelroLia.Gears.Plugin
     enum TypeCalculationEvol
     {
         AtThickness = 0,
-        Analytical
+        Analytical,
+        Approx = AtThickness
     }
 
     enum TypeSectionCalculation
     {
         General = 0,
-        Secondary
+        Secondary,
+        NotSelected = General
     }
 }

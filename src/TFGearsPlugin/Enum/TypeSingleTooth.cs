@@ -1,5 +1,3 @@
-using SelroLia.Gears.Plugin.Loc;
-
 namespace SelroLia.Gears.Plugin
 {
     internal enum TypeMaxMin

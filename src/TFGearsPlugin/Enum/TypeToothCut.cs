@@ -1,5 +1,3 @@
-using SelroLia.Gears.Plugin.Loc;
-
 namespace SelroLia.Gears.Plugin
 {
     internal enum TypeCalculateCoefficientKFbeta
@@ -54,6 +52,7 @@ namespace SelroLia.Gears.Plugin
     internal enum TypeGearsChamers
     {
         LengthAngle = 0,
-        Offsets
+        Offsets,
+        Angular = LengthAngle
     }
 }

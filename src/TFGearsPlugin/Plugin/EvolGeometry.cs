@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Media.Media3D;
-using TGears.Plugin;
 
 namespace SelroLia.Gears.Plugin
 {

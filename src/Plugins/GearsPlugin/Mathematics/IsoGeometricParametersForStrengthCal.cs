@@ -1,5 +1,3 @@
-using SelroLia.Gears.Gears2D;
-
 namespace SelroLia.Gears.Plugin
 {
     /// <summary>

@@ -12,7 +12,8 @@ namespace SelroLia.Gears.Plugin
     {
         Gost9563_60,
         ISO54_96,
-        DIN780
+        DIN780,
+        GOST9563 = Gost9563_60
     }
 
     public enum ControlStandard
@@ -20,8 +21,9 @@ namespace SelroLia.Gears.Plugin
         Gost16532,
         Gost19274,
         DinIso21771,
-        NumericalComputation
+        NumericalComputation,
+        Nothing
     }
 
-    public enum GeometricCalculationStandard { Gost, DinIso }
+    public enum GeometricCalculationStandard { Gost, DinIso, AtStandard = Gost }
 }

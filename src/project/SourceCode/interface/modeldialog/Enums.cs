@@ -7,5 +7,5 @@ namespace SelroLia.Gears.Plugin
 
     internal enum CenterDistanceOffsetModel { Pinion, Gear };
 
-    internal enum CenterDistanceToothSelectedModel {None, Pinion, Gear };
+    internal enum CenterDistanceToothSelectedModel {None, Pinion, Gear, GearRatio = None };
 }

@@ -2,7 +2,7 @@ namespace SelroLia.Gears.Plugin
 {
     internal enum TeethType { Straight, Helical }
 
-    internal enum GearingModelTypes { Model2D, Model3D, Both }
+    internal enum GearingModelTypes { Model2D, Model3D, Both, With2DModel = Both, With3DModelOnly = Model3D }
 
     internal enum StandaridizedOperatingStandard
     { Gost213254, Iso6336, Din3990 }

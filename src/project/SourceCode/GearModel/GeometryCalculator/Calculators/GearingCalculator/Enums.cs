@@ -1,4 +1,4 @@
 namespace SelroLia.Gears.Plugin
 {
-    internal enum ShiftModel { EquallyDistributed, Defined, ContactStressOptimisation, BendingStressOptimisation }
+    internal enum ShiftModel { EquallyDistributed, Defined, ContactStressOptimisation, BendingStressOptimisation, None = EquallyDistributed, GeneralOffsetOnProportionalTeethNumbersInfluence = EquallyDistributed }
 }

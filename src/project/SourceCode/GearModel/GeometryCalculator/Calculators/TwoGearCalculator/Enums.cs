@@ -1,8 +1,8 @@
 namespace SelroLia.Gears.Plugin
 {
-    internal enum Model { CenterDistance, NumberGearTeeth}
+    internal enum Model { CenterDistance, NumberGearTeeth, ClassicModel = CenterDistance, StandardValue = CenterDistance }
 
-    internal  enum GearingPoint { Enter, Exit}
+    internal  enum GearingPoint { Enter, Exit, Entry = Enter }
 
     internal enum ToothType { Pinion, Gear}
 
