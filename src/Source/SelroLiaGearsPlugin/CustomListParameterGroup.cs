@@ -230,7 +230,7 @@ namespace SelroLia.Gears.Plugin
 			ModuleStandard moduleStandard = _selectedParameterProvider.GetCurrent();
 			IEnumerable<double> moduleSet = null;
 
-			if (moduleStandard == ModuleStandard.GOST9563)
+			if (moduleStandard == ModuleStandard.Gost9563_60)
 			{
 				moduleSet = _standardValuesLoader.ModulesGost9563;
 			}

@@ -12,8 +12,7 @@ namespace SelroLia.Gears.Plugin
     {
         Gost9563_60,
         ISO54_96,
-        DIN780,
-        GOST9563 = Gost9563_60
+        DIN780
     }
 
     public enum ControlStandard

@@ -1,5 +1,4 @@
 using System;
-using SelroLia.Gears.BuildingModels.Cylindrical;
 
 namespace SelroLia.Gears.Plugin
 {

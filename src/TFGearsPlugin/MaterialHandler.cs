@@ -1,0 +1,50 @@
+using SelroLia.Dialogs;
+using SelroLia.Model;
+using SelroLia.Model.Model3D;
+
+namespace SelroLia.Gears.Plugin
+{
+    /// <summary>
+    /// Обработчик выбора материалов шестерни и колеса из библиотеки материалов
+    /// </summary>
+    class MaterialHandler
+    {
+        private readonly Controls _controls;
+        private readonly Document _document;
+        private readonly MaterialLoader _materialLoader;
+
+        public MaterialHandler(Controls controls, AnimationGearing gearing, Document document, MaterialLoader materialLoader)
+        {
+            _controls = controls;
+            _document = document;
+            _materialLoader = materialLoader;
+
+            _controls.PinionMaterialControl.Clicked += (sender, e) => ChooseMaterial(_controls.PinionMaterialNameControl);
+            _controls.GearMaterialControl.Clicked += (sender, e) => ChooseMaterial(_controls.GearMaterialNameControl);
+        }
+
+        /// <summary>
+        /// Выбрать материал из библиотеки и записать его имя в поле диалога
+        /// </summary>
+        private void ChooseMaterial(CompoundStringControl materialNameControl)
+        {
+            Material material = Material.SelectFromLibrary(_document);
+            if (material == null)
+                return;
+
+            using (materialNameControl.SuppressEvents())
+            {
+                materialNameControl.Text = material.Name;
+            }
+            _controls.TriggerInputChanged();
+        }
+
+        /// <summary>
+        /// Перезагрузить модуль упругости и коэффициент Пуассона материалов передачи из библиотеки
+        /// </summary>
+        public void ReloadGearPairMaterials(GearPair gearPair)
+        {
+            _materialLoader.ReloadMaterialParameters(gearPair);
+        }
+    }
+}
