@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SelroLia.Drawing;
-using SelroLia.Gears.DataForGenerationModel;
 
 namespace SelroLia.Gears.Plugin
 {

@@ -4,7 +4,6 @@ using SelroLia;
 using SelroLia.Model;
 using SelroLia.Model.Model2D;
 using SelroLia.Model.Model3D;
-using SelroLia.Model.Model3D.CreateService;
 
 namespace SelroLia.Gears.Plugin
 {

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using SelroLia.Command;
-using SelroLia.Gears.Plugin.Catalog;
-using SelroLia.Gears.Plugin.Legacy;
 using SelroLia.Gears.Plugin.ProxyObjects;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model;

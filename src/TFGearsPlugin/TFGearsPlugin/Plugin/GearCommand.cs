@@ -92,7 +92,7 @@ namespace SelroLia.Gears.Plugin
 			var pinionObject = pinionSelectedObject ?? _controlsHandler.GearPair.PinionObject.Value ?? _controlsHandler.GearPair.PinionLCS.Value;
 			var topolReference = pinionObject as TopolReference;
 			var pinionTopology = topolReference?.Topol as ModelFace;
-			var pinionDepthUnit = parameters.GearDepth.Unit ?? StandardUnits.Length.Millimeter;
+			var pinionDepthUnit = parameters.PinionDepth.Unit ?? StandardUnits.Length.Millimeter;
 			if (SelroLiaUtils.TryGetCylinderFaceDepth(pinionTopology, pinionDepthUnit, out var pinionDepth))
 			{
 				parameters.PinionDepth.Set(pinionDepth, null);
@@ -101,7 +101,7 @@ namespace SelroLia.Gears.Plugin
 			var gearObject = gearSelectedObject ?? _controlsHandler.GearPair.GearObject.Value ?? _controlsHandler.GearPair.GearLCS.Value;
 			var gearTopolReference = gearObject as TopolReference;
 			var gearTopology = gearTopolReference?.Topol as ModelFace;
-			var gearDepthUnit = parameters.PinionDepth.Unit ?? StandardUnits.Length.Millimeter;
+			var gearDepthUnit = parameters.GearDepth.Unit ?? StandardUnits.Length.Millimeter;
 			if (SelroLiaUtils.TryGetCylinderFaceDepth(gearTopology, gearDepthUnit, out var gearDepth))
 			{
 				parameters.GearDepth.Set(gearDepth, null);

@@ -5,19 +5,18 @@ using SelroLia.Gears.Plugin.ProxyObjects;
 namespace SelroLia.Gears.Plugin
 {
     using Drawing = SelroLia.Drawing;
-    using Model = SelroLia.Model;
     using Model2D = SelroLia.Model.Model2D;
     using Model3D = SelroLia.Model.Model3D;
 
     class AssemblyChanger
     {
-        protected Model.Document _document;
+        protected SelroLia.Model.Document _document;
         protected GearPair _gearPair;
         protected FragmentPaths _fragmentPaths;
         readonly GearingModelTypes _modelTypes;
         readonly BuildingElementsGroupHandler _buildingElementsGroupHandler;
 
-        public AssemblyChanger(Model.Document document, GearPair gearPair, FragmentPaths fragmentPaths, GearingModelTypes modelTypes)
+        public AssemblyChanger(SelroLia.Model.Document document, GearPair gearPair, FragmentPaths fragmentPaths, GearingModelTypes modelTypes)
         {
             _document = document;
             _gearPair = gearPair;
@@ -51,14 +50,14 @@ namespace SelroLia.Gears.Plugin
                 joint.Create();
         }
 
-        protected void Create2DModel(Model.Document document, GearData gearData, GearPair gearPair, FragmentPaths fragmentPaths)
+        protected void Create2DModel(SelroLia.Model.Document document, GearData gearData, GearPair gearPair, FragmentPaths fragmentPaths)
         {
             Model2D.Fragment pinion = gearPair.Pinion2D.GetValue() as Model2D.Fragment;
             Model2D.Fragment gear = gearPair.Gear2D.GetValue() as Model2D.Fragment;
 
             if (pinion == null && gear == null)
             {
-                var page = new Model.Page(document);
+                var page = new SelroLia.Model.Page(document);
                 page.Properties.PageColors.SetColors = true;
                 page.Properties.PageColors.BackgroundColor = 15;
                 page.Properties.Lines.ThicknessRepresentation = SelroLia.Configuration.LineThicknessRepresentation.Logical;
@@ -228,9 +227,9 @@ namespace SelroLia.Gears.Plugin
             return layer;
         }
 
-        protected virtual void Create2DElements(Model.Document document, GearPair gearPair, GearData gearData, Model.Page page)
+        protected virtual void Create2DElements(SelroLia.Model.Document document, GearPair gearPair, GearData gearData, SelroLia.Model.Page page)
         {
-            Model.Layer layer = CreateInvisibleLayer(document);
+            SelroLia.Model.Layer layer = CreateInvisibleLayer(document);
 
             List<GearModelData> gearsModelData = gearData.GearModelDatas;
 
@@ -321,7 +320,7 @@ namespace SelroLia.Gears.Plugin
             }
         }
 
-        protected virtual Model2D.ConstructionOutline CreateConstructionLine(Model.Document document, Model.Page page, Model.Layer layer, Model2D.FreeNode start, Model2D.FreeNode end)
+        protected virtual Model2D.ConstructionOutline CreateConstructionLine(SelroLia.Model.Document document, SelroLia.Model.Page page, SelroLia.Model.Layer layer, Model2D.FreeNode start, Model2D.FreeNode end)
         {
             var construction = new Model2D.ConstructionOutline(document, start, end)
             {
@@ -335,13 +334,13 @@ namespace SelroLia.Gears.Plugin
             return construction;
         }
 
-        protected static Model.Layer CreateInvisibleLayer(Model.Document document)
+        protected static SelroLia.Model.Layer CreateInvisibleLayer(SelroLia.Model.Document document)
         {
 
-            Model.Layer layer = GetLayerByName(document, Constants.GearingElementsLayerName);
+            SelroLia.Model.Layer layer = GetLayerByName(document, Constants.GearingElementsLayerName);
             if (layer == null)
             {
-                layer = new Model.Layer(document)
+                layer = new SelroLia.Model.Layer(document)
                 {
                     Name = Constants.GearingElementsLayerName
                 };
@@ -350,22 +349,22 @@ namespace SelroLia.Gears.Plugin
             return layer;
         }
 
-        protected virtual Model2D.CircleOutline MakeBasicDiameter(Model.Document document, Model.Page page, Model2D.FreeNode center, GearData2D data, Model.Layer layer)
+        protected virtual Model2D.CircleOutline MakeBasicDiameter(SelroLia.Model.Document document, SelroLia.Model.Page page, Model2D.FreeNode center, GearData2D data, SelroLia.Model.Layer layer)
         {
             return MakeCircleOutline(document, page, center, data, layer, 10);
         }
 
-        protected virtual Model2D.CircleOutline MakePitchDiameter(Model.Document document, Model.Page page, Model2D.FreeNode center, GearData2D data, Model.Layer layer)
+        protected virtual Model2D.CircleOutline MakePitchDiameter(SelroLia.Model.Document document, SelroLia.Model.Page page, Model2D.FreeNode center, GearData2D data, SelroLia.Model.Layer layer)
         {
             return MakeCircleOutline(document, page, center, data, layer, 12);
         }
 
-        protected virtual Model2D.CircleOutline MakeWorkingDiameter(Model.Document document, Model.Page page, Model2D.FreeNode center, GearData2D data, Model.Layer layer)
+        protected virtual Model2D.CircleOutline MakeWorkingDiameter(SelroLia.Model.Document document, SelroLia.Model.Page page, Model2D.FreeNode center, GearData2D data, SelroLia.Model.Layer layer)
         {
             return MakeCircleOutline(document, page, center, data, layer, 1);
         }
 
-        private static Model2D.CircleOutline MakeCircleOutline(Model.Document document, Model.Page page, Model2D.FreeNode center, GearData2D data, Model.Layer layer, int color)
+        private static Model2D.CircleOutline MakeCircleOutline(SelroLia.Model.Document document, SelroLia.Model.Page page, Model2D.FreeNode center, GearData2D data, SelroLia.Model.Layer layer, int color)
         {
             var circleOutline = new Model2D.CircleOutline(document, center, data.GearDiameters.BasicDiameter * 0.5)
             {
@@ -383,7 +382,7 @@ namespace SelroLia.Gears.Plugin
             return circleOutline;
         }
 
-        private static Model2D.Fragment Insert2DFragment(Model.Document document, Model.Page page, string fragmentPath)
+        private static Model2D.Fragment Insert2DFragment(SelroLia.Model.Document document, SelroLia.Model.Page page, string fragmentPath)
         {
             using (var fragmentDocument = Application.OpenFragmentDocument(fragmentPath))
             {
@@ -408,7 +407,7 @@ namespace SelroLia.Gears.Plugin
             }
         }
 
-        private static Model.Page FindPage(Model.Document fragmentDocument, string fragmentPageName)
+        private static SelroLia.Model.Page FindPage(SelroLia.Model.Document fragmentDocument, string fragmentPageName)
         {
             foreach (var page in fragmentDocument.GetPages())
             {
@@ -420,7 +419,7 @@ namespace SelroLia.Gears.Plugin
             return null;
         }
 
-        private static void ChangeGearMaterials(Model.Document document, GearPair gearPair)
+        private static void ChangeGearMaterials(SelroLia.Model.Document document, GearPair gearPair)
         {
             if (gearPair.Parameters.HasPinion3DBuildType())
                 ChangeFragmentMaterial(document, gearPair.Pinion.Value, gearPair.Parameters.OperatingCharacteristics.PinionMaterial);
@@ -428,7 +427,7 @@ namespace SelroLia.Gears.Plugin
                 ChangeFragmentMaterial(document, gearPair.Gear.Value, gearPair.Parameters.OperatingCharacteristics.GearMaterial);
         }
 
-        private static void ChangeFragmentMaterial(Model.Document document, Model3D.Fragment3D fragment, GearMaterial material)
+        private static void ChangeFragmentMaterial(SelroLia.Model.Document document, Model3D.Fragment3D fragment, GearMaterial material)
         {
             fragment.Material = Model3D.Material.GetFromLibrary(document, material.Name);
         }
@@ -468,9 +467,9 @@ namespace SelroLia.Gears.Plugin
             fragment3DMover.RotateFragments();
         }
 
-        private static void RebuildObject(Model.Document document, GearPair gearPair, ExternalOperation operation, GearingModelTypes gearingModel = GearingModelTypes.Both)
+        private static void RebuildObject(SelroLia.Model.Document document, GearPair gearPair, ExternalOperation operation, GearingModelTypes gearingModel = GearingModelTypes.Both)
         {
-            var options = new Model.RegenerateOptions();
+            var options = new SelroLia.Model.RegenerateOptions();
             options.Full = true;
             options.UpdateAllLinks = true;
             document.Regenerate(options);
