@@ -90,9 +90,9 @@ namespace SelroLia.Gears.Plugin
 		{
 			base.LoadDataFromControls(parameters);
 
-			parameters.PinionNumberOfTeethInGeneralNormal.UseValue = NumberTeethInGeneralNormal.Pinion.LockState == CheckState.UnChecked;
+			parameters.PinionNumberOfTeethInGeneralNormal.UseValue = NumberTeethInGeneralNormal.Pinion.LockState == CheckState.Unchecked;
 			parameters.PinionNumberOfTeethInGeneralNormal.Value = (int)Math.Round(NumberTeethInGeneralNormal.Pinion.Value);
-			parameters.GearNumberOfTeethInGeneralNormal.UseValue = NumberTeethInGeneralNormal.Gear.LockState == CheckState.UnChecked;
+			parameters.GearNumberOfTeethInGeneralNormal.UseValue = NumberTeethInGeneralNormal.Gear.LockState == CheckState.Unchecked;
 			parameters.GearNumberOfTeethInGeneralNormal.Value = (int)Math.Round(NumberTeethInGeneralNormal.Gear.Value);
 		}
 	}

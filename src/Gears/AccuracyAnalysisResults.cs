@@ -13,10 +13,10 @@ namespace SelroLia.Gears.Plugin
         public static AccuracyAnalysisResults NewInstance( DialogData data, EstimatedParameters estimatedParameters, Diameters diameters, TypeModelData typeModelData )
         {
             AccuracyAnalysisResults results = new AccuracyAnalysisResults();
+            results.Gost = StandardAccuracyParameters.CalculateParam( data, estimatedParameters, diameters, typeModelData );
             switch ( data.OperatingCharacteristics.StandardizedOperatingParameters.Gost.OperatingStandard )
             {
                 case StandaridizedOperatingStandard.Gost213254:
-                    results.Gost = StandardAccuracyParameters.CalculateParam( data, estimatedParameters, diameters, typeModelData );
                     break;                   
                 case StandaridizedOperatingStandard.Iso6336:
                     results.Iso = StandardAccuracyParametersIso.CalculateParam( data, estimatedParameters, diameters, typeModelData );

@@ -437,7 +437,7 @@ namespace SelroLia.Gears.Plugin
 
 
             double multiplierEWsiAndETWmsi;
-            if (data.Type == ProductMechanismType7.ExternalGearing)
+            if (data.Type == Type.External)
             {
                 multiplierEWsiAndETWmsi = -1;
             }
@@ -524,7 +524,7 @@ namespace SelroLia.Gears.Plugin
 
 
             /* определить __E_adv(_alfa)i2 __E--adv(_alfa)s */
-            if (data.Type == ProductMechanismType7.ExternalGearing)
+            if (data.Type == Type.External)
             {
                 if (standardValuesLoader.Gost1643Table8.TryGetValue(accuracyGradeSmoothOperation, "f_doubledash_i", estimatedParameters.Module,
                        diameters.PinionPitchDiameter, out var _E_advalfa_sForPinion))
@@ -553,7 +553,7 @@ namespace SelroLia.Gears.Plugin
 
 
             /* определить __E_adv(_alfa)i2 __E--adv(_alfa)i */
-            if (data.Type == ProductMechanismType7.ExternalGearing)
+            if (data.Type == Type.External)
             {
                 if (standardValuesLoader.Gost1643Table15.TryGetValue(gost_1643_table_15_h, "T_H", 1.0,
                     standardAccuracyParameters.StandardAccuracyKinematics.ParameterFr.Pinion.Value, out var _E_advalfa_iForPinion))

@@ -11,13 +11,15 @@ namespace SelroLia.Gears.Plugin
     enum TypeFormula
     {
         GeneralFormula = 0,
-        SpecialFormula
+        SpecialFormula,
+        OldFormula = SpecialFormula
     }
 
     enum TypeGostLoadOnObject
     {
         Onesided = 0,
-        Twosided
+        Twosided,
+        UnifiedTorque = Onesided
     }
 
     enum TypeCalculationSpurGearContact

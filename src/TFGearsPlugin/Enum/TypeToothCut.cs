@@ -5,7 +5,8 @@ namespace SelroLia.Gears.Plugin
     internal enum TypeCalculateCoefficientKFbeta
     {
         AsGostFormula = 0,
-        AsGostGraf
+        AsGostGraf,
+        Approximately = AsGostFormula
     }
 
     internal enum TypeRotation
@@ -42,7 +43,9 @@ namespace SelroLia.Gears.Plugin
         Harding = 0,
         Cementation,
         NitroCementation,
-        Nitration
+        Nitration,
+        MediumCarbonSteels = Harding,
+        Nothing = Harding
     }
 
     internal enum TypeHardnessUnit

@@ -5,7 +5,8 @@ namespace SelroLia.Gears.Plugin
     enum TypeCalculateSigmaFST
     {
         Specified = 0,
-        Approximately
+        Approximately,
+        Methodical = Specified
     }
 
     enum TypeGostStressCalculation

@@ -33,7 +33,7 @@ namespace SelroLia.Gears.Plugin
 		public EnumSelectControl(System.Func<T, string> nameOfEnum)
 		{
 			enumPairs = new Dictionary<T, SelectControlItem>();
-			foreach (T v in System.Enum.GetValues(typeof(T)))
+			foreach (T v in System.Enum.GetValues(typeof(T)).Cast<T>().Distinct())
 			{
 				AddItem(v, nameOfEnum(v));
 			}

@@ -48,7 +48,7 @@ namespace SelroLia.Gears.Plugin
         {
             double gearAngle = pinionAngle / ratio;
 
-            if (gearPair.Parameters.Type == GearPairType.Internal)
+            if (gearPair.Parameters.Type == Type.Internal)
                 gearAngle *= -1;
 
             var pinion = gearPair.Pinion2D.GetValue() as Fragment;
@@ -156,7 +156,7 @@ namespace SelroLia.Gears.Plugin
             double pinionAngle = gearsModelData[0].gearData2D.GearRatio * angle;
             double gearAngle = 1 / gearsModelData[1].gearData2D.GearRatio * angle;
 
-            if (gearPair.Parameters.Type == GearPairType.Internal)
+            if (gearPair.Parameters.Type == Type.Internal)
                 gearAngle *= -1;
 
             if (!reverse)

@@ -1,6 +1,6 @@
 namespace SelroLia.Gears.Plugin
 {
-    internal enum AnimationSpeed { HalfSpeed, Regular, Double }
+    internal enum AnimationSpeed { HalfSpeed, Regular, Double, Half = HalfSpeed, Natural = Regular }
 
     internal enum BuildType3D { PinionAndGear, Pinion, Gear }
 }

@@ -17,7 +17,7 @@ namespace SelroLia.Gears.Plugin
     { Pinion, Gear }
 
     internal enum OptimisationMethodType
-    { StepByStep }
+    { StepByStep, ByTeeth = StepByStep }
 
     internal enum PrecisionAnalysisStandard
     { Gost1643_81, Iso1328_1, Din3962 }
@@ -30,7 +30,7 @@ namespace SelroLia.Gears.Plugin
 
     internal enum SlipSpeedPlotType { AbsoluteSpeed, SlipSpeedCoefficient }
 
-    internal enum IsoDinSwitch { Iso, Din }
+    internal enum IsoDinSwitch { Iso, Din, ISO6336 = Iso }
 
     internal enum ControlIntersectionParamer { Control, NonControl }
 }

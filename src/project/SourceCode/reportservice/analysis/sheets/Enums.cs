@@ -13,12 +13,14 @@ namespace SelroLia.Gears.Plugin
     internal enum ContactPatternPositionVariants
     {
         InTowardsMidBearingSpan,
-        InAwayFromMidBearingSpan
+        InAwayFromMidBearingSpan,
+        InMidBearingSpan = InTowardsMidBearingSpan
     }
 
     internal enum TorquePositionVariants
     {
         InTowardsPinion,
-        InAwayFromPinion
+        InAwayFromPinion,
+        InDirectionFromPinionToGear = InTowardsPinion
     }
 }

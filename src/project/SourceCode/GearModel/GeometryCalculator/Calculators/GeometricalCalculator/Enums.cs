@@ -1,6 +1,6 @@
 namespace SelroLia.Gears.Plugin
 {
-    internal enum CalculationVariant { Basic, Alterntive }
+    internal enum CalculationVariant { Basic, Alterntive, Table = Basic }
 
     internal enum CalculateNonContactVariant { Calculate, NotCalculate }
 

@@ -36,7 +36,7 @@ namespace SelroLia.Gears.Plugin
         VI = 6
     }
 
-    internal enum SurfaceMaterialСharacteristic { WithoutHardening, SurfaceHardening }
+    internal enum SurfaceMaterialСharacteristic { WithoutHardening, SurfaceHardening, Nothing = WithoutHardening, Bulky = WithoutHardening }
 
     internal enum ISOLubricantViscosityClass { VG32, VG46, VG68, VG100, VG150, VG220, VG320 }
 }

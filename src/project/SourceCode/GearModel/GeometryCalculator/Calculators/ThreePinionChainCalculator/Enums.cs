@@ -10,5 +10,5 @@ namespace SelroLia.Gears.Plugin
 
     internal enum ElementOfPlanetaryGear { SunPinion, SatellitGear, CrownInternalGear }
 
-    internal enum LimitCondition { Less, Greater, LessOrEqual, GreaterOrEqual }
+    internal enum LimitCondition { Less, Greater, LessOrEqual, GreaterOrEqual, Default }
 }

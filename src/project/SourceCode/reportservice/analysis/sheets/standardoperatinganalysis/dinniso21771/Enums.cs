@@ -8,7 +8,7 @@ namespace SelroLia.Gears.Plugin
 
     internal enum IsoStrengthTypeGearing { SpurGears, HelicalGears }
 
-    internal enum IsoMaterialsAbbreviation { St, StCast, GTSperl, GGGperl, GGGbai, GGGferr, GG, VCarbonSteels, VAlloySteels, VCastCarbonSteels, VCastAlloySteels, NVNitr, NVNitrocar, NTNitr, Eh, IF }
+    internal enum IsoMaterialsAbbreviation { St, StCast, GTSperl, GGGperl, GGGbai, GGGferr, GG, VCarbonSteels, VAlloySteels, VCastCarbonSteels, VCastAlloySteels, NVNitr, NVNitrocar, NTNitr, Eh, IF, StQE = St, ERichPearlit = GTSperl }
 
-    internal enum IsoPitsPermissible { Permissible, NonPermissible }
+    internal enum IsoPitsPermissible { Permissible, NonPermissible, Some = Permissible }
 }
