@@ -14,7 +14,8 @@ namespace SelroLia.Gears.Plugin
     enum TypeGostLoadOnObject
     {
         Onesided = 0,
-        Twosided
+        Twosided,
+        UnifiedTorque = Onesided
     }
 
     enum TypeCalculationSpurGearContact

@@ -3,7 +3,8 @@ namespace SelroLia.Gears.Plugin
     enum TypeCalculateSigmaFST
     {
         Specified = 0,
-        Approximately
+        Approximately,
+        Methodical = Specified
     }
 
     enum TypeGostStressCalculation
