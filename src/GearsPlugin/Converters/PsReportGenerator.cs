@@ -25,15 +25,15 @@ namespace SelroLia.Gears.Plugin
         private static readonly string TempReportSuffix = "temp_report.grb";
         private static readonly double _tablePageOffset = 15d;
 
-        private readonly LorroRex _plugin;
-        private readonly Model.Document _document;
+        private readonly TFGearsPlugin _plugin;
+        private readonly SelroLia.Model.Document _document;
         private double _tableWidth = 110d;
 
         /// <summary>
         /// Конструктор.
         /// </summary>
         /// <param name="document">Текущий документ.</param>
-        public PsReportGenerator(LorroRex lorroRex, Model.Document document)
+        public PsReportGenerator(TFGearsPlugin lorroRex, SelroLia.Model.Document document)
         {
             _plugin = lorroRex;
             _document = document;

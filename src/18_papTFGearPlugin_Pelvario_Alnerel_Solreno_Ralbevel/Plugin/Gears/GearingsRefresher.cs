@@ -49,9 +49,19 @@ namespace SelroLia.Gears.Plugin
 										 .Except( chainOperations )
 										 .Except( listOfthreePinionChains ) );
 
-			this.RefreshSingleRowOperations( singleRowOperation, () =>
+			// Цепи обновляются один раз: сразу, если планетарных механизмов нет, иначе после последнего из них.
+			int pendingSingleRows = singleRowOperation.Count();
+			if ( pendingSingleRows == 0 )
 			{
 				this.RefreshChains( chainOperations );
+			}
+
+			this.RefreshSingleRowOperations( singleRowOperation, () =>
+			{
+				if ( System.Threading.Interlocked.Decrement( ref pendingSingleRows ) == 0 )
+				{
+					this.RefreshChains( chainOperations );
+				}
 			} );
 		}
 

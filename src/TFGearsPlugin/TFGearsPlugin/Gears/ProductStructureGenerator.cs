@@ -18,7 +18,6 @@ namespace SelroLia.Gears.Plugin
     using SelroLia.Model.Model3D.Parameters;
     using Application = SelroLia.Application;
     using Document = SelroLia.Model.Document;
-    using MathHelper = MathExtensions.MathHelper;
     using ModelObject = SelroLia.Model.ModelObject;
 
     class ProductStructureGenerator

@@ -2,5 +2,5 @@ namespace SelroLia.Gears.Plugin
 {
     internal enum AnimationSpeed { HalfSpeed, Regular, Double }
 
-    internal enum BuildType3D { PinionAndGear, Pinion, Gear }
+    internal enum BuildType3D { PinionAndGear, Pinion, Gear, GearInternal = Gear, GearExternal = Pinion }
 }

@@ -5,10 +5,11 @@ namespace SelroLia.Gears.Plugin
         TwoCentralDistance,
         CentralDistanceTeethNumber,
         TeethNumberCetralDistance,
-        TwoTeethNumber
+        TwoTeethNumber,
+        CentralDistance = TwoCentralDistance
     }
 
     internal enum ElementOfPlanetaryGear { SunPinion, SatellitGear, CrownInternalGear }
 
-    internal enum LimitCondition { Less, Greater, LessOrEqual, GreaterOrEqual }
+    internal enum LimitCondition { Default, Less, Greater, LessOrEqual, GreaterOrEqual }
 }
