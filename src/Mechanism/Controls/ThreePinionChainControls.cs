@@ -5,11 +5,7 @@ using SelroLia.Command;
 using SelroLia.DOM;
 using SelroLia.Dialogs;
 using SelroLia.Dialogs.PropertiesWindow;
-using SelroLia.Gears.Plugin.Controllers;
-using SelroLia.Gears.Plugin.Creator.Dialogs;
 using SelroLia.Gears.Plugin.Mechanism;
-using SelroLia.Gears.Plugin.Mechanism.ChamferGroup;
-using SelroLia.Gears.Plugin.Mechanism.ModuleGroup;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model;
 

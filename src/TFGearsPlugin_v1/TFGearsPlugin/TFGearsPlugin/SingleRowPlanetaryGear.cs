@@ -160,6 +160,18 @@ namespace SelroLia.Gears.Plugin
             bf.Serialize(stream, Parameters);
         }
 
+        /// <summary>
+        /// Строка варианта механизма в окне выбора: модуль, числа зубьев и коэффициенты смещения
+        /// солнечной шестерни, сателлита и коронного колеса, межосевое расстояние и передаточное отношение.
+        /// </summary>
+        public override string ToString()
+        {
+            var p = Parameters;
+            return string.Format("m = {0:0.###}; z = {1:0} / {2:0} / {3:0}; x = {4:0.###} / {5:0.###} / {6:0.###}; aw = {7:0.###}; u = {8:0.###}",
+                p.Module, p.SunPinionTeethNumber, p.SatellitGearTeethNumber, p.CrownInternalGearTeethNumber,
+                p.SunPinionOffset, p.SatellitGearOffset, p.CrownInternalGearOffset, p.CenterDistance, p.CrownInternalGearTransmissionRatio);
+        }
+
         protected override int TypeID => 2;
 
         protected override string TypeName =>

@@ -138,6 +138,18 @@ namespace SelroLia.Gears.Plugin
             bf.Serialize(stream, Parameters);
         }
 
+        /// <summary>
+        /// Строка варианта цепи в окне выбора: модуль, числа зубьев и коэффициенты смещения шестерни,
+        /// первого и второго колёс, межосевые расстояния пар и общее передаточное отношение.
+        /// </summary>
+        public override string ToString()
+        {
+            var p = Parameters;
+            return string.Format("m = {0:0.###}; z = {1:0} / {2:0} / {3:0}; x = {4:0.###} / {5:0.###} / {6:0.###}; aw = {7:0.###} / {8:0.###}; u = {9:0.###}",
+                p.Module, p.PinionTeethNumber, p.FirstGearTeethNumber, p.SecondGearTeethNumber,
+                p.PinionOffset, p.FirstGearOffset, p.SecondGearOffset, p.FirstCenterDistance, p.SecondCenterDistance, p.GeneralRatio);
+        }
+
         protected override int TypeID => 3;
 
         protected override string TypeName =>
