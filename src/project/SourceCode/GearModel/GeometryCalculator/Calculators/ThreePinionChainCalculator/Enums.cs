@@ -5,11 +5,10 @@ namespace SelroLia.Gears.Plugin
         TwoCentralDistance,
         CentralDistanceTeethNumber,
         TeethNumberCetralDistance,
-        TwoTeethNumber,
-        CentralDistance = TwoCentralDistance
+        TwoTeethNumber
     }
 
     internal enum ElementOfPlanetaryGear { SunPinion, SatellitGear, CrownInternalGear }
 
-    internal enum LimitCondition { Default, Less, Greater, LessOrEqual, GreaterOrEqual }
+    internal enum LimitCondition { Less, Greater, LessOrEqual, GreaterOrEqual, Default }
 }
