@@ -7,6 +7,7 @@ using SelroLia.Gears.Plugin.Interface;
 using SelroLia.Model;
 using SelroLia.Model.Data.ProductStructure;
 using SelroLia.Model.Model2D.ParagraphText;
+using LorroRex = SelroLia.Gears.Plugin.TFGearsPlugin;
 
 namespace SelroLia.Gears.Plugin
 {
@@ -25,7 +26,7 @@ namespace SelroLia.Gears.Plugin
         private static readonly string TempReportSuffix = "temp_report.grb";
         private static readonly double _tablePageOffset = 15d;
 
-        private readonly TFGearsPlugin _plugin;
+        private readonly LorroRex _plugin;
         private readonly SelroLia.Model.Document _document;
         private double _tableWidth = 110d;
 
@@ -33,7 +34,7 @@ namespace SelroLia.Gears.Plugin
         /// Конструктор.
         /// </summary>
         /// <param name="document">Текущий документ.</param>
-        public PsReportGenerator(TFGearsPlugin lorroRex, SelroLia.Model.Document document)
+        public PsReportGenerator(LorroRex lorroRex, SelroLia.Model.Document document)
         {
             _plugin = lorroRex;
             _document = document;

@@ -1,5 +1,3 @@
-using SelroLia.Gears.Plugin.Loc;
-
 namespace SelroLia.Gears.Plugin
 {
     internal enum TypeCalculateCoefficientKFbeta
@@ -57,6 +55,7 @@ namespace SelroLia.Gears.Plugin
     internal enum TypeGearsChamers
     {
         LengthAngle = 0,
-        Offsets
+        Offsets,
+        Angular = LengthAngle
     }
 }
