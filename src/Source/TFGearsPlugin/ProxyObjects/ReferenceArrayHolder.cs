@@ -13,10 +13,19 @@ namespace SelroLia.Gears.Plugin.ProxyObjects
 
         /// <summary>
         /// Возвращает ссылку по указанному индексу или null, если её нет (конец массива).
+        /// У привязанного к операции объекта ссылка читается у операции-владельца (например, после открытия документа).
         /// </summary>
         public T GetValue(int index)
         {
-            return _objects.TryGetValue(index, out var value) ? value : null;
+            if (_objects.TryGetValue(index, out var value) && value != null)
+                return value;
+            if (index < 0 || index >= MaxElements || _owner.Owner == null)
+                return null;
+
+            value = _owner.Owner.GetReference(GetCode(index)) as T;
+            if (value != null)
+                SetValue(value, index);
+            return value;
         }
 
         /// <summary>
@@ -26,7 +35,12 @@ namespace SelroLia.Gears.Plugin.ProxyObjects
         {
             SetValue(source, index);
             if (_owner.Owner != null)
-                _owner.Owner.SetReference(ElementCodeBase + _code * MaxElements + index, source == null ? null : new ModelObject.Reference(source));
+                _owner.Owner.SetReference(GetCode(index), source == null ? null : new ModelObject.Reference(source));
+        }
+
+        private int GetCode(int index)
+        {
+            return ElementCodeBase + _code * MaxElements + index;
         }
     }
 }

@@ -28,7 +28,6 @@ namespace SelroLia.Gears.Plugin
         /// Идентификаторы необязательных параметров, включённых в отчёт.
         /// </summary>
         [XmlArray("IncludedInReportIds")]
-        [XmlArrayItem("Id")]
         public List<string> IncludedInReportIds { get; set; } = new List<string>();
 
         /// <summary>
