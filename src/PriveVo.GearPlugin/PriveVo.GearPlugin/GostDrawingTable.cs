@@ -4,7 +4,6 @@ using System.Linq;
 using SelroLia.Wpf.Controls;
 using System.Windows;
 using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Plugin.UserControls;
 using SelroLia.TechLab.GearCalc;
 using SelroLia.TechLab.GearCalc.Configuration;
 

@@ -92,7 +92,7 @@ namespace SelroLia.Gears.Plugin
                     FragmentPaths paths = new FragmentPaths(_document.FilePath);
                     if (paths.CopyPrototypes(gearPair.Parameters.Type, gearPair.Parameters.BuildType3D))
                     {
-                        GearingConstruction building = new GearingConstruction(_document, paths, gearPair, _owner);
+                        GearingConstruction building = new GearingConstruction(_document, paths, gearPair, _owner, null);
                         if (gearPair.Parameters.HasPinion3DBuildType())
                         {
                             mp.Step(description);    // Progress of body operations

@@ -1,7 +1,6 @@
 using System;
 using SelroLia.Command;
 using SelroLia.Dialogs;
-using SelroLia.Gears.Parameters;
 using SelroLia.Gears.Plugin.Properties;
 
 namespace SelroLia.Gears.Plugin
