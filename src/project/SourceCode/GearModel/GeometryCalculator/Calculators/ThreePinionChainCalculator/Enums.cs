@@ -5,7 +5,8 @@ namespace SelroLia.Gears.Plugin
         TwoCentralDistance,
         CentralDistanceTeethNumber,
         TeethNumberCetralDistance,
-        TwoTeethNumber
+        TwoTeethNumber,
+        CentralDistance = TwoCentralDistance
     }
 
     internal enum ElementOfPlanetaryGear { SunPinion, SatellitGear, CrownInternalGear }
