@@ -10,7 +10,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using SelroLia.Dialogs;
 using FormsIcon = System.Drawing.Icon;
-using LorroRex = SelroLia.Gears.Plugin.TFGearsPlugin;
 
 namespace SelroLia.Gears.Plugin
 {
@@ -64,7 +63,7 @@ namespace SelroLia.Gears.Plugin
         /// </summary>
         internal static Icon LoadIcon(string name, int width, int height)
         {
-            Icon result = new Icon(new FormsIcon(typeof(LorroRex).Assembly.GetManifestResourceStream(
+            Icon result = new Icon(new FormsIcon(typeof(Utils).Assembly.GetManifestResourceStream(
                 $"SelroLia.Gears.Plugin.Resources.{name}.ico"), width, height));
            
             return result;
@@ -75,7 +74,7 @@ namespace SelroLia.Gears.Plugin
         /// </summary>
         internal static Icon LoadIcon(string name)
         {
-            Icon result = new Icon(new FormsIcon(typeof(LorroRex).Assembly.GetManifestResourceStream(
+            Icon result = new Icon(new FormsIcon(typeof(Utils).Assembly.GetManifestResourceStream(
                 $"SelroLia.Gears.Plugin.Resources.{name}.ico"), 24, 24));
             
             return result;
@@ -83,7 +82,7 @@ namespace SelroLia.Gears.Plugin
 
         internal static Stream LoadIconStream(string name)
         {
-            Stream result = (typeof(LorroRex).Assembly.GetManifestResourceStream(
+            Stream result = (typeof(Utils).Assembly.GetManifestResourceStream(
                 $"SelroLia.Gears.Plugin.Resources.{name}.ico"));
 
             return result;
@@ -91,7 +90,7 @@ namespace SelroLia.Gears.Plugin
 
         internal static FormsIcon LoadFormsIcon(string name)
         {
-            var icon = new FormsIcon(typeof(LorroRex).Assembly.GetManifestResourceStream(
+            var icon = new FormsIcon(typeof(Utils).Assembly.GetManifestResourceStream(
                     $"SelroLia.Gears.Plugin.Resources.{name}.ico"),
                 32, 32);
             return icon;

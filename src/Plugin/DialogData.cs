@@ -6,7 +6,6 @@ using SelroLia.Model;
 using SelroLia.Model.Model3D;
 using SelroLia.Model.Units;
 using SelroLia.Model.Units.StandardUnits;
-using SelroLia.Model.Variables;
 
 namespace SelroLia.Gears.Plugin
 {

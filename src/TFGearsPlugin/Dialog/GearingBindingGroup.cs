@@ -7,7 +7,6 @@ namespace SelroLia.Gears.Plugin
 	using SelroLia;
 	using SelroLia.Dialogs;
 	using SelroLia.Model;
-	using SelroLia.Model.Graphics;
 	using SelroLia.Gears.Plugin.Mechanism;
 
 	using Resources = SelroLia.Gears.Plugin.Properties.Resources;

@@ -1,5 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Converter;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model.Units.StandardUnits;
 
@@ -107,7 +106,7 @@ namespace SelroLia.Gears.Plugin
                     UserCenterDistanceControl.Value = data.CenterDistance.Value;
                     UserCenterDistanceControl.Variable = null;
                 }
-                if (data.Type == Converter.Type.Internal)
+                if (data.Type == Type.Internal)
                 {
                     UserCenterDistanceControl.SetRange(0, data.CenterDistance.Value);
                 }
@@ -161,7 +160,7 @@ namespace SelroLia.Gears.Plugin
         {
             using(UserCenterDistanceControl.SuppressEvents())
             {
-                if (data.Type == Converter.Type.Internal)
+                if (data.Type == Type.Internal)
                 {
                     UserCenterDistanceControl.SetRange(0, data.CenterDistance.Value);
                 }

@@ -1,13 +1,12 @@
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Plugin.Converter;
 
 namespace SelroLia.Gears.Plugin
 {
     /// <summary>
     /// Control for selection gear pair type.
     /// </summary>
-    class PairingTypeSelectControl : EnumSelectControl<Converter.Type>
+    class PairingTypeSelectControl : EnumSelectControl<Type>
     {
         IControlsData controlsData;
 
@@ -18,10 +17,10 @@ namespace SelroLia.Gears.Plugin
             LabelPosition = LabelPosition.Left;
             SetupIconOnlyMode();
 
-            AddIconItem(Converter.Type.Internal, "MeshingInternal", Resources.IDS_InternalItem);
-            AddIconItem(Converter.Type.External, "MeshingExternal", Resources.IDS_ExternalItem);
+            AddIconItem(Type.Internal, "MeshingInternal", Resources.IDS_InternalItem);
+            AddIconItem(Type.External, "MeshingExternal", Resources.IDS_ExternalItem);
 
-            SelectedEnum = Converter.Type.External;
+            SelectedEnum = Type.External;
             SelectedItemChanged += OnSelectedItemChanged;
         }
 

@@ -1,5 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Converter;
 
 namespace SelroLia.Gears.Plugin
 {

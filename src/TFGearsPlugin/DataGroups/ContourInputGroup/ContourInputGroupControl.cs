@@ -4,7 +4,6 @@ using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model;
 using SelroLia.Model.Model2D;
-using static SelroLia.Gears.Plugin.DesignDataScope;
 
 namespace SelroLia.Gears.Plugin
 {

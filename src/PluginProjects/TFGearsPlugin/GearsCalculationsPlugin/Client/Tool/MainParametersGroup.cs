@@ -1,7 +1,5 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Model;
 using SelroLia.Gears.Plugin.Properties;
-using Utils = SelroLia.Gears.Plugin.LogicUtilites.Utils;
 
 namespace SelroLia.Gears.Plugin
 {
@@ -525,7 +523,7 @@ namespace SelroLia.Gears.Plugin
             using (this.BacklashControl.SuppressEvents())
             using (this.TipRadiusFactorGroup.SuppressEvents())
             {
-                if (this._geometricCalcStandardSelectControl.SelectedEnum == GeometricCalcStandard.ToolRenault)
+                if (this._geometricCalcStandardSelectControl.SelectedEnum == GeometricCalculationStandard.Gost)
                 {
                     this.BacklashControl.IsVisible = false;
                     this.TipRadiusFactorGroup.IsVisible = false;
