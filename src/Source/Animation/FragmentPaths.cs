@@ -87,7 +87,7 @@ namespace SelroLia.Gears.Plugin
         {
             string fragmentFilename = GetNextFragmentFilename(prototypePrefix);
 
-            return Path.Combine(_fragmentTargetPath, fragmentFilename);
+            return Path.Combine(Path.GetDirectoryName(_fragmentTargetPath), fragmentFilename);
         }
 
         private bool CheckFragmentExists(string fragmentPath)

@@ -5,7 +5,6 @@ namespace SelroLia.Gears.Plugin
 	using SelroLia;
 	using SelroLia.Dialogs;
 	using SelroLia.Model;
-	using SelroLia.Model.Graphics;
 	using SelroLia.Drawing;
 
 	using Math = System.Math;

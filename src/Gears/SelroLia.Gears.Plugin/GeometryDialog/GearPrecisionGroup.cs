@@ -1,6 +1,5 @@
 using System;
 using SelroLia.Dialogs;
-using SelroLia.Dialogs.EventArgs;
 using SelroLia.Model;
 using SelroLia.Model.Units.StandardUnits;
 

@@ -1,6 +1,5 @@
 using System;
 using SelroLia.Gears;
-using SelroLia.Gears.Classes;
 
 namespace SelroLia.Gears.Plugin
 {

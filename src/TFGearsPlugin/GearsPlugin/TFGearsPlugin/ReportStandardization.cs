@@ -1,10 +1,7 @@
 using OxyPlot;
 using System.Collections.Generic;
-using SelroLia.Gears.Plugin.Calculation;
-using SelroLia.Gears.Plugin.StandardAnalysis;
 using SelroLia.Model;
 using SelroLia.Model.Model3D;
-using SelroLia.Reporting;
 
 namespace SelroLia.Gears.Plugin
 {
