@@ -15,7 +15,7 @@ namespace SelroLia.Gears.Plugin
 {
     internal static class Utils
     {
-        public static bool DoublesAreEqual(double d1, double d2)
+        public static bool DoublesAreEqual(this double d1, double d2)
         {
             if (Math.Abs(d1 - d2) < 1e-05)
             {
