@@ -1,5 +1,4 @@
 using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Reporting;
 
 namespace SelroLia.Gears.Plugin
 {

@@ -33,6 +33,7 @@ namespace SelroLia.Gears.Plugin.Interface
         private void OnShowIsoAnalysisWindow(object sender, BaseEventArgs e)
         {
             IsoOperatingAnalysisResultsWindow window = new IsoOperatingAnalysisResultsWindow();
+            GetWindowHandler(window);
 
             ShowOperationalAnalysis(window, (data) => GetIsoData(data));
         }
@@ -97,9 +98,9 @@ namespace SelroLia.Gears.Plugin.Interface
                 }, true);
         }
 
-        private StrengthAnalysisReportHandler GetWindowHandler(GostOperatingAnalysisResultsWindow window)
+        private StrengthAnalysisReportHandler<T> GetWindowHandler<T>(OperatingAnalysisResultsWindow<T> window)
         {
-            return new StrengthAnalysisReportHandler(_controls, _tempPair, _tempPair.CalculatedGearData, 
+            return new StrengthAnalysisReportHandler<T>(_controls, _tempPair, _tempPair.CalculatedGearData, 
                 _controlsHandler, _backgroundOperationHandler, window, _standardValuesLoader, this);
         }
 

@@ -5,7 +5,7 @@ using SelroLia.Gears.Plugin.Interface.Views;
 
 namespace SelroLia.Gears.Plugin.Interface
 {
-    internal class StrengthAnalysisReportHandler
+    internal class StrengthAnalysisReportHandler<T>
     {
 
         private readonly Controls _controls;
@@ -13,7 +13,7 @@ namespace SelroLia.Gears.Plugin.Interface
         private readonly ControlsHandler _controlsHandler;
         private readonly CalculatedGearData _calculatedGearData;
         private readonly BackgroundOperationHandler _operationHandler;
-        private readonly GostOperatingAnalysisResultsWindow
+        private readonly OperatingAnalysisResultsWindow<T>
             _window;
 
         private StandardValuesLoader _standardValuesLoader;
@@ -22,7 +22,7 @@ namespace SelroLia.Gears.Plugin.Interface
         public StrengthAnalysisReportHandler(Controls controls, AnimationGearing tempPair, 
             CalculatedGearData calculatedGearData, ControlsHandler controlsHandler,
             BackgroundOperationHandler operationHandler, 
-            GostOperatingAnalysisResultsWindow window, StandardValuesLoader standardValuesLoader,
+            OperatingAnalysisResultsWindow<T> window, StandardValuesLoader standardValuesLoader,
             StandardizedOperationAnalysisHandler analysisHandler)
         {
             _controls = controls;
@@ -59,9 +59,9 @@ namespace SelroLia.Gears.Plugin.Interface
                 _calculatedGearData.Invalidate();
                 StrengthAnalysisReport report = new StrengthAnalysisReport(_standardValuesLoader);
                 DialogData data = _tempPair.GearPair.Parameters;
-                GostOperationalAnalysisData gostData =
-                    _analysisHandler.GetGostData(data, false);
-                data.OperatingCharacteristics.StandardizedOperatingParameters.AssignGostDefaults(gostData);
+                GostOperationalAnalysisData gostData = _window is GostOperatingAnalysisResultsWindow ?
+                    _analysisHandler.GetGostData(data, false) : null;
+                if (gostData != null) data.OperatingCharacteristics.StandardizedOperatingParameters.AssignGostDefaults(gostData);
                 report.WriteData(_tempPair.GearPair, _calculatedGearData.GearData, gostData);
                 _window.ContactStressGrid.WriteToTable(report.ContactCalcResultsTable);
                 _window.BendingStressGrid.WriteToTable(report.BendingCalcResultsTable);

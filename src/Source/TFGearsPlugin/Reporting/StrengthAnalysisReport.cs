@@ -119,7 +119,7 @@ namespace SelroLia.Gears.Plugin
 
 
             var gostOperatingParameters = gearPair.Parameters.OperatingCharacteristics.StandardizedOperatingParameters.Gost;
-            gostOperatingParameters.WriteToReport(this);
+            if (gostAnalysisData != null) gostOperatingParameters.WriteToReport(this);
 
             GearingParametersTable.AddRow(Resources.IDS_AccuracyGrade, (double)gearPair.Parameters.AccuracyAnalysisParameters.GostAccuracyGrade);
             GearingParametersTable.AddRow(Resources.IDS_ContactLineBearingSkew, gostOperatingParameters.LineContactBearingSkew.Value);

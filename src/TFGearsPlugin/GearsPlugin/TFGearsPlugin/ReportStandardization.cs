@@ -4,7 +4,6 @@ using SelroLia.Gears.Plugin.Calculation;
 using SelroLia.Gears.Plugin.StandardAnalysis;
 using SelroLia.Model;
 using SelroLia.Model.Model3D;
-using SelroLia.Reporting;
 
 namespace SelroLia.Gears.Plugin
 {

@@ -1,7 +1,4 @@
 using System.ComponentModel;
-using SelroLia.Gears.Calculation;
-using SelroLia.Gears.DataModel;
-using SelroLia.Gears.DataModel.Services;
 
 
 namespace SelroLia.Gears.Plugin

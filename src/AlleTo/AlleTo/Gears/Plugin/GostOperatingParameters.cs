@@ -1,6 +1,5 @@
 using System;
 using SelroLia.Model.Units;
-using static SelroLia.Gears.Plugin.StandardizedOperationalCalculator;
 
 namespace SelroLia.Gears.Plugin
 {

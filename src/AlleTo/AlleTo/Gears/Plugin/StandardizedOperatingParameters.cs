@@ -1,11 +1,8 @@
 using System;
 using SelroLia.Model;
 using SelroLia.Gears;
-using SelroLia.Gears.DataBase;
 using System.Windows.Documents;
-using SelroLia.Gears.Analysis.Data;
 using SelroLia.Model.Units;
-using static SelroLia.Gears.Plugin.StandardizedOperationalCalculator;
 
 namespace SelroLia.Gears.Plugin
 {
