@@ -2,13 +2,6 @@ namespace SelroLia.Gears.Plugin
 {
     using System;
     using SelroLia.Dialogs;
-    using SelroLia.Gears.DataObjects.ObjectInput;
-    using SelroLia.Gears.DataObjects.ObjectInput.AccuracyDegreeObj;
-    using SelroLia.Gears.DataObjects.ObjectInput.DeformationDisplacementMeasurementObj;
-    using SelroLia.Gears.DataObjects.ObjectInput.FatigueAnalysisValuesObj;
-    using SelroLia.Gears.DataObjects.ObjectInput.MaterialCharacteristicsObj;
-    using SelroLia.Gears.DataObjects.ObjectInput.SurfaceRoughnessDataObj;
-    using SelroLia.Gears.Plugin.Material;
     using SelroLia.Gears.Plugin.Properties;
     using SelroLia.Model.Units;
 

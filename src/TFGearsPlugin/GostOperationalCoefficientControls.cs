@@ -1,13 +1,6 @@
 namespace SelroLia.Gears.Plugin
 {
     using SelroLia.Dialogs;
-    using SelroLia.Gears.Config.StandardSettings;
-    using SelroLia.Gears.DataObjects.ObjectInput;
-    using SelroLia.Gears.DataObjects.ObjectInput.AccuracyDegreeObj;
-    using SelroLia.Gears.DataObjects.ObjectInput.DeformationDisplacementMeasurementObj;
-    using SelroLia.Gears.DataObjects.ObjectInput.FatigueAnalysisValuesObj;
-    using SelroLia.Gears.DataObjects.ObjectInput.SurfaceRoughnessDataObj;
-    using SelroLia.Gears.OperationalAnalysis.Gost;
     using SelroLia.Gears.Plugin.Properties;
     using SelroLia.Model.Units;
 

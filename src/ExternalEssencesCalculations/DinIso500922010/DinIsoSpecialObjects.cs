@@ -1,6 +1,4 @@
 using System;
-using SelroLia.Gears.Model.Essences;
-using SelroLia.Gears.Model.Objects;
 
 namespace SelroLia.Gears.Plugin
 {

@@ -1,6 +1,5 @@
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Properties;
-using DialogData = SelroLia.Gears.Plugin.DataModel.DialogData;
 
 namespace SelroLia.Gears.Plugin
 {

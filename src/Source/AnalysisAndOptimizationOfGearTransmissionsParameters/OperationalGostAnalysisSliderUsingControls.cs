@@ -24,7 +24,7 @@ namespace SelroLia.Gears.Plugin
             Gear.SameAsPinionControl.Checked += OnGearOperatingGroupChecked;
         }
 
-        public void LoadData(DataModel.DialogData data)
+        public void LoadData(DialogData data)
         {
             var gostParameters = data.OperatingCharacteristics.StandardizedOperatingParameters.Gost;
 
@@ -33,7 +33,7 @@ namespace SelroLia.Gears.Plugin
             Gearing.LoadData(data);
         }
 
-        public void LoadDialogDataFromControls(DataModel.DialogData data)
+        public void LoadDialogDataFromControls(DialogData data)
         {
             var gostOperatingParameters = data.OperatingCharacteristics.StandardizedOperatingParameters.Gost;
 
@@ -100,7 +100,7 @@ namespace SelroLia.Gears.Plugin
             MaxTorqueControl.Unlocked += (o, args) => controlsData.TriggerInputChanged();
         }
 
-        internal void LoadData(DataModel.DialogData data)
+        internal void LoadData(DialogData data)
         {
             var gostOperatingParameters = data.OperatingCharacteristics.StandardizedOperatingParameters.Gost;
 

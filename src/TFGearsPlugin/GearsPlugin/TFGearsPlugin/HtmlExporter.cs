@@ -1,7 +1,6 @@
 using FastReport;
 using FastReport.Export.Pdf;
 using System;
-using SelroLia.Gears.Plugin.CommonUtils;
 using FastReport.Utils;
 using System.Diagnostics;
 using System.IO;

@@ -1,7 +1,5 @@
 using OxyPlot;
 using System.Collections.Generic;
-using SelroLia.Gears.Plugin.Calculation;
-using SelroLia.Gears.Plugin.StandardAnalysis;
 using SelroLia.Model;
 using SelroLia.Model.Model3D;
 

@@ -1,5 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Parameters;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model.Units;
 

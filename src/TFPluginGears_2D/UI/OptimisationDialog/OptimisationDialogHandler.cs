@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using SelroLia.Dialogs;
 
 
 namespace SelroLia.Gears.Plugin

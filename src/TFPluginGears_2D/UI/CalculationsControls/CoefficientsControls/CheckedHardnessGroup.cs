@@ -1,6 +1,5 @@
 using System;
 using SelroLia.Dialogs;
-using SelroLia.Gears.Standards.Enums;
 using System.Diagnostics.CodeAnalysis;
 
 

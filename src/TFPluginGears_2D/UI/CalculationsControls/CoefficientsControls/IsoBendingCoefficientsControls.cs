@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Standards;
 
 
 namespace SelroLia.Gears.Plugin

@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Standards;
-using SelroLia.Gears.Standards.Enums;
 
 
 namespace SelroLia.Gears.Plugin

@@ -1,4 +1,3 @@
-using SelroLia.Gears.Standards.Enums;
 
 namespace SelroLia.Gears.Plugin
 {

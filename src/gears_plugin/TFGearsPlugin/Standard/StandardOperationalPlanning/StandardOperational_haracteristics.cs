@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using SelroLia.Gears.Plugin.Standard;
-using SelroLia.Gears.Plugin.Standard.ContactStess;
 
 namespace SelroLia.Gears.Plugin
 {
