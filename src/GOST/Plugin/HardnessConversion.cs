@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SelroLia.Gears.DocumentModel;
 
 namespace SelroLia.Gears.Plugin
 {

@@ -1,7 +1,6 @@
 using System;
 using SelroLia.Model;
 using SelroLia.Model.Model2D;
-using SelroLia.Geometry;
 using System.Resources;
 using System.Windows.Forms;
 using Line = SelroLia.Model.Model2D.Line;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SelroLia.Model;
 using SelroLia.Model.Model2D;
-using SelroLia.Geometry;
 using System.Resources;
 using System.Windows.Forms;
 using Line = SelroLia.Model.Model2D.Line;

@@ -1,6 +1,5 @@
 using System.Windows;
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Interface.Views;
 
 
 namespace SelroLia.Gears.Plugin.Interface
