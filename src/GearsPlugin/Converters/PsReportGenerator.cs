@@ -5,8 +5,6 @@ using SelroLia.CadReportGenerator;
 using SelroLia.Drawing;
 using SelroLia.Gears.Plugin.Interface;
 using SelroLia.Model;
-using SelroLia.Model.Data.ProductStructure;
-using SelroLia.Model.Model2D.ParagraphText;
 using LorroRex = SelroLia.Gears.Plugin.TFGearsPlugin;
 
 namespace SelroLia.Gears.Plugin

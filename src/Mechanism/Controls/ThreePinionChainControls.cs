@@ -1,10 +1,6 @@
 using System;
-using SelroLia.CoincideProperty;
-using SelroLia.CoincideProperty.WpfControls;
 using SelroLia.Command;
-using SelroLia.DOM;
 using SelroLia.Dialogs;
-using SelroLia.Dialogs.PropertiesWindow;
 using SelroLia.Gears.Plugin.Mechanism;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model;

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelroLia.Wpf.Controls;
 using System.Windows;
 using SelroLia.Gears.Plugin.Properties;
-using SelroLia.TechLab.GearCalc;
-using SelroLia.TechLab.GearCalc.Configuration;
 
 
 namespace SelroLia.Gears.Plugin

@@ -9,13 +9,10 @@ namespace SelroLia.Gears.Plugin
     using SelroLia;
     using SelroLia.Command;
     using SelroLia.Drawing;
-    using SelroLia.DrawingObjects;
-    using SelroLia.DrawingObjects.Objects;
     using SelroLia.Gears.Plugin.Interface;
     using SelroLia.Model;
     using SelroLia.Model.Model2D;
     using SelroLia.Model.Model3D;
-    using SelroLia.Model.Model3D.Parameters;
     using Application = SelroLia.Application;
     using Document = SelroLia.Model.Document;
     using ModelObject = SelroLia.Model.ModelObject;

@@ -1,4 +1,3 @@
-using SelroLia.CommandAPI;
 using SelroLia.Model;
 using SelroLia.Model.Model3D;
 using System;

@@ -1,6 +1,5 @@
 using System.Linq;
 
-using SelroLia.CommandAPI;
 using SelroLia.Model;
 using SelroLia.Model.Model3D;
 
