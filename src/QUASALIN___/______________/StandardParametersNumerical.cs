@@ -26,7 +26,7 @@ namespace SelroLia.Gears.Plugin
             DomainDefinition domainDefinition = gearData.DomainDefinition;
             ExternalInternalDiameters externalInternalDiameters = gearData.ExternalInternalDiameters;
             GearingParameters gearingParameters = gearData.GearingParameters;
-            double profileRotationAngle = gearData.ProfileRotationAngle;
+            var profileRotationAngle = gearData.ProfileRotationAngle;
             PinionEvolInputData pinionEvolInputData = gearData.PinionEvolInputData;
             GearEvolInputData gearEvolInputData = gearData.GearEvolInputData;
 

@@ -152,6 +152,19 @@ namespace SelroLia.Gears.Plugin
             }
         }
 
+        public static string GetDescription(this TypeGostLoadOnObject type)
+        {
+            switch (type)
+            {
+                case TypeGostLoadOnObject.Onesided:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_LoadTypeOnesided;
+                case TypeGostLoadOnObject.Twosided:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_LoadTypeTwosided;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
         public static string GetDescription(this TypeHardnessUnit typeHardness)
         {
             switch (typeHardness)

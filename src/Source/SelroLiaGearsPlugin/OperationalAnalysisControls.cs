@@ -142,6 +142,11 @@ namespace SelroLia.Gears.Plugin
 
 	class BaseOperationalAnalysisTabGroup : GroupControl
 	{
+		protected NumericInputControl AddLockNumericControl(string label)
+		{
+			return GroupControlExtentions.AddLockNumericControl(this, label);
+		}
+
 		protected void AddTitle(string text)
 		{
 			Children.Add(new StaticTextControl()

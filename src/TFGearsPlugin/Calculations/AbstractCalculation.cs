@@ -33,7 +33,8 @@ namespace SelroLia.Gears.Plugin
     enum TypeCalcNormalLineInPlane
     {
         Normal = 0,
-        Specified
+        Specified,
+        Automatically = Normal
     }
 
     enum TypeCalculationEvol

@@ -1,4 +1,3 @@
-using SelroLia.Gears.Plugin.Converter;
 using SelroLia.Gears.Plugin.Properties;
 
 

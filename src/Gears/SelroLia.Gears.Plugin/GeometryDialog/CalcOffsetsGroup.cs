@@ -1,5 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Converter;
 using SelroLia.Gears.Plugin.Properties;
 
 namespace SelroLia.Gears.Plugin

@@ -118,7 +118,7 @@ namespace SelroLia.Gears.Plugin
             Set(FactorKBetaBendingControl, bendingCoefficients.FactorKBetaBending, defaults.FactorKBetaBending);
             Set(FactorKAlfaBendingControl, bendingCoefficients.FactorKAlfaBending, defaults.FactorKAlfaBending);
             Set(FactorYFControl, bendingCoefficients.FactorYF, defaults.FactorYF);
-            if (sop.Gost.OperatingStandard != Standards.Enums.StandaridizedOperatingStandard.Din3990)
+            if (sop.Gost.OperatingStandard != StandaridizedOperatingStandard.Din3990)
             {
                 FactorYEpsilonControl.Hide();
             }

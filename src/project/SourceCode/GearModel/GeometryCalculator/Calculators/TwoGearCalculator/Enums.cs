@@ -1,6 +1,6 @@
 namespace SelroLia.Gears.Plugin
 {
-    internal enum Model { CenterDistance, NumberGearTeeth, ClassicModel = CenterDistance, StandardValue = CenterDistance }
+    internal enum Model { CenterDistance, NumberGearTeeth, ClassicModel = CenterDistance, StandardValue = CenterDistance, ShiftSum = CenterDistance }
 
     internal  enum GearingPoint { Enter, Exit, Entry = Enter }
 
