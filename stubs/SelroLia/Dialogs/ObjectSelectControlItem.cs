@@ -11,8 +11,11 @@ namespace SelroLia.Dialogs
             ModelObject = modelObject;
         }
 
-        /// <summary>The object (null when it is gone).</summary>
+        /// <summary>Объект (null, если его больше нет).</summary>
         public ModelObject ModelObject { get; }
+
+        /// <summary>Идентификатор объекта (0, если объекта нет).</summary>
+        public ObjectId PlainObject => ModelObject?.ObjectId ?? new ObjectId(0);
 
         public static implicit operator ObjectSelectControlItem(ModelObject modelObject)
         {
