@@ -38,6 +38,11 @@ namespace SelroLia.Model
 
         public SelectionContainer Selection { get; }
 
+        /// <summary>
+        /// Ссылки документа на файлы.
+        /// </summary>
+        public FileLinkContainer FileLinks => new FileLinkContainer(this);
+
         public DiagnosticsContainer Diagnostics { get; }
 
         /// <summary>
@@ -51,9 +56,9 @@ namespace SelroLia.Model
         public bool IsOptimizationRunning { get; internal set; }
 
         /// <summary>
-        /// Документ открыт (не закрыт).
+        /// Документ закрыт.
         /// </summary>
-        public bool IsOpen { get; private set; } = true;
+        public bool IsDisposed { get; private set; }
 
         /// <summary>
         /// Идёт блок изменений (между <see cref="BeginChanges"/> и <see cref="EndChanges()"/>).
@@ -64,8 +69,6 @@ namespace SelroLia.Model
         /// Приложения, подключённые к документу.
         /// </summary>
         public IList<Plugin> AttachedPlugins => _plugins.AsReadOnly();
-
-        internal bool Loading { get; set; }
 
         public ModelAttributes GetAttributes() => _attributes;
 
@@ -219,9 +222,9 @@ namespace SelroLia.Model
         /// </summary>
         public void Close()
         {
-            if (!IsOpen)
+            if (IsDisposed)
                 return;
-            IsOpen = false;
+            IsDisposed = true;
             Application.RemoveDocument(this);
         }
 
@@ -264,30 +267,32 @@ namespace SelroLia.Model
                 _objects = document._objects.ToList();
                 _attributes = document._attributes.ToXml();
                 foreach (var obj in _objects)
-                    _states[obj] = obj.ToXml();
+                {
+                    try
+                    {
+                        _states[obj] = obj.ToXml();
+                    }
+                    catch (Exception)
+                    {
+                        // Состояние объекта, которое не записывается, при отмене не восстанавливается.
+                    }
+                }
             }
 
             public string Name { get; }
 
             public void Restore()
             {
-                _document.Loading = true;
-                try
+                foreach (var obj in _document._objects.Except(_objects))
+                    obj.Deleted = true;
+                _document._objects.Clear();
+                _document._objects.AddRange(_objects);
+                _document._attributes.FromXml(_attributes);
+                foreach (var obj in _objects)
                 {
-                    foreach (var obj in _document._objects.Except(_objects))
-                        obj.Deleted = true;
-                    _document._objects.Clear();
-                    _document._objects.AddRange(_objects);
-                    _document._attributes.FromXml(_attributes);
-                    foreach (var obj in _objects)
-                    {
-                        obj.Deleted = false;
-                        obj.FromXml(_states[obj]);
-                    }
-                }
-                finally
-                {
-                    _document.Loading = false;
+                    obj.Deleted = false;
+                    if (_states.TryGetValue(obj, out var state))
+                        obj.FromXml(state);
                 }
             }
         }

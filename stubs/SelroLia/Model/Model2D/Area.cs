@@ -42,14 +42,9 @@ namespace SelroLia.Model.Model2D
         }
 
         /// <summary>
-        /// Контур области: отрезки линий изображения.
+        /// Удаляет все контуры.
         /// </summary>
-        public class Contour
-        {
-            internal List<OutlineContourSegment> SegmentList { get; } = new List<OutlineContourSegment>();
-
-            public IList<OutlineContourSegment> Segments => SegmentList.AsReadOnly();
-        }
+        public void DeleteAllContours() => _contours.Clear();
 
         protected override IEnumerable<ModelObject> GetParentObjects() =>
             base.GetParentObjects().Concat(_contours.SelectMany(contour => contour.SegmentList).Select(segment => (ModelObject)segment.Outline));
@@ -57,7 +52,7 @@ namespace SelroLia.Model.Model2D
         internal override void WriteData(XElement element)
         {
             foreach (var contour in _contours)
-                element.Add(new XElement("Contour", contour.SegmentList.Where(segment => segment.Outline != null).Select(segment =>
+                element.Add(new XElement("Contour", contour.SegmentList.Where(segment => segment.Outline != null && !segment.Outline.Deleted).Select(segment =>
                     new XElement("Segment", new XAttribute("Outline", segment.Outline.ObjectId.Value), new XAttribute("Direction", segment.Direction ? "true" : "false")))));
         }
 
