@@ -83,7 +83,7 @@ namespace SelroLia.Gears.Plugin
 
 		internal virtual void UpdateAvailability()
 		{
-			if (TypeControl.SelectedEnum == ChamferType.ChamferWithAngle)
+			if (TypeControl.SelectedEnum == TypeGearsChamers.LengthAngle)
 			{
 				Angle.IsVisible = true;
 				SecondOffset.IsVisible = false;
