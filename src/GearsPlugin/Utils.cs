@@ -15,7 +15,7 @@ namespace SelroLia.Gears.Plugin
 {
     internal static class Utils
     {
-        public static bool DoublesAreEqual(double d1, double d2)
+        public static bool DoublesAreEqual(this double d1, double d2)
         {
             if (Math.Abs(d1 - d2) < 1e-05)
             {
@@ -63,7 +63,7 @@ namespace SelroLia.Gears.Plugin
         /// </summary>
         internal static Icon LoadIcon(string name, int width, int height)
         {
-            Icon result = new Icon(new FormsIcon(typeof(LorroRex).Assembly.GetManifestResourceStream(
+            Icon result = new Icon(new FormsIcon(typeof(Utils).Assembly.GetManifestResourceStream(
                 $"SelroLia.Gears.Plugin.Resources.{name}.ico"), width, height));
            
             return result;
@@ -74,7 +74,7 @@ namespace SelroLia.Gears.Plugin
         /// </summary>
         internal static Icon LoadIcon(string name)
         {
-            Icon result = new Icon(new FormsIcon(typeof(LorroRex).Assembly.GetManifestResourceStream(
+            Icon result = new Icon(new FormsIcon(typeof(Utils).Assembly.GetManifestResourceStream(
                 $"SelroLia.Gears.Plugin.Resources.{name}.ico"), 24, 24));
             
             return result;
@@ -82,7 +82,7 @@ namespace SelroLia.Gears.Plugin
 
         internal static Stream LoadIconStream(string name)
         {
-            Stream result = (typeof(LorroRex).Assembly.GetManifestResourceStream(
+            Stream result = (typeof(Utils).Assembly.GetManifestResourceStream(
                 $"SelroLia.Gears.Plugin.Resources.{name}.ico"));
 
             return result;
@@ -90,7 +90,7 @@ namespace SelroLia.Gears.Plugin
 
         internal static FormsIcon LoadFormsIcon(string name)
         {
-            var icon = new FormsIcon(typeof(LorroRex).Assembly.GetManifestResourceStream(
+            var icon = new FormsIcon(typeof(Utils).Assembly.GetManifestResourceStream(
                     $"SelroLia.Gears.Plugin.Resources.{name}.ico"),
                 32, 32);
             return icon;

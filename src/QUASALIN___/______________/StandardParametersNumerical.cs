@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SelroLia.Model;
 using SelroLia.Model.Model2D;
-using SelroLia.Geometry;
 using System.Resources;
 using System.Windows.Forms;
 using Line = SelroLia.Model.Model2D.Line;
@@ -27,7 +26,7 @@ namespace SelroLia.Gears.Plugin
             DomainDefinition domainDefinition = gearData.DomainDefinition;
             ExternalInternalDiameters externalInternalDiameters = gearData.ExternalInternalDiameters;
             GearingParameters gearingParameters = gearData.GearingParameters;
-            double profileRotationAngle = gearData.ProfileRotationAngle;
+            var profileRotationAngle = gearData.ProfileRotationAngle;
             PinionEvolInputData pinionEvolInputData = gearData.PinionEvolInputData;
             GearEvolInputData gearEvolInputData = gearData.GearEvolInputData;
 

@@ -1,11 +1,10 @@
-using SelroLia.Gears.Plugin.Loc;
-
 namespace SelroLia.Gears.Plugin
 {
     internal enum TypeCalculateCoefficientKFbeta
     {
         AsGostFormula = 0,
-        AsGostGraf
+        AsGostGraf,
+        Approximately = AsGostFormula
     }
 
     internal enum TypeRotation
@@ -42,7 +41,9 @@ namespace SelroLia.Gears.Plugin
         Harding = 0,
         Cementation,
         NitroCementation,
-        Nitration
+        Nitration,
+        MediumCarbonSteels = Harding,
+        Nothing = Harding
     }
 
     internal enum TypeHardnessUnit
@@ -54,6 +55,7 @@ namespace SelroLia.Gears.Plugin
     internal enum TypeGearsChamers
     {
         LengthAngle = 0,
-        Offsets
+        Offsets,
+        Angular = LengthAngle
     }
 }

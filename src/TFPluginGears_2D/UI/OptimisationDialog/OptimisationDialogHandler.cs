@@ -1,7 +1,5 @@
 using System.ComponentModel;
-using SelroLia.Gears.Calculation;
-using SelroLia.Gears.DataModel;
-using SelroLia.Gears.DataModel.Services;
+using SelroLia.Dialogs;
 
 
 namespace SelroLia.Gears.Plugin

@@ -2,7 +2,7 @@ namespace SelroLia.Gears.Plugin
 {
     internal enum TeethType { Straight, Helical }
 
-    internal enum GearingModelTypes { Model2D, Model3D, Both }
+    internal enum GearingModelTypes { Model2D, Model3D, Both, With2DModel = Both, With3DModelOnly = Model3D }
 
     internal enum StandaridizedOperatingStandard
     { Gost213254, Iso6336, Din3990 }
@@ -17,7 +17,7 @@ namespace SelroLia.Gears.Plugin
     { Pinion, Gear }
 
     internal enum OptimisationMethodType
-    { StepByStep }
+    { StepByStep, ByTeeth = StepByStep }
 
     internal enum PrecisionAnalysisStandard
     { Gost1643_81, Iso1328_1, Din3962 }
@@ -30,7 +30,7 @@ namespace SelroLia.Gears.Plugin
 
     internal enum SlipSpeedPlotType { AbsoluteSpeed, SlipSpeedCoefficient }
 
-    internal enum IsoDinSwitch { Iso, Din }
+    internal enum IsoDinSwitch { Iso, Din, ISO6336 = Iso }
 
     internal enum ControlIntersectionParamer { Control, NonControl }
 }
