@@ -24,6 +24,12 @@ namespace SelroLia.Gears.Plugin
             else return false;
         }
 
+        /// <summary>Число конечно (не NaN и не бесконечность)</summary>
+        public static bool IsValid(double value)
+        {
+            return !double.IsNaN(value) && !double.IsInfinity(value);
+        }
+
         internal static ImageSource LoadImageSource(string iconName)
         {
             return Imaging.CreateBitmapSourceFromHIcon(LoadFormsIcon(iconName).Handle,

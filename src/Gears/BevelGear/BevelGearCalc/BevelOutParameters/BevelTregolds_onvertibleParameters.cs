@@ -1,7 +1,6 @@
 using SelroLia.Model.Model2D;
 using SelroLia.Model;
 using SelroLia.Model.Model3D;
-using static SelroLia.Gears.Plugin.BevelBasicData;
 
 namespace SelroLia.Gears.Plugin
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using SelroLia.Model;
 using SelroLia.Model.Model3D.Geometry;
-using static SelroLia.Gears.Plugin.Bevel;
+using SelroLia.Gears.Plugin.Bevel;
 
 namespace SelroLia.Gears.Plugin
 {
