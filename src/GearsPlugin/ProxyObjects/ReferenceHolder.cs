@@ -21,7 +21,7 @@ namespace SelroLia.Gears.Plugin.ProxyObjects
             get
             {
                 if (_object == null && _owner.Owner != null)
-                    _object = _owner.Owner.GetReference(_code) as T;
+                    _object = _owner.Owner.GetReference(_code)?.Object as T;
                 return _object;
             }
             set
