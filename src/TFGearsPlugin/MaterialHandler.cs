@@ -24,11 +24,19 @@ namespace SelroLia.Gears.Plugin
         }
 
         /// <summary>
-        /// Выбрать материал из библиотеки и записать его имя в поле диалога
+        /// Выбрать материал библиотеки материалов по имени и записать его имя в поле диалога
         /// </summary>
         private void ChooseMaterial(CompoundStringControl materialNameControl)
         {
-            Material material = Material.SelectFromLibrary(_document);
+            var nameControl = new CompoundStringControl { Label = materialNameControl.Label, Text = materialNameControl.Text };
+            var form = new ControlsWindowForm { Caption = materialNameControl.Label };
+            form.Controls.Add(nameControl);
+            var dialog = new ModalDialog(materialNameControl.Label);
+            dialog.Pages.Add(new ModalDialogPage(form));
+            if (!dialog.ShowDialog())
+                return;
+
+            Material material = Material.GetFromLibrary(_document, nameControl.Text);
             if (material == null)
                 return;
 
