@@ -51,7 +51,7 @@ namespace SelroLia.Dialogs
             IsShown = true;
             try
             {
-                Showing?.Invoke(this, EventArgs.Empty);
+                Showing?.Invoke(this, System.EventArgs.Empty);
                 return pendingResult ?? false;
             }
             finally
