@@ -6,5 +6,5 @@ namespace SelroLia.Gears.Plugin
 
     internal enum ContourVariant { Full, ToothFilletAndTop }
 
-    internal enum GearManufacturingType { MillingCutter, RoundedRack, GearCutter, AtStandard, Reference, Rack = MillingCutter, Milling = MillingCutter }
+    internal enum GearManufacturingType { MillingCutter, RoundedRack, GearCutter, AtStandard, Reference, Rack = MillingCutter, Milling = MillingCutter, Cutter = GearCutter }
 }
