@@ -33,7 +33,6 @@ namespace SelroLia.Gears.Plugin
             _worker.ProgressChanged += OnProgressChanged;
             _worker.RunWorkerCompleted += OnOptimisationCompleted;
 
-            _worker.ProgressChanged += OnProgressChanged;
             _window.UpdateControlsIdle();
             _window.FillDialog(_tempPair.GearPair.Parameters);
             bool dialogResult = _window.ShowDialog();
