@@ -26,6 +26,19 @@
 // one of its public settable properties: numbers in invariant culture ("2.5"), booleans "true"/"false", enumerations
 // by name, references to other objects (Page, Layer, CenterNode, ...) by their id. Properties left out keep their
 // defaults. A file path of a fragment ("File") is absolute or relative to the folder of the document that holds it.
+//
+// Objects with data beyond their properties (child elements):
+//   Page                  <Bounds Left Bottom Right Top /> (mm), <Properties SetColors BackgroundColor ThicknessRepresentation Thickness />
+//   Area                  <Contour><Segment Outline="id" Direction="true|false" /></Contour>
+//   SplineConstruction    <Point X Y Weight />
+//   Fragment, Fragment3D  File="...", <Value name value />; Fragment3D also Material="name",
+//                         <Transformations><Group Name><Transformation Kind Axis SecondAxis Value Point="x y z" /></Group></Transformations>,
+//                         <Freedom EnableMoveX ... EnableRotationZ />
+//   LCS, PointsLCS        <Geometry Origin="x y z" X="x y z" Y="x y z" /> (origin in metres, axis directions)
+//   BooleanOperation      <First object="id" Keep="false" />, <Second object="id" Keep="false" />
+//   Model3DObjectGroup    <Member object="id" />
+//   ExternalOperation     as above
+// Named elements the plug-in looks up (pages, variables, constructions, outlines) are found by their Name.
 
 using System;
 using System.Collections.Generic;
@@ -68,28 +81,20 @@ namespace SelroLia.Model
             var root = XDocument.Load(filePath).Root;
             if (root == null || root.Name != "Document")
                 throw new InvalidDataException("Not a document file: " + filePath);
-            document.Loading = true;
-            try
+            document.ClearObjects();
+            document.GetAttributes().FromXml(root.Element("Attributes"));
+            var created = new List<KeyValuePair<ModelObject, XElement>>();
+            foreach (var element in root.Elements().Where(e => e.Name != "Attributes"))
             {
-                document.ClearObjects();
-                document.GetAttributes().FromXml(root.Element("Attributes"));
-                var created = new List<KeyValuePair<ModelObject, XElement>>();
-                foreach (var element in root.Elements().Where(e => e.Name != "Attributes"))
-                {
-                    if (!ObjectTypes.TryGetValue(element.Name.LocalName, out var type))
-                        throw new InvalidDataException("Unknown object type: " + element.Name.LocalName);
-                    var obj = (ModelObject)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                        null, new object[] { document }, CultureInfo.InvariantCulture);
-                    document.SetObjectId(obj, (int)element.Attribute("id"));
-                    created.Add(new KeyValuePair<ModelObject, XElement>(obj, element));
-                }
-                foreach (var pair in created)
-                    pair.Key.FromXml(pair.Value);
+                if (!ObjectTypes.TryGetValue(element.Name.LocalName, out var type))
+                    throw new InvalidDataException("Unknown object type: " + element.Name.LocalName);
+                var obj = (ModelObject)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                    null, new object[] { document }, CultureInfo.InvariantCulture);
+                document.SetObjectId(obj, (int)element.Attribute("id"));
+                created.Add(new KeyValuePair<ModelObject, XElement>(obj, element));
             }
-            finally
-            {
-                document.Loading = false;
-            }
+            foreach (var pair in created)
+                pair.Key.FromXml(pair.Value);
         }
 
         private static IEnumerable<PropertyInfo> SavedProperties(Type type)
