@@ -1,7 +1,6 @@
 using System;
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Reporting;
 
 namespace SelroLia.Gears.Plugin
 {
@@ -90,9 +89,9 @@ namespace SelroLia.Gears.Plugin
 		{
 			base.LoadDataFromControls(parameters);
 
-			parameters.PinionNumberOfTeethInGeneralNormal.UseValue = NumberTeethInGeneralNormal.Pinion.LockState == CheckState.UnChecked;
+			parameters.PinionNumberOfTeethInGeneralNormal.UseValue = NumberTeethInGeneralNormal.Pinion.LockState == CheckState.Unchecked;
 			parameters.PinionNumberOfTeethInGeneralNormal.Value = (int)Math.Round(NumberTeethInGeneralNormal.Pinion.Value);
-			parameters.GearNumberOfTeethInGeneralNormal.UseValue = NumberTeethInGeneralNormal.Gear.LockState == CheckState.UnChecked;
+			parameters.GearNumberOfTeethInGeneralNormal.UseValue = NumberTeethInGeneralNormal.Gear.LockState == CheckState.Unchecked;
 			parameters.GearNumberOfTeethInGeneralNormal.Value = (int)Math.Round(NumberTeethInGeneralNormal.Gear.Value);
 		}
 	}

@@ -1,23 +1,21 @@
-using Calculation.SpurGearContact;
 using SelroLia;
 using SelroLia.Gears.Plugin.Interface;
-using SelroLia.Gears.Plugin.Loc;
 using SelroLia.Model;
-using SelroLia.Model.Macrodesigner;
-using static SelroLia.Gears.Plugin.CalcConverter;
 
 namespace SelroLia.Gears.Plugin
 {
     enum TypeFormula
     {
         GeneralFormula = 0,
-        SpecialFormula
+        SpecialFormula,
+        OldFormula = SpecialFormula
     }
 
     enum TypeGostLoadOnObject
     {
         Onesided = 0,
-        Twosided
+        Twosided,
+        UnifiedTorque = Onesided
     }
 
     enum TypeCalculationSpurGearContact
@@ -35,18 +33,21 @@ namespace SelroLia.Gears.Plugin
     enum TypeCalcNormalLineInPlane
     {
         Normal = 0,
-        Specified
+        Specified,
+        Automatically = Normal
     }
 
     enum TypeCalculationEvol
     {
         AtThickness = 0,
-        Analytical
+        Analytical,
+        Approx = AtThickness
     }
 
     enum TypeSectionCalculation
     {
         General = 0,
-        Secondary
+        Secondary,
+        NotSelected = General
     }
 }

@@ -1,11 +1,10 @@
-using SelroLia.Gears.Plugin.Loc;
-
 namespace SelroLia.Gears.Plugin
 {
     enum TypeCalculateSigmaFST
     {
         Specified = 0,
-        Approximately
+        Approximately,
+        Methodical = Specified
     }
 
     enum TypeGostStressCalculation

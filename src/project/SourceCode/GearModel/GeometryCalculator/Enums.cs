@@ -20,8 +20,9 @@ namespace SelroLia.Gears.Plugin
         Gost16532,
         Gost19274,
         DinIso21771,
-        NumericalComputation
+        NumericalComputation,
+        Nothing
     }
 
-    public enum GeometricCalculationStandard { Gost, DinIso }
+    public enum GeometricCalculationStandard { Gost, DinIso, AtStandard = Gost }
 }
