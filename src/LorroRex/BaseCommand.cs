@@ -10,9 +10,9 @@ namespace SelroLia.Gears.Plugin
     {
         protected Document Document { get; }
 
-        protected LorroRex Plugin => Owner as LorroRex;
+        protected TFGearsPlugin Plugin => Owner as TFGearsPlugin;
 
-        public BaseCommand(LorroRex plugin, Document document) 
+        public BaseCommand(TFGearsPlugin plugin, Document document) 
             : base(plugin)
         {
             Document = document;

@@ -14,7 +14,7 @@ namespace SelroLia.Gears.Plugin.Worm
 
         #region Конструкторы
         /// <inheritdoc />
-        public EditWormGearingCommand(LorroRex gearsPlugin, ExternalOperation externalOperation, Document document) : base(gearsPlugin, document)
+        public EditWormGearingCommand(TFGearsPlugin gearsPlugin, ExternalOperation externalOperation, Document document) : base(gearsPlugin, document)
         {
             _owner = externalOperation;
         }

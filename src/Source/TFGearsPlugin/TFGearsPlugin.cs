@@ -27,6 +27,7 @@ namespace SelroLia.Gears.Plugin
         public TFGearsPlugin(Factory factory) : base(factory)
         {
             AssemblyResolver.Initialize();
+            CurrentInstance = this;
         }
 
         protected override void OnInitialize()
@@ -307,6 +308,59 @@ namespace SelroLia.Gears.Plugin
         {
             var structure = new ProductStructureGenerator(this, args.Document);
             structure.UpdateStructure(args);
+        }
+
+        /// <summary>
+        /// Последний созданный экземпляр приложения (к нему обращаются объекты и команды поздних версий).
+        /// </summary>
+        internal static TFGearsPlugin CurrentInstance { get; private set; }
+
+        /// <summary>
+        /// Русская версия: язык интерфейса русский.
+        /// </summary>
+        internal bool IsRussianVersion => System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ru";
+
+        /// <summary>
+        /// Редактировать передачи можно только при действующей лицензии.
+        /// </summary>
+        internal bool CanEditGears => IsLicenseValid;
+
+        /// <summary>
+        /// Запущенная команда (между входом в команду и выходом из неё).
+        /// </summary>
+        internal SelroLia.Gears.Plugin.Commands? ActiveCommand { get; private set; }
+
+        internal void OnCommandEnter(SelroLia.Gears.Plugin.Commands command) => ActiveCommand = command;
+
+        internal void OnCommandExit() => ActiveCommand = null;
+
+        /// <summary>
+        /// Заголовок команды (тот же, под которым она зарегистрирована).
+        /// </summary>
+        internal string GetCommandPrompt(SelroLia.Gears.Plugin.Commands command)
+        {
+            switch (command)
+            {
+                case SelroLia.Gears.Plugin.Commands.ShowProperties: return Resources.IDS_CreateGearingСommandTitle;
+                case SelroLia.Gears.Plugin.Commands.Refresh: return Resources.IDS_RefreshGearPairs;
+                case SelroLia.Gears.Plugin.Commands.ShowSettings: return Resources.IDS_ShowSettingsCommandTitle;
+                case SelroLia.Gears.Plugin.Commands.CreateSingleRowMechanism: return Resources.IDS_CreateSingleRowMechanismCommandTitle;
+                case SelroLia.Gears.Plugin.Commands.CreateThreePinionChainMechanism: return Resources.IDS_CreateThreePinionChainCommandTitle;
+                case SelroLia.Gears.Plugin.Commands.CreatePinionInternal: return Resources.IDS_CreatePinionInternalCommand;
+                case SelroLia.Gears.Plugin.Commands.CreatePinionExternal: return Resources.IDS_CreatePinionExternalCommand;
+                case SelroLia.Gears.Plugin.Commands.CreatePsTable: return Resources.IDS_CreateProductStructureCommandTitle;
+                case SelroLia.Gears.Plugin.Commands.CreatePsReport: return Resources.IDS_CreatePsReportCommandTitle;
+                default: return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Пункты контекстного меню объекта: пересчёт и «не перестраивать передачу при отмене» (отмечен, если включён).
+        /// </summary>
+        internal void SetupObjectContextMenu(Menu menu, bool isGeometryFrozen)
+        {
+            menu.Append((int)ObjectCommands.ForceRefresh, "&" + Resources.IDS_RefreshGearingAction, this);
+            menu.Append((int)ObjectCommands.FreezeGeometry, (isGeometryFrozen ? "\u2713 " : "") + Resources.IDS_ContextMenu_FreezeGearingUndo, this);
         }
     }
 }

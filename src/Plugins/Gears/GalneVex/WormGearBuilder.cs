@@ -167,7 +167,7 @@ namespace SelroLia.Gears.Plugin.Worm
         private void EditExternalOperation()
         {
             if (!InEditMode)
-                _externalOperation = new ExternalOperation(_wormGear, _document, LorroRex.CurrentInstance);
+                _externalOperation = new ExternalOperation(_wormGear, _document, TFGearsPlugin.CurrentInstance);
             var wormGear = _externalOperation.VolatileObject as WormGearPair;
             wormGear?.DeepAssign(_wormGear, true);
         }

@@ -33,7 +33,12 @@ namespace SelroLia.Gears.Plugin
         /// <summary>
         /// Конвертация объекта в объект SelroLia.Gearing
         /// </summary>
-        ConvertToGearing = 11
+        ConvertToGearing = 11,
+
+        /// <summary>
+        /// Не перестраивать передачу при отмене (заморозка геометрии)
+        /// </summary>
+        FreezeGeometry = 12
     }
 
     internal enum TFProxyObjectsId
