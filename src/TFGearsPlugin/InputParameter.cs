@@ -10,7 +10,7 @@ namespace SelroLia.Gears.Plugin
     /// <summary>
     ///  Параметр модели
     /// </summary>
-    abstract class InputParameter
+    public abstract class InputParameter
     {
         public ReferenceHolder<Variable> VariableHolder { get; private set; }
 
@@ -44,7 +44,7 @@ namespace SelroLia.Gears.Plugin
     /// int параметр
     /// </summary>
     [Serializable]
-    class IntParameter : InputParameter, ISerializable
+    public class IntParameter : InputParameter, ISerializable
     {
         /// <summary>
         /// Value
@@ -137,7 +137,7 @@ namespace SelroLia.Gears.Plugin
     /// double параметр
     /// </summary>
     [Serializable]
-    class DoubleParameter : InputParameter, ISerializable
+    public class DoubleParameter : InputParameter, ISerializable
     {
         /// <summary>
         /// Value
@@ -240,7 +240,7 @@ namespace SelroLia.Gears.Plugin
     /// Пара значений single параметров для пары зубчатых колес
     /// </summary>
     [Serializable]
-    class DoubleDefaultUnitPair
+    public class DoubleDefaultUnitPair
     {
         public DoubleDefaultUnitParameter Pinion { get; private set; }
         public DoubleDefaultUnitParameter Gear { get; private set; }
@@ -268,7 +268,7 @@ namespace SelroLia.Gears.Plugin
     /// Double параметр с единицей измерения
     /// </summary>
     [Serializable]
-    class DoubleUnitParameter : DoubleParameter
+    public class DoubleUnitParameter : DoubleParameter
     {
         public Unit Unit { get; private set; }
         public Unit BaseUnit { get; private set; }
@@ -322,7 +322,7 @@ namespace SelroLia.Gears.Plugin
     /// Запоминает значение, если оно не отключено замочком
     /// </summary>
     [Serializable]
-    class DoubleDefaultUnitParameter : DoubleUnitParameter
+    public class DoubleDefaultUnitParameter : DoubleUnitParameter
     {
         public bool UseValue { get; set; }
 

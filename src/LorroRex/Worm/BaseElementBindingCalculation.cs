@@ -1,4 +1,3 @@
-using SelroLia.Gears.TechForce;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SelroLia.Gears.GearsGeometry.Specification;
-using SelroLia.Gears.RackSynthesis;
 using SelroLia.Model;
 using SelroLia.Model.Data;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SelroLia.Gears.GearsGeometry.Specification;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

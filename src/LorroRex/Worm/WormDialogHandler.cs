@@ -1,7 +1,5 @@
 using System;
 using SelroLia.Dialogs;
-using SelroLia.Gears.GearsGeometry.Specification;
-using SelroLia.Gears.Specification;
 using SelroLia.Model;
 using SelroLia.Model.Model3D;
 

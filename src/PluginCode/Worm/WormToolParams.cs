@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Bevel.GearingDialog;
 using SelroLia.Model.Units;
 
 namespace SelroLia.Gears.Plugin.Worm

@@ -2,8 +2,6 @@ using System;
 using System.Runtime.InteropServices.ComTypes;
 using System.Security.Cryptography;
 using SelroLia.Dialogs;
-using SelroLia.Dialogs.Controls;
-using SelroLia.Dialogs.GeometryPreview;
 using SelroLia.Model;
 using SelroLia.Model.Model3D;
 using SelroLia.Reflection;

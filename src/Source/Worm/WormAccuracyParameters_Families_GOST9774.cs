@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using SelroLia.Dialogs;
-using SelroLia.Gears.Utilites.WormGear;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

@@ -1,6 +1,5 @@
 using Dialogs = SelroLia.Dialogs;
 using SelroLia.Dialogs;
-using SelroLia.Dialogs.Controls;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SelroLia.Gears.Plugin.Spur;
 using SelroLia.Reporting.Generator;
 
 namespace SelroLia.Gears.Plugin.Interface

@@ -9,7 +9,6 @@ using SelroLia.Model.Model3D.Topology;
 using SelroLia.Model.Model3D.TopologyIntegration;
 using SelroLia.Model.Parametrics;
 using SelroLia.Model.Technology.GeometricElements;
-using SelroLia.UI.Core;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

@@ -1,12 +1,9 @@
 using System.Windows.Forms;
 using SelroLia.Command;
 using SelroLia.DrawingObjects;
-using SelroLia.Gears.Plugin.Ascm;
 using SelroLia.Model.Model3D;
-using SelroLia.UI.Core;
 using SelroLia.Model.Parametrics;
 using SelroLia.Model;
-using SelroLia.Model.UI.Events;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

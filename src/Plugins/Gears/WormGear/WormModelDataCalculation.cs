@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelroLia.Gears.CalculationEngine.Workpiece.Contours;
 using SelroLia.Gears.Plugin.Worm;
-using SelroLia.Drawing.Contours;
-using SelroLia.Model.Model3D.Modeling;
-using SelroLia.Gears.Worm;
 using SelroLia.Drawing;
 using Point3D = SelroLia.Model.Model3D.Geometry.Point3D;
 

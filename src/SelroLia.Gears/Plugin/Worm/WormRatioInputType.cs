@@ -7,5 +7,7 @@ namespace SelroLia.Gears.Plugin.Worm
 		TeethNumber,
 		/// <summary>Через передаточное отношение.</summary>
 		Ratio,
+		/// <summary>Через число зубьев колеса (другое написание).</summary>
+		TeethNumbers = TeethNumber,
 	}
 }

@@ -1,6 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Model;
-using SelroLia.Gears.Plugin.Constants;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model.Units;
 

@@ -1,7 +1,5 @@
 using SelroLia.DOCFlow;
 using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Worm;
-using WormStandardOperationalСharacteristicsIso;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

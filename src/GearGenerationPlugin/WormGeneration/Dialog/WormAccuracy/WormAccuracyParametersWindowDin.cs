@@ -1,7 +1,6 @@
 using System;
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Bevel;
-using SelroLia.Gears.Plugin.Interface.Bevel;
 using SelroLia.Gears.Plugin.Properties;
 
 namespace SelroLia.Gears.Plugin.Worm

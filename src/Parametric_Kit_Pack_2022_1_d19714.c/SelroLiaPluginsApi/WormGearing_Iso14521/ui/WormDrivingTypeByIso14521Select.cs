@@ -1,5 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Worm.WormInputStrength;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

@@ -1,5 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Dialogs.Controls.Interoperation;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Gears.Plugin.Worm;
 using SelroLia.Model.Units;

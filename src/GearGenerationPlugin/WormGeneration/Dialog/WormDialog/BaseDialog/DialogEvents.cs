@@ -1,6 +1,5 @@
 using System;
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Interface.Bevel;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

@@ -1,5 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Worm.WormInputStrength;
 using SelroLia.Model.Model3D;
 
 namespace SelroLia.Gears.Plugin.Worm

@@ -1,5 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Worm.WormInputStrength;
 using SelroLia.Model.Units;
 
 namespace SelroLia.Gears.Plugin.Worm

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Worm.Model;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

@@ -1,5 +1,4 @@
 using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Worm.Model;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

@@ -1,7 +1,5 @@
-using SelroLia.Gears.Plugin.Worm.ComputationAlgorithm;
 using SelroLia.Model.Units;
 using SelroLia.TypeConverters;
-using SelroLia.Wpf.Parametrics;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

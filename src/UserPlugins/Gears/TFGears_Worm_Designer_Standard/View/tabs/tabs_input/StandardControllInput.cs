@@ -1,4 +1,3 @@
-using SelroLia.Gears.Plugin.Worm.ComputationAlgorithm;
 using SelroLia.Model.Units;
 
 namespace SelroLia.Gears.Plugin.Worm

@@ -1,4 +1,3 @@
-using SelroLia.Gears.Plugin.Worm.ComputationAlgorithm;
 
 namespace SelroLia.Gears.Plugin.Worm
 {
