@@ -148,6 +148,10 @@ namespace SelroLia.Gears.Plugin
         /// </remarks>
         public double Value { get; private set; }
 
+        public DoubleParameter()
+        {
+        }
+
         public DoubleParameter(double value)
         {
             Value = value;
@@ -214,6 +218,16 @@ namespace SelroLia.Gears.Plugin
         protected virtual void WriteSerializationInfo(SerializationInfo info, StreamingContext context)
         {
             info.AddValue(ValueKey, Value);
+        }
+
+        protected virtual void Read(System.Xml.XmlReader reader)
+        {
+            Value = double.Parse(reader.GetAttribute(ValueKey), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        protected virtual void Write(System.Xml.XmlWriter writer)
+        {
+            writer.WriteAttributeString(ValueKey, Value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         }
 
         internal override void Set(InputParameter parameter)

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using SelroLia.Model.Model3D;
-using SelroLia.Gears.Plugin.Geometry;
+using SelroLia.Model.Model3D.Geometry;
 
 namespace SelroLia.Gears.Plugin
 {
