@@ -9,7 +9,6 @@ using SelroLia.Model.Model3D.Topology;
 using SelroLia.Model.Model3D.TopologyIntegration;
 using SelroLia.Model.Parametrics;
 using SelroLia.Model.Technology.GeometricElements;
-using SelroLia.UI.Core;
 
 namespace SelroLia.Gears.Plugin.Worm
 {
@@ -167,7 +166,7 @@ namespace SelroLia.Gears.Plugin.Worm
         private void EditExternalOperation()
         {
             if (!InEditMode)
-                _externalOperation = new ExternalOperation(_wormGear, _document, LorroRex.CurrentInstance);
+                _externalOperation = new ExternalOperation(_wormGear, _document, TFGearsPlugin.CurrentInstance);
             var wormGear = _externalOperation.VolatileObject as WormGearPair;
             wormGear?.DeepAssign(_wormGear, true);
         }
