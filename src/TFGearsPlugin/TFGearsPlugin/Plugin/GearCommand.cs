@@ -357,11 +357,11 @@ namespace SelroLia.Gears.Plugin
 		protected virtual void UpdateAutomenu(bool lockOk = false)
 		{
 			List<Button> buttons = new List<Button>();
-			buttons.Add(new DefaultButton(DefaultButton.Kind.Ok, KeyCode.F9, lockOk ? Button.Style.Store : Button.Style.Disabled));
+			buttons.Add(new DefaultButton(DefaultButton.Kind.Ok, KeyCode.F9, lockOk ? Button.Style.Disabled : Button.Style.Store));
 			buttons.Add(new DefaultButton(DefaultButton.Kind.Cancel));
 			buttons.Add(new SeparatorButton());
-			buttons.Add(new SingleButton(0, KeyCode.KEY_R, Button.Style.Disabled));
-			buttons.Add(new SingleButton(1, KeyCode.KEY_F, Button.Style.Disabled));
+			buttons.Add(new SingleButton(0, KeyCode.KEY_R, Button.Style.Normal));
+			buttons.Add(new SingleButton(1, KeyCode.KEY_F, Button.Style.Normal));
 			buttons.Add(new SeparatorButton());
 			buttons.Add(new DefaultButton(State == InputState.Default ? DefaultButton.Kind.Menu : DefaultButton.Kind.Current));
 			Automenu = new Automenu(buttons.ToArray());
