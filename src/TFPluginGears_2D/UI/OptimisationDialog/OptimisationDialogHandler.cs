@@ -1,7 +1,5 @@
 using System.ComponentModel;
-using SelroLia.Gears.Calculation;
-using SelroLia.Gears.DataModel;
-using SelroLia.Gears.DataModel.Services;
+using SelroLia.Dialogs;
 
 
 namespace SelroLia.Gears.Plugin
@@ -35,7 +33,6 @@ namespace SelroLia.Gears.Plugin
             _worker.ProgressChanged += OnProgressChanged;
             _worker.RunWorkerCompleted += OnOptimisationCompleted;
 
-            _worker.ProgressChanged += OnProgressChanged;
             _window.UpdateControlsIdle();
             _window.FillDialog(_tempPair.GearPair.Parameters);
             bool dialogResult = _window.ShowDialog();
