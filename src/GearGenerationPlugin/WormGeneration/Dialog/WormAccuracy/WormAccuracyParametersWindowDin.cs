@@ -1,6 +1,7 @@
 using System;
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Bevel;
+using SelroLia.Gears.Plugin.Interface.Bevel;
 using SelroLia.Gears.Plugin.Properties;
 
 namespace SelroLia.Gears.Plugin.Worm

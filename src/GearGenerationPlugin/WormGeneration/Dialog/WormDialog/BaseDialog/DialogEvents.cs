@@ -1,5 +1,6 @@
 using System;
 using SelroLia.Dialogs;
+using SelroLia.Gears.Plugin.Interface.Bevel;
 
 namespace SelroLia.Gears.Plugin.Worm
 {
