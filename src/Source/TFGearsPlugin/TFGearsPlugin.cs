@@ -359,8 +359,8 @@ namespace SelroLia.Gears.Plugin
         /// </summary>
         internal void SetupObjectContextMenu(Menu menu, bool isGeometryFrozen)
         {
-            menu.Append((int)ObjectCommands.ForceRefresh, "&" + Resources.IDS_RefreshGearingAction, this);
-            menu.Append((int)ObjectCommands.FreezeGeometry, (isGeometryFrozen ? "\u2713 " : "") + Resources.IDS_ContextMenu_FreezeGearingUndo, this);
+            menu.Append((int)SelroLia.Gears.Plugin.ObjectCommands.ForceRefresh, "&" + Resources.IDS_RefreshGearingAction, this);
+            menu.Append((int)SelroLia.Gears.Plugin.ObjectCommands.FreezeGeometry, (isGeometryFrozen ? "\u2713 " : "") + Resources.IDS_ContextMenu_FreezeGearingUndo, this);
         }
     }
 }
