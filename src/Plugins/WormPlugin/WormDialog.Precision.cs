@@ -1,7 +1,6 @@
 using System;
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Properties;
-using WormGearDesigner.MultiCalculationModule;
 
 namespace SelroLia.Gears.Plugin.Worm
 {

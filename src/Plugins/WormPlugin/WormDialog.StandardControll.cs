@@ -1,4 +1,3 @@
-using WormGearDesigner.MultiCalculationModule;
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WormGearDesigner.MultiCalculationModule;
 using SelroLia.Dialogs;
 using SelroLia.Gears.Plugin.Properties;
 
