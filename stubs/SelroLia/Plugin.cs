@@ -106,11 +106,11 @@ namespace SelroLia
         /// </summary>
         public RibbonBar RibbonBar { get; } = new RibbonBar();
 
-        public IList<CommandRegistration> Commands => _commands.AsReadOnly();
+        public IList<CommandRegistration> RegisteredCommands => _commands.AsReadOnly();
 
-        public IList<CommandRegistration> ObjectCommands => _objectCommands.AsReadOnly();
+        public IList<CommandRegistration> RegisteredObjectCommands => _objectCommands.AsReadOnly();
 
-        public IList<CommandRegistration> AutomenuCommands => _automenuCommands.AsReadOnly();
+        public IList<CommandRegistration> RegisteredAutomenuCommands => _automenuCommands.AsReadOnly();
 
         public IDictionary<int, Icon> ObjectTypeIcons => _objectTypeIcons;
 
