@@ -31,6 +31,7 @@
 //   Page                  <Bounds Left Bottom Right Top /> (mm), <Properties SetColors BackgroundColor ThicknessRepresentation Thickness />
 //   Area                  <Contour><Segment Outline="id" Direction="true|false" /></Contour>
 //   SplineConstruction    <Point X Y Weight />
+//   Swept                 <Point X Y /> (twist law table: X share of the path, %, Y angle, degrees)
 //   Fragment, Fragment3D  File="...", <Value name value />; Fragment3D also Material="name",
 //                         <Transformations><Group Name><Transformation Kind Axis SecondAxis Value Point="x y z" /></Group></Transformations>,
 //                         <Freedom EnableMoveX ... EnableRotationZ />
