@@ -1,5 +1,9 @@
 // Stand-in for the SelroLia CAD host API (not the real host): a material of the material library.
+// The library is a small table of common gear materials: modulus of elasticity in MPa (N/mm2), Poisson ratio,
+// density in kg/m3 (the units the plug-in's callers put straight into its strength calculations). Steels: handbook
+// values; cast irons: the values of the elasticity factor table of ISO 6336-2 (E 173000 and 126000 N/mm2, nu 0.3).
 
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,7 +14,14 @@ namespace SelroLia.Model.Model3D
     /// </summary>
     public class Material
     {
-        private static readonly List<Material> Library = new List<Material>();
+        private static readonly List<Material> Library = new List<Material>
+        {
+            Create("Сталь 45", 200000, 0.3, 7826),
+            Create("Сталь 40Х", 214000, 0.3, 7820),
+            Create("Сталь 18ХГТ", 211000, 0.3, 7800),
+            Create("Чугун ВЧ 50", 173000, 0.3, 7200),
+            Create("Чугун СЧ 20", 126000, 0.3, 7100)
+        };
 
         public Material(string name)
         {
@@ -30,7 +41,7 @@ namespace SelroLia.Model.Model3D
         public class MaterialParameters
         {
             /// <summary>
-            /// Модуль упругости.
+            /// Модуль упругости, МПа.
             /// </summary>
             public double Elasticity { get; set; }
 
@@ -40,7 +51,7 @@ namespace SelroLia.Model.Model3D
             public double Puasson { get; set; }
 
             /// <summary>
-            /// Плотность.
+            /// Плотность, кг/м3.
             /// </summary>
             public double Density { get; set; }
         }
@@ -51,12 +62,38 @@ namespace SelroLia.Model.Model3D
         public static Material GetFromLibrary(Document document, string name) => Library.FirstOrDefault(material => material.Name == name);
 
         /// <summary>
+        /// Выбор материала пользователем в окне библиотеки материалов (<c>null</c>, если выбор отменён).
+        /// Здесь окно не показывается: вызывается <see cref="Selecting"/>, в котором тест или пример выбирает материал
+        /// за пользователя (<see cref="MaterialSelectingEventArgs.Selected"/>).
+        /// </summary>
+        public static Material SelectFromLibrary(Document document)
+        {
+            var args = new MaterialSelectingEventArgs(document, Library.AsReadOnly());
+            Selecting?.Invoke(null, args);
+            return args.Selected;
+        }
+
+        /// <summary>
+        /// Вызывается системой при показе окна библиотеки материалов.
+        /// </summary>
+        public static event EventHandler<MaterialSelectingEventArgs> Selecting;
+
+        /// <summary>
         /// Добавляет материал в библиотеку материалов (заменяет материал с тем же именем).
         /// </summary>
         public static void AddToLibrary(Material material)
         {
             Library.RemoveAll(m => m.Name == material.Name);
             Library.Add(material);
+        }
+
+        private static Material Create(string name, double elasticity, double puasson, double density)
+        {
+            var material = new Material(name);
+            material.Parameters.Elasticity = elasticity;
+            material.Parameters.Puasson = puasson;
+            material.Parameters.Density = density;
+            return material;
         }
     }
 }
