@@ -82,6 +82,8 @@ namespace SelroLia.Model
 
         public IList<Area> GetAreas() => _objects.OfType<Area>().ToList();
 
+        public IList<DrawingView> GetDrawingViews() => _objects.OfType<DrawingView>().ToList();
+
         public IList<ModelObject> GetConstructions() => _objects.Where(obj => obj is LineConstruction || obj is CircleConstruction || obj is SplineConstruction).ToList();
 
         public IList<Operation> GetOperations() => _objects.OfType<Operation>().ToList();
