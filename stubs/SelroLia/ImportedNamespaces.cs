@@ -238,3 +238,24 @@ namespace SelroLia.DOM
     {
     }
 }
+
+namespace SelroLia.Model.Model3D.Units
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace SelroLia.Drawing.Contours
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace SelroLia.Model.Model3D.Modeling
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
