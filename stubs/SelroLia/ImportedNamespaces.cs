@@ -259,3 +259,10 @@ namespace SelroLia.Model.Model3D.Modeling
     {
     }
 }
+
+namespace SelroLia.UI
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
