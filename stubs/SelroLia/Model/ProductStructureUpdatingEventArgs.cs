@@ -45,7 +45,7 @@ namespace SelroLia.Model
             /// <summary>
             /// Значения граф элемента.
             /// </summary>
-            public IDictionary<string, object> Values { get; } = new Dictionary<string, object>();
+            public IDictionary<Guid, object> Values { get; } = new Dictionary<Guid, object>();
 
             /// <summary>
             /// Атрибуты элемента.
