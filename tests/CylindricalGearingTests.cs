@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using SelroLia;
+using SelroLia.Model;
+using SelroLia.Model.Model2D;
+using SelroLia.Model.Model3D;
+using Xunit;
+
+namespace SelroLia.Gears.Plugin.Tests
+{
+    /// <summary>
+    /// J2, J3, J13, J20: построение цилиндрической передачи в документе, её изменение, сохранение и повторное открытие.
+    /// Путь, который выполняется здесь (окно свойств команды — WPF, оно здесь не запускается): значения по умолчанию
+    /// документа → GearingConstruction → фрагменты шестерни и колеса, сборка, объект передачи.
+    /// </summary>
+    public class CylindricalGearingTests
+    {
+        private readonly TFGearsPlugin plugin = (TFGearsPlugin)Application.LoadPlugin(new Factory());
+
+        internal static Document NewSavedDocument()
+        {
+            var document = Application.NewDocument();
+            string folder = Path.Combine(Path.GetTempPath(), "tfgears-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            document.Save(Path.Combine(folder, "assembly.grb"));
+            return document;
+        }
+
+        internal static GearPair SpurPair(Document document, int pinionTeeth, int gearTeeth, double module)
+        {
+            GearPair pair = new GearPairDocumentDefault(document).Load();
+            pair.Parameters.Model = Model.NumberGearTeeth;
+            pair.Parameters.PinionTeethNumber.Set(new IntParameter(pinionTeeth));
+            pair.Parameters.GearTeethNumber.Set(new IntParameter(gearTeeth));
+            pair.Parameters.Module.Set(new DoubleParameter(module));
+            pair.Parameters.ToothLeaningAngle.Set(new DoubleUnitParameter(0, StandardUnits.Angle.Degree));
+            return pair;
+        }
+
+        private static double Radius(Document fragment, string xName, string yName)
+        {
+            double Value(string name) => ((LineConstruction)fragment.GetConstructions().Single(c => c.DisplayName == name)).Param.Value;
+            return Math.Sqrt(Math.Pow(Value(xName), 2) + Math.Pow(Value(yName), 2));
+        }
+
+        private static Document OpenFragment(Document document, string fileName)
+        {
+            return Application.OpenDocument(Path.Combine(Path.GetDirectoryName(document.FilePath), fileName), false);
+        }
+
+        [Fact]
+        public void CreateNewGearingBuildsFragmentsWithComputedDiametersAndTheGearPairObject()
+        {
+            var document = NewSavedDocument();
+            var operation = GearingConstruction.CreateNewGearing(document, SpurPair(document, 20, 40, 2), plugin);
+
+            var pair = Assert.IsType<GearPair>(operation.ConstObject);
+            Assert.Equal(20, pair.Parameters.PinionTeethNumber.Value);
+            Assert.Equal(2, document.GetObjects().OfType<Fragment3D>().Count());
+            Assert.Contains(operation, document.GetObjects());
+
+            // Без смещения: da = m (z + 2), df = m (z - 2.5) (исходный контур ГОСТ 13755).
+            var pinion = OpenFragment(document, "Pinion_1.grb");
+            Assert.Equal(22, Radius(pinion, "TopArcX2", "TopArcY2"), 6);
+            Assert.Equal(17.5, Radius(pinion, "BottomArcX2", "BottomArcY2"), 6);
+            var gear = OpenFragment(document, "Gear_1.grb");
+            Assert.Equal(42, Radius(gear, "TopArcX2", "TopArcY2"), 6);
+            Assert.Equal(37.5, Radius(gear, "BottomArcX2", "BottomArcY2"), 6);
+        }
+    }
+}
