@@ -68,5 +68,58 @@ namespace SelroLia.Gears.Plugin.Tests
             Assert.Equal(42, Radius(gear, "TopArcX2", "TopArcY2"), 6);
             Assert.Equal(37.5, Radius(gear, "BottomArcX2", "BottomArcY2"), 6);
         }
+        private static GearPair EditedCopy(ExternalOperation operation)
+        {
+            // Как EditGearCommand: копия пары объекта со ссылками на его фрагменты.
+            var original = (GearPair)operation.ConstObject;
+            var pair = new GearPair();
+            pair.Assign(original);
+            pair.ApplyReferences(original);
+            original.RevokeReferences();
+            return pair;
+        }
+
+        [Fact]
+        public void EditAllRebuildsTheFragmentsWithTheNewParameters()
+        {
+            var document = NewSavedDocument();
+            var operation = GearingConstruction.CreateNewGearing(document, SpurPair(document, 20, 40, 2), plugin);
+
+            var pair = EditedCopy(operation);
+            pair.Parameters.PinionTeethNumber.Set(new IntParameter(25));
+            pair.Parameters.Module.Set(new DoubleParameter(3));
+            GearingConstruction.FromExistingOperation(document, pair, plugin, operation).EditAll();
+
+            Assert.Equal(25, ((GearPair)operation.ConstObject).Parameters.PinionTeethNumber.Value);
+            var pinion = OpenFragment(document, "Pinion_1.grb");
+            Assert.Equal(3 * 27 / 2.0, Radius(pinion, "TopArcX2", "TopArcY2"), 6);
+            var gear = OpenFragment(document, "Gear_1.grb");
+            Assert.Equal(3 * 42 / 2.0, Radius(gear, "TopArcX2", "TopArcY2"), 6);
+        }
+
+        [Fact]
+        public void SavedGearingComesBackWithItsParametersAndFragmentsAsParents()
+        {
+            var document = NewSavedDocument();
+            GearingConstruction.CreateNewGearing(document, SpurPair(document, 21, 43, 2.5), plugin);
+            document.Save();
+            string path = document.FilePath;
+            document.Close();
+
+            var reopened = Application.OpenDocument(path);
+            var operation = reopened.GetObjects().OfType<ExternalOperation>().Single();
+            var pair = Assert.IsType<GearPair>(operation.ConstObject);
+            Assert.Equal(21, pair.Parameters.PinionTeethNumber.Value);
+            Assert.Equal(43, pair.Parameters.GearTeethNumber.Value);
+            Assert.Equal(2.5, pair.Parameters.Module.Value);
+            var fragments = reopened.GetObjects().OfType<Fragment3D>().ToList();
+            Assert.Contains(pair.Pinion.Value, fragments);
+            Assert.Contains(pair.Gear.Value, fragments);
+
+            var args = new DeletingObjectParentsEventArgs(reopened, operation);
+            plugin.RaiseDeletingObjectParents(args);
+            Assert.Equal(2, args.AddedParents.Count);
+            Assert.All(fragments, fragment => Assert.Contains(fragment, args.AddedParents));
+        }
     }
 }
