@@ -49,6 +49,11 @@ namespace SelroLia.Gears.Plugin
 			{
 				return false;
 			}
+			// Значение не определено (NaN, бесконечность)
+			if (double.IsNaN(colParamValue) || double.IsInfinity(colParamValue) || double.IsNaN(rowParamValue) || double.IsInfinity(rowParamValue))
+			{
+				return false;
+			}
 			var colValue = Convert.ToDecimal(colParamValue);
 			var column = _resourceTable.Columns.FirstOrDefault(col => col.From < colValue && colValue <= col.To);
 			if (column == null)
