@@ -19,7 +19,6 @@ namespace SelroLia.Gears.Plugin
 		{
 			_owner = OwnerPlugin;
 			_document = document;
-			_backgroundOperationHandler = new BackgroundOperationHandler();
 		}
 
 

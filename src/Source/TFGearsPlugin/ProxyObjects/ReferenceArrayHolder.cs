@@ -22,7 +22,7 @@ namespace SelroLia.Gears.Plugin.ProxyObjects
             if (index < 0 || index >= MaxElements || _owner.Owner == null)
                 return null;
 
-            value = _owner.Owner.GetReference(GetCode(index)) as T;
+            value = _owner.Owner.GetReference(GetCode(index))?.Object as T;
             if (value != null)
                 SetValue(value, index);
             return value;
