@@ -121,5 +121,25 @@ namespace SelroLia.Gears.Plugin.Tests
             Assert.Equal(2, args.AddedParents.Count);
             Assert.All(fragments, fragment => Assert.Contains(fragment, args.AddedParents));
         }
+        [Fact]
+        public void AutomenuPreviewIsRebuiltOnceAndRemovedAndTheAnimationDocumentHoldsBothFragments()
+        {
+            var document = NewSavedDocument();
+            var pair = SpurPair(document, 20, 40, 2);
+            var preview = new PreviewHandler(document, plugin);
+
+            preview.Rebuild(pair);
+            preview.Rebuild(pair);
+            Assert.Single(document.GetObjects().OfType<ExternalOperation>());
+            Assert.Equal(20, preview.GetConstPair().Parameters.PinionTeethNumber.Value);
+
+            preview.RemovePreview();
+            Assert.Empty(document.GetObjects().OfType<ExternalOperation>());
+            Assert.Null(preview.GetConstPair());
+
+            var animation = AnimationGearing.NewInstance(plugin, pair);
+            Assert.Equal(2, animation.Document.GetObjects().OfType<Fragment>().Count());
+            Assert.Equal(40, animation.CalculatedGearData.GearData.TypeModelData.GearTeethNumber);
+        }
     }
 }

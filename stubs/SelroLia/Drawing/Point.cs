@@ -5,12 +5,8 @@ namespace SelroLia.Drawing
     /// <summary>
     /// Точка чертежа.
     /// </summary>
-    public class Point
+    public struct Point
     {
-        public Point()
-        {
-        }
-
         public Point(double x, double y)
         {
             X = x;
