@@ -282,6 +282,9 @@ namespace SelroLia.Gears.Plugin
                     offset[0] = offset2[0];
                 }
                 extremumStress[0] = extremumSterss0;
+                array[0, 0] = offset[0];
+                array[0, 1] = extremumStress[0];
+                array[0, 2] = iDirectionStep;
                 int i = 1;
                 while (iDirectionStep < maxNumberStep)
                 {
@@ -328,6 +331,9 @@ namespace SelroLia.Gears.Plugin
                         array[0, 2] = iDirectionStep;
                         break;
                     }
+                    array[0, 0] = offset[i];
+                    array[0, 1] = extremumStress[i];
+                    array[0, 2] = iDirectionStep;
                     i++;
                 }
                 return array;
