@@ -155,7 +155,7 @@ namespace SelroLia.Gears.Plugin.Tests
             var gost = GostStrength(pair, Loaded(pair, 20));
             double sigmaH = gost.ContactStressParameter.SigmaH.Pinion.Value;
             double z = gost.CoefficientZE * gost.CoefficientZH * gost.CoefficientZepsilon * gost.CoefficientZbeta;
-            // Сталь по сталь: ZE = √(E / (2π (1 − ν²))) = 189.8 при E = 2.06e5; ZH = √(2 / (sin α cos α)) = 2.495 при α = 20°.
+            // Сталь по стали: ZE = √(E / (2π (1 − ν²))) = 187 при E = 2·10⁵ МПа, ν = 0.3; ZH = √(2 / (sin α cos α)) = 2.495 при α = 20°.
             double steel = pair.Parameters.OperatingCharacteristics.PinionMaterial.ElasticModulus;
             Assert.Equal(Math.Sqrt(steel / (2 * Math.PI * (1 - 0.09))), gost.CoefficientZE, 3);
             Assert.Equal(Math.Sqrt(4 / Math.Sin(40 * Math.PI / 180)), gost.CoefficientZH, 3);
@@ -164,6 +164,14 @@ namespace SelroLia.Gears.Plugin.Tests
             double limit = gost.SigmaHlim.Pinion * gost.CoefficientZN.Pinion * gost.CoefficientZL.Pinion * gost.CoefficientZR
                 * gost.CoefficientZupsilon.Pinion * gost.CoefficientZomega.Pinion * gost.CoefficientZX.Pinion;
             Assert.Equal(limit / sigmaH, gost.ContactStressParameter.SH.Pinion.Value, 6);
+            // ГОСТ 21354, табл. 14: улучшение, твёрдость ≤ 350 HB — σHlim = 2 HB + 70; значение пользователя заменяет табличное.
+            var gostParameters = pair.Parameters.OperatingCharacteristics.StandardizedOperatingParameters.Gost;
+            Assert.Equal(2 * gostParameters.Pinion.SurfaceHardness + 70, gost.SigmaHlim.Pinion, 6);
+            gostParameters.ContactStresses.SigmaHlimPair.Pinion.UseValue = true;
+            gostParameters.ContactStresses.SigmaHlimPair.Pinion.Set(2 * gost.SigmaHlim.Pinion);
+            var user = GostStrength(pair, Loaded(pair, 20));
+            Assert.Equal(2 * gost.ContactStressParameter.SH.Pinion.Value, user.ContactStressParameter.SH.Pinion.Value, 6);
+            gostParameters.ContactStresses.SigmaHlimPair.Pinion.UseValue = false;
 
             // Вдвое больший момент: σH0 в √2 раз больше.
             var twice = GostStrength(pair, Loaded(pair, 40));
@@ -247,17 +255,18 @@ namespace SelroLia.Gears.Plugin.Tests
             var g0 = animation.CalculatedGearData.GearData;
             animation.UpdateGearingPosition(g0, g0.AnalysisPlotData.GearingInfo[5]);
             double Turn(double from, double to) => Math.IEEERemainder(to - from, 360);
-            void Tick(double milliseconds, double pinionTurn)
+            void Tick(double milliseconds, bool reverse, double pinionTurn)
             {
                 double pinionStart = pinion.Angle.Value, gearStart = gear.Angle.Value;
-                CreateGearingCmd.Rotate2DFragments(animation.Document, animation.GearPair, false, milliseconds);
-                Assert.Equal(pinionTurn, Math.Abs(Turn(pinionStart, pinion.Angle.Value)), 6);
-                Assert.Equal(Turn(pinionStart, pinion.Angle.Value) * 20 / 40, Turn(gearStart, gear.Angle.Value), 6);
+                CreateGearingCmd.Rotate2DFragments(animation.Document, animation.GearPair, reverse, milliseconds);
+                Assert.Equal(pinionTurn, Turn(pinionStart, pinion.Angle.Value), 6);
+                Assert.Equal(pinionTurn * 20 / 40, Turn(gearStart, gear.Angle.Value), 6);
             }
-            // n1 = 60 мин⁻¹: за 5 мс шестерня поворачивается на 1.8°, колесо — на угол шестерни · z1 / z2;
-            // длинный тик ограничен шестой частью углового шага шестерни (360° / z1 / 6 = 3°).
-            Tick(5, 1.8);
-            Tick(50, 3);
+            // n1 = 60 мин⁻¹: за 5 мс шестерня поворачивается на 1.8°, колесо — на угол шестерни · z1 / z2; обратный ход — в другую
+            // сторону; длинный тик ограничен шестой частью углового шага шестерни (360° / z1 / 6 = 3°).
+            Tick(5, false, -1.8);
+            Tick(5, true, 1.8);
+            Tick(50, false, -3);
 
             // Как ShowIntermediateGearData: сообщения расчёта — в диагностику документа, при пересчёте прежние убираются.
             var document = CylindricalGearingTests.NewSavedDocument();
