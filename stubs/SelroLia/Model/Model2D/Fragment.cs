@@ -42,14 +42,14 @@ namespace SelroLia.Model.Model2D
         /// <summary>
         /// Точка привязки фрагмента на странице, мм.
         /// </summary>
-        public double? StartX { get; set; }
+        public double? StartX { get; set; } = 0;
 
-        public double? StartY { get; set; }
+        public double? StartY { get; set; } = 0;
 
         /// <summary>
         /// Угол поворота фрагмента, градусы.
         /// </summary>
-        public double? Angle { get; set; }
+        public double? Angle { get; set; } = 0;
 
         /// <summary>
         /// Имя страницы файла фрагмента, которая вставлена.
