@@ -118,6 +118,8 @@ namespace SelroLia.Dialogs
         {
             DefaultValue = newDefaultValue;
             defaultUnit = unit;
+            if (Unit == null)
+                Unit = unit;
         }
 
         /// <summary>Сбрасывает значение пользователя: элемент принимает значение по умолчанию.</summary>
