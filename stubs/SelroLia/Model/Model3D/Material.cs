@@ -62,23 +62,6 @@ namespace SelroLia.Model.Model3D
         public static Material GetFromLibrary(Document document, string name) => Library.FirstOrDefault(material => material.Name == name);
 
         /// <summary>
-        /// Выбор материала пользователем в окне библиотеки материалов (<c>null</c>, если выбор отменён).
-        /// Здесь окно не показывается: вызывается <see cref="Selecting"/>, в котором тест или пример выбирает материал
-        /// за пользователя (<see cref="MaterialSelectingEventArgs.Selected"/>).
-        /// </summary>
-        public static Material SelectFromLibrary(Document document)
-        {
-            var args = new MaterialSelectingEventArgs(document, Library.AsReadOnly());
-            Selecting?.Invoke(null, args);
-            return args.Selected;
-        }
-
-        /// <summary>
-        /// Вызывается системой при показе окна библиотеки материалов.
-        /// </summary>
-        public static event EventHandler<MaterialSelectingEventArgs> Selecting;
-
-        /// <summary>
         /// Добавляет материал в библиотеку материалов (заменяет материал с тем же именем).
         /// </summary>
         public static void AddToLibrary(Material material)
