@@ -61,15 +61,6 @@ namespace SelroLia.Model.Model3D
         /// </summary>
         public static Material GetFromLibrary(Document document, string name) => Library.FirstOrDefault(material => material.Name == name);
 
-        /// <summary>
-        /// Добавляет материал в библиотеку материалов (заменяет материал с тем же именем).
-        /// </summary>
-        public static void AddToLibrary(Material material)
-        {
-            Library.RemoveAll(m => m.Name == material.Name);
-            Library.Add(material);
-        }
-
         private static Material Create(string name, double elasticity, double puasson, double density)
         {
             var material = new Material(name);
