@@ -102,5 +102,27 @@ namespace SelroLia.Gears.Plugin.Tests
             Assert.Equal(40 - 2 * (2.5 - 0.6), ExternalInternalDiametersDinIso.StandardInternalDf(Plugin.Type.External, AnalysisType.Pinion, 40, 0.3, 2, 2.5), 9);
             Assert.Equal(120 + 2 * (2.5 - 0.2), ExternalInternalDiametersDinIso.StandardInternalDf(Plugin.Type.Internal, AnalysisType.Gear, 120, 0.1, 2, 2.5), 9);
         }
+        [Fact]
+        public void CenterDistanceModelFindsTheGearTeethAndSplitsTheShiftSumByTeethNumbers()
+        {
+            var pair = new GearPair();
+            var data = pair.Parameters;
+            data.Model = Model.CenterDistance;
+            data.CenterDistanceToothNumberModel = CenterDistanceToothSelectedModel.Pinion;
+            data.ShiftModel = ShiftModel.GeneralOffsetOnProportionalTeethNumbersInfluence;
+            data.CenterDistance.Set(new DoubleUnitParameter(63.5, SelroLia.StandardUnits.Length.Millimeter));
+            data.PinionTeethNumber.Set(new IntParameter(20));
+            data.Module.Set(new DoubleParameter(2));
+            data.ToothLeaningAngle.Set(new DoubleUnitParameter(0, SelroLia.StandardUnits.Angle.Degree));
+
+            var model = CalculationVariants.GetItems(pair).TypeModelData;
+
+            // z2 = z1 (2 aw / (m z1) - 1) = 43.5, округлённое от нуля: 44; межосевое расстояние по найденному углу зацепления — заданное.
+            Assert.Equal(44, model.GearTeethNumber);
+            Assert.Equal(63.5, CalculateCenetrDistance.Distance(2, Alpha, 0, 64, model.GearingAngle), 6);
+            Assert.True(model.GeneralOffset < 0);
+            Assert.Equal(model.GeneralOffset, model.OffsetFirstObj + model.OffsetSecondObj, 9);
+            Assert.Equal(44.0 / 20, model.OffsetFirstObj / model.OffsetSecondObj, 9);
+        }
     }
 }
