@@ -1,4 +1,3 @@
-using SelroLia.Gears.Documents;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model;
 using SelroLia.Reporting;

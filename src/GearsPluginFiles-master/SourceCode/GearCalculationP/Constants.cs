@@ -71,6 +71,23 @@ namespace SelroLia.Gears.Plugin {
         internal static readonly string PinionPsIdSuffix = "Pinion";
         internal static readonly string GearPsIdSuffix = "Gear";
 
+        /// <summary>
+        /// Название параметра: подсказка, обозначение и единица измерения.
+        /// </summary>
+        internal class ParameterNameInfo
+        {
+            public string Name { get; }
+            public string Symbol { get; }
+            public global::SelroLia.Model.Units.Unit Unit { get; }
+
+            public ParameterNameInfo(string name, string symbol, global::SelroLia.Model.Units.Unit unit = null)
+            {
+                Name = name;
+                Symbol = symbol;
+                Unit = unit;
+            }
+        }
+
 
     }
 

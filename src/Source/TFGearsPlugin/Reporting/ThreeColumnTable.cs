@@ -43,6 +43,16 @@ namespace SelroLia.Gears.Plugin
 
         public string GearValue { get; private set; }
 
+        /// <summary>
+        /// Второй столбец (обозначение), когда строка хранит название, обозначение и значение.
+        /// </summary>
+        public string Symbol => PinionValue;
+
+        /// <summary>
+        /// Третий столбец (значение), когда строка хранит название, обозначение и значение.
+        /// </summary>
+        public string Value => GearValue;
+
         public ThreeColumnTableRow(string name, string pinionValue, string gearValue)
         {
             Name = name;

@@ -15,6 +15,13 @@ namespace SelroLia.Gears.Plugin
             Name = name;
             Rows = new List<CoeffsColumnTableRow>();
         }
+
+        /// <summary>
+        /// Есть ли в таблице значения шестерни, передачи, колеса.
+        /// </summary>
+        public bool HasPinionValues => Rows.Exists(row => !string.IsNullOrEmpty(row.PinionValue));
+        public bool HasGearingValues => Rows.Exists(row => !string.IsNullOrEmpty(row.GearingValue));
+        public bool HasGearValues => Rows.Exists(row => !string.IsNullOrEmpty(row.GearValue));
         internal void AddRow(string label, string symbol, DoubleDefaultParameter parameter)
         {
             AddRow(label, symbol, parameter.Value);

@@ -6,7 +6,7 @@ namespace SelroLia.Gears.Plugin
     /// <summary>
     /// Параметры пары боковых поверхностей фаски зуба.
     /// </summary>
-    public class ChamferToothSideParameters
+    class ChamferToothSideParameters
     {
         /// <summary>
         /// Получить или задать, являются ли поверхности симметричными.

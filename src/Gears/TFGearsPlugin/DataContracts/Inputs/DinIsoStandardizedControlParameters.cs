@@ -9,7 +9,7 @@ namespace SelroLia.Gears.Plugin
     /// Параметры контроля по DIN/ISO (параметры ручного ввода, которые не нужно передавать между разными анализами).
     /// </summary>
     [Serializable]
-    public class DinIsoStandardizedControlParameters
+    class DinIsoStandardizedControlParameters
     {
         /// <summary>
         /// Число зубьев в локальном сечении, нормальном для пары шестерня-колесо

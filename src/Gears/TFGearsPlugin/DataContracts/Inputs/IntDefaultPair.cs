@@ -6,7 +6,7 @@ namespace SelroLia.Gears.Plugin
     /// Пара целочисленных параметров для шестерни и колеса.
     /// </summary>
     [Serializable]
-    public class IntDefaultPair
+    class IntDefaultPair
     {
         /// <summary>
         /// Параметр шестерни.

@@ -7,7 +7,6 @@ using FastReport.Utils;
 using SelroLia.Gears.Plugin.Properties;
 using SelroLia.Model;
 using SelroLia.Model.Material;
-using SelroLia.Gears.Plugin.Drawing;
 using SelroLia.Model.Model2D;
 using SelroLia;
 using SelroLia.Model.Model3D;
