@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace SelroLia.Gears.Plugin
 {
-    using Model.Model3D.Geometry;
+    using SelroLia.Model.Model3D.Geometry;
 
     /// <summary>
     /// Геометрические параметры корпусов шестерни и колеса.

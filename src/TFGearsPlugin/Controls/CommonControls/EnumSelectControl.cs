@@ -39,6 +39,17 @@ namespace SelroLia.Gears.Plugin
 			}
 		}
 
+		/// <summary>
+		/// Загрузить сохранённое значение без событий изменения.
+		/// </summary>
+		internal virtual void Load(T selectedValue)
+		{
+			using (SuppressEvents())
+			{
+				SelectedEnum = selectedValue;
+			}
+		}
+
 		public void AddItem(T enumItem, string label)
 		{
 			var item = new SelectControlItem { Text = label, };
