@@ -180,6 +180,23 @@ namespace SelroLia.Gears.Plugin
             }
         }
 
+        public static string GetDescription(this TypeOfSurfaceHardening type)
+        {
+            switch (type)
+            {
+                case TypeOfSurfaceHardening.Harding:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_SurfaceHardeningTypeSurface;
+                case TypeOfSurfaceHardening.Cementation:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_SurfaceHardeningTypeCementation;
+                case TypeOfSurfaceHardening.NitroCementation:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_SurfaceHardeningTypeNitroCementation;
+                case TypeOfSurfaceHardening.Nitration:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_SurfaceHardeningTypeNitration;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
         public static string GetDescription(this IsoPitsPermissible isoPitsPermissible)
         {
             switch (isoPitsPermissible)

@@ -3,13 +3,13 @@ using SelroLia.Gears.Plugin.Properties;
 
 namespace SelroLia.Gears.Plugin
 {
-	class HardeningTypeSelectControl : EnumSelectControl<SelroLia.Gears.Plugin.Mechanism.TypeOfSurfaceHardening>
+	class HardeningTypeSelectControl : EnumSelectControl<TypeOfSurfaceHardening>
 	{
 		public HardeningTypeSelectControl()
 			: base(val => val.GetDescription())
 		{				  
 			Label = Resources.IDS_SurfaceHardeningType;
-			SelectedEnum = Mechanism.TypeOfSurfaceHardening.Harding;
+			SelectedEnum = TypeOfSurfaceHardening.Harding;
 		}
 	}
 }
