@@ -4,7 +4,12 @@ namespace SelroLia.Gears.Plugin
 {
 	internal abstract class BaseResultsTable : BaseCoefficientControls<GearData>
 	{
-
+		/// <summary>
+		/// Обновить доступность элементов таблицы; таблицы без зависимых элементов ничего не меняют.
+		/// </summary>
+		internal virtual void UpdateAvailability()
+		{
+		}
 	}
 
 	internal class GostPrecisionAnalysisResultsKinematic : BaseResultsTable
