@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using ElementsParser;
 using SelroLia.Dialogs;
 using SelroLia.Model;
 using SelroLia.Gears.Plugin.Properties;
