@@ -65,7 +65,7 @@ namespace SelroLia.Gears.Plugin
 
         internal virtual void UpdateAvailability()
         {
-            if (TypeControl.SelectedEnum == ChamferType.Angle)
+            if (TypeControl.SelectedEnum == TypeGearsChamers.Angular)
             {//Длина + Угол
                 Angle.IsVisible = true;
                 SecondOffset.IsVisible = false;
