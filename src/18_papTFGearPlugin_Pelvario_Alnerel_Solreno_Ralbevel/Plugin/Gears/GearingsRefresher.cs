@@ -11,7 +11,6 @@ namespace SelroLia.Gears.Plugin
 {
 	class GearingsRefresher
 	{
-		protected readonly BackgroundOperationHandler _backgroundOperationHandler;
 		private readonly SelroLia.Plugin _owner;
 		private readonly Document _document;
 
