@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using SelroLia;
-using SelroLia.Command;
 using SelroLia.Model;
 using SelroLia.Model.Model2D;
 using SelroLia.Model.Model3D;
@@ -53,7 +52,7 @@ namespace SelroLia.Gears.Plugin.Tests
             return Math.Sqrt(Math.Pow(a.X - b.X, 2) + Math.Pow(a.Z - b.Z, 2));
         }
 
-        private static double TipRadius(Document document, Fragment3D fragment)
+        private static double TipRadius(Fragment3D fragment)
         {
             return Radius(Application.OpenDocument(fragment.FullFilePath, false), "Top");
         }
@@ -92,7 +91,7 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void J4_RefreshAllRebuildsAGearingWhoseBoundVariableChanged()
+        public void J4_RefreshRebuildsAGearingWhoseBoundVariableChangedAndAChainWithNewTeeth()
         {
             var document = CylindricalGearingTests.NewSavedDocument();
             var z1 = new Variable(document, "z1", "20");
@@ -105,7 +104,31 @@ namespace SelroLia.Gears.Plugin.Tests
 
             var refreshed = (GearPair)operation.ConstObject;
             Assert.Equal(25, refreshed.Parameters.PinionTeethNumber.Value);
-            Assert.Equal(2 * 27 / 2.0, TipRadius(document, refreshed.Pinion.Value), 6);
+            Assert.Equal(2 * 27 / 2.0, TipRadius(refreshed.Pinion.Value), 6);
+
+            // Цепь (в RefreshAll — RefreshChains → ThreePinionChainConstruction.RebuildMechanism): её класс держит
+            // BackgroundOperationHandler с окном WPF, поэтому здесь — то, что идёт за окном: RecalcResultInput, ProcessPairs.
+            var chainOperation = BuildChain(document, 20, 25, 35, 2);
+            var source = new ThreePinionChain();
+            source.DeepAssign((ThreePinionChain)chainOperation.ConstObject);
+            source.Parameters.SecondGearTeethNumber = 40;
+            var result = ThreePinionChainCalculation.CalcResult(source.Parameters.Module, source);
+            var pairs = result.GetConstPairs();
+            new ThreePinionChainCalculation(StandardValuesLoader.Instance).FillGearPairs(result, pairs);
+            var editor = new GearingBatchEditor(document, plugin, "J4");
+            editor.AddPair(pairs.First, result.FirstPair.Value, "first");
+            editor.AddPair(pairs.Second, result.SecondPair.Value, "second");
+            editor.RebuildPairs(() =>
+            {
+                var chain = (ThreePinionChain)chainOperation.VolatileObject;
+                chain.DeepAssign(result);
+                chain.ApplyConstPairs(pairs);
+            });
+
+            var second = (GearPair)((ThreePinionChain)chainOperation.ConstObject).SecondPair.Value.ConstObject;
+            Assert.Equal(40, second.Parameters.GearTeethNumber.Value);
+            Assert.Equal(2 * 42 / 2.0, TipRadius(second.Gear.Value), 6);
+            Assert.Equal(5, document.GetObjects().OfType<Fragment3D>().Count()); // пара и цепь перестроены на месте
         }
 
         [Fact]
@@ -115,7 +138,7 @@ namespace SelroLia.Gears.Plugin.Tests
             var pair = CylindricalGearingTests.SpurPair(document, 20, 40, 2);
             pair.Parameters.GearEditMode = GearEditMode.SingleGear;
             var operation = GearingConstruction.CreateNewGearing(document, pair, plugin);
-            Assert.NotNull(operation.GetContextMenu());
+            Assert.Contains(operation.GetContextMenu().Items, item => item.CommandId == (int)ObjectCommands.ConvertToGearing);
 
             try
             {
@@ -126,6 +149,7 @@ namespace SelroLia.Gears.Plugin.Tests
                 // Окно свойств EditGearCommand (WPF) здесь не открывается.
             }
             Assert.Equal(GearEditMode.Full, ((GearPair)operation.ConstObject).Parameters.GearEditMode);
+            Assert.DoesNotContain(operation.GetContextMenu().Items, item => item.CommandId == (int)ObjectCommands.ConvertToGearing);
         }
 
         [Fact]
