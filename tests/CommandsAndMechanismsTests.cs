@@ -190,7 +190,8 @@ namespace SelroLia.Gears.Plugin.Tests
             p.CrownInternalGearTransmissionRatio = 4;
             p.SatelliteGearCount = 3;
 
-            var result = SingleRowPlanetaryGearCalculation.CalcResult(2, planetary).Parameters;
+            var selection = SingleRowPlanetaryGearCalculation.CalcResult(2, planetary);
+            var result = selection.Parameters;
             Assert.Equal(new[] { 12.0, 18.0, 48.0 }, new[] { result.SunPinionTeethNumber, result.SatellitGearTeethNumber, result.CrownInternalGearTeethNumber });
             Assert.Equal(result.SunPinionTeethNumber + 2 * result.SatellitGearTeethNumber, result.CrownInternalGearTeethNumber);
             Assert.Equal(0, (result.SunPinionTeethNumber + result.CrownInternalGearTeethNumber) % result.SatelliteGearCount);
@@ -204,10 +205,6 @@ namespace SelroLia.Gears.Plugin.Tests
 
             // Построение, как CreateSingleRowMechanismCommand.CreatePairs (класс команды держит BackgroundOperationHandler с окном WPF).
             var document = CylindricalGearingTests.NewSavedDocument();
-            p.CenterDistance = 30;
-            p.CrownInternalGearTransmissionRatio = 4;
-            p.SatelliteGearCount = 3;
-            var selection = SingleRowPlanetaryGearCalculation.CalcResult(2, planetary);
             var pairs = new SingleRowGearPairs();
             new SingleRowPlanetaryGearCalculation(StandardValuesLoader.Instance).FillGearPairs(selection, pairs);
             var builder = new GearingBatchBuilder(document, plugin, "J7");
@@ -220,12 +217,14 @@ namespace SelroLia.Gears.Plugin.Tests
             var links = builder.BuildPairs(false);
             var mechanism = new ExternalOperation(new SingleRowPlanetaryGear(), document, plugin).VolatileObject as SingleRowPlanetaryGear;
             mechanism.Assign(selection);
+            mechanism.ApplyReferences(selection);
             mechanism.SunGear.SetReference(links[0]);
             mechanism.CrownGear.SetReference(links[1]);
             for (int i = 0; i < pairs.Satellites.Count; i++)
             {
                 mechanism.Satellites.SetReference(links[i + 2], i);
             }
+            selection.RevokeReferences();
             document.EndChanges();
 
             Assert.Equal(5, document.GetObjects().OfType<Fragment3D>().Count());
