@@ -15,9 +15,14 @@ namespace SelroLia.Gears.Plugin.Tests
     /// механизмы, одиночные колёса, структура изделия и отчёт. Окна WPF здесь не запускаются: тесты вызывают
     /// те классы, которые вызывают команды (расчёт, построение в документе, обработчик за окном).
     /// </summary>
-    public class CommandsAndMechanismsTests
+    public class CommandsAndMechanismsTests : IDisposable
     {
         private readonly TFGearsPlugin plugin = (TFGearsPlugin)Application.LoadPlugin(new Factory());
+
+        public void Dispose()
+        {
+            Application.UnloadPlugin(plugin);
+        }
 
         private static object Call(object target, string method, params object[] args)
         {
