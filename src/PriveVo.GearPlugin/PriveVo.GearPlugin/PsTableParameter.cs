@@ -139,8 +139,8 @@ namespace SelroLia.Gears.Plugin
         public static readonly PsTableParameter ConstantToothChord = new PsTableParameter("constant_tooth_chord", "Постоянная хорда зуба", "s̅") {IsRequired = true, IsControlParameter = true};
         public static readonly PsTableParameter ToothChordHeight = new PsTableParameter("tooth_chord_height", "Высота до постоянной хорды", "h̅") {IsRequired = true, IsControlParameter = true};
         public static readonly PsTableParameter GeneralNormalLength = new PsTableParameter("general_normal_length", "Длина общей нормали", Resources.IDS_GeneralNormalLengthLabel) {IsRequired = true, IsControlParameter = true};
-        public static readonly PsTableParameter SizeByRoller = new PsTableParameter("size_by_roller", "Размер по роликам (шарикам)", Resources.IDS_RollerDiameterSizeLabel) {IsRequired = true, IsControlParameter = true};
-        public static readonly PsTableParameter RollerDiameter = new PsTableParameter("roller_diameter", "Диаметр ролика (шарика)", Resources.IDS_RollerDimensionLabel) {IsRequired = true, IsControlParameter = true};
+        public static readonly PsTableParameter SizeByRoller = new PsTableParameter("size_by_roller", "Размер по роликам (шарикам)", Resources.IDS_RollerDimensionLabel) {IsRequired = true, IsControlParameter = true};
+        public static readonly PsTableParameter RollerDiameter = new PsTableParameter("roller_diameter", "Диаметр ролика (шарика)", Resources.IDS_RollerDiameterSizeLabel) {IsRequired = true, IsControlParameter = true};
         public static readonly PsTableParameter ReferenceDiameter = new PsTableParameter("reference_diameter", "Делительный диаметр", Resources.IDS_PitchDiameterLabel) {IsRequired = true, IsReferenceParameter = true};
         public static readonly PsTableParameter MatingGearDrawingSymbol = new PsTableParameter("mating_gear_drawing_symbol", "Обозначение чертежа сопряжённого зубчатого колеса") {IsRequired = true, IsReferenceParameter = true};
         public static readonly PsTableParameter SectorTeethNumber = new PsTableParameter("sector_teeth_number", "Число зубьев сектора") {IsReferenceParameter = true};
