@@ -27,7 +27,7 @@ namespace SelroLia.Gears.Plugin
             preview.RemovePreview();
         }
 
-        private void ReloadGearPair()
+        protected virtual void ReloadGearPair()
         {
             GearPair = gearPairDefaults.Load();
             materialLoader.ReloadMaterialParameters(GearPair);

@@ -14,7 +14,7 @@ namespace SelroLia.Gears.Plugin
     {
         public override int ID => 13;
 
-        public CreateInnerGearingCommand(LorroRex gearsPlugin, Document document) 
+        public CreateInnerGearingCommand(TFGearsPlugin gearsPlugin, Document document) 
             : base(gearsPlugin, document)
         {
         }
