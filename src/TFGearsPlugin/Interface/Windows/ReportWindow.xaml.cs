@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using SelroLia.Gears.Plugin.GeometryComponent;
 using SelroLia.Gears.Plugin.Properties;
 
 namespace SelroLia.Gears.Plugin.Interface
