@@ -343,7 +343,7 @@ namespace SelroLia.Gears.Plugin.Tests
         {
             foreach (var type in new[] { Type.External, Type.Internal })
             {
-                // Как CreatePinionCommand (GetDefaultInput, затем CreateGearPair по F12); окно свойств команды здесь не строится.
+                // Как CreatePinionCommand: исходные данные проходят через окно свойств команды (загрузка, затем OK).
                 var document = CylindricalGearingTests.NewSavedDocument();
                 var input = CylindricalGearingTests.SpurPair(document, 20, 60, 2);
                 input.Parameters.Type = type;
@@ -351,6 +351,9 @@ namespace SelroLia.Gears.Plugin.Tests
                 input.Parameters.BuildType3D = type == Type.Internal ? BuildType3D.GearInternal : BuildType3D.GearExternal;
                 input.Parameters.ShiftModel = ShiftModel.Defined;
                 input.Parameters.AssignIntermediateParameters(CalculationVariants.GetItems(input));
+                var window = new CreatePinionCommandInterface(StandardValuesLoader.Instance, input);
+                window.LoadData(input);
+                window.SaveFromControls(input);
                 new MaterialLoader(document).ReloadMaterialParameters(input);
                 var operation = GearingConstruction.CreateNewGearing(document, input, plugin);
 

@@ -65,7 +65,7 @@ namespace SelroLia.Gears.Plugin
 
 		private void UpdateVisibility()
 		{
-			bool checkboxChecked = this.CheckBox.IsChecked == true;
+			bool checkboxChecked = this.CheckBox.IsChecked == false;
 			using (this.CheckBox.SuppressEvents())
 			using (this.SelectControl.SuppressEvents())
 			{
@@ -138,13 +138,13 @@ namespace SelroLia.Gears.Plugin
 		}
 
 		/// <summary>
-		/// Returns the value from the number box if the corresponding checkbox is checked or
+		/// Returns the value from the number box if the corresponding checkbox is unchecked or
 		/// from the combobox otherwise.
 		/// </summary>
 		/// <returns>The selected parameter value</returns>
 		internal double GetSelectedValue()
 		{
-			if (this.CheckBox.IsChecked == false && this.SelectControl.SelectedIndex >= 0 &&
+			if (this.CheckBox.IsChecked == true && this.SelectControl.SelectedIndex >= 0 &&
 				double.TryParse(this.SelectControl.SelectedItem.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out var value))
 			{
 				return value;
@@ -184,7 +184,7 @@ namespace SelroLia.Gears.Plugin
 
 		internal void LoadDataFromControls(DoubleParameter parameter)
 		{
-			if (this.CheckBox.IsChecked == true)
+			if (this.CheckBox.IsChecked == false)
 			{
 				parameter.SetValue(this.EditBox);
 				return;
