@@ -76,6 +76,10 @@ namespace SelroLia.Gears.Plugin.Tests
             p.PinionTeethNumber = z1;
             p.FirstGearTeethNumber = z2;
             p.SecondGearTeethNumber = z3;
+            // Как CreateThreePinionChainCommand: данные проходят через окно свойств (загрузка, затем BuildMechanism).
+            var controls = new ThreePinionChainControls(StandardValuesLoader.Instance);
+            controls.LoadData(chain);
+            controls.SaveFromControls(chain);
             var calculation = new ThreePinionChainCalculation(StandardValuesLoader.Instance);
             var selection = calculation.CalculateParam(chain).Single();
             var pairs = new ThreePinionChainPairs();
