@@ -198,6 +198,10 @@ namespace SelroLia.Gears.Plugin.Tests
             p.CenterDistance = 30;
             p.CrownInternalGearTransmissionRatio = 4;
             p.SatelliteGearCount = 3;
+            // Как CreateSingleRowMechanismCommand: данные проходят через окно свойств.
+            var controls = new Mechanism.SinglePairMechanismControls(StandardValuesLoader.Instance);
+            controls.LoadData(planetary);
+            controls.SaveFromControls(planetary);
 
             var selection = SingleRowPlanetaryGearCalculation.CalcResult(2, planetary);
             var result = selection.Parameters;
