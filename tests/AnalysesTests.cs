@@ -184,6 +184,15 @@ namespace SelroLia.Gears.Plugin.Tests
             double k = iso.FactorKAContact * iso.FactorKVContact * iso.FactorKBetaContact * iso.FactorKAlfaContact;
             Assert.Equal(1, iso.FactorZBPinion * isoNominal * Math.Sqrt(k) / isoSigmaH, 6);
             Assert.Equal(iso.SigmaHG.Pinion / isoSigmaH, iso.ContactStressParameter.SH.Pinion.Value, 6);
+            // ISO 6336-5, табл. 1, изгиб: V (легированная сталь), MQ, 300 HV — σFlim = 0.425 · 300 + 187; S_F — положительное отношение.
+            var isoParameters = pair.Parameters.OperatingCharacteristics.StandardizedOperatingParameters.Iso;
+            isoParameters.Pinion.IsoMaterialsAbbreviation = IsoMaterialsAbbreviation.VAlloySteels;
+            isoParameters.BendingCoefficients.ToothFlanksHardness.Pinion.UseValue = true;
+            isoParameters.BendingCoefficients.ToothFlanksHardness.Pinion.Value = 300;
+            isoParameters.BendingCoefficients.TypeHardnessUnitPinion = TypeHardnessUnit.HV;
+            var bending = StandardOperationalСharacteristicsIso.CalculateParamIso(pair.Parameters, Loaded(pair, 40), StandardValuesLoader.Instance);
+            Assert.Equal(314.5, bending.SigmaFlim.Pinion, 6);
+            Assert.True(bending.BendingStressParameter.SF.Pinion.Value > 0);
 
             // Отчёт, как StrengthAnalysisReportHandler: значения по умолчанию из расчёта, затем WriteData и FastReport.
             var g = Loaded(pair, 40);

@@ -146,7 +146,9 @@ namespace SelroLia.Gears.Plugin.Tests
             var document = CylindricalGearingTests.NewSavedDocument();
             var pair = CylindricalGearingTests.SpurPair(document, 20, 40, 2);
             pair.Parameters.GearEditMode = GearEditMode.SingleGear;
+            pair.Parameters.BuildType3D = BuildType3D.GearExternal;
             var operation = GearingConstruction.CreateNewGearing(document, pair, plugin);
+            Assert.Single(document.GetObjects().OfType<Fragment3D>());
             Assert.Contains(operation.GetContextMenu().Items, item => item.CommandId == (int)ObjectCommands.ConvertToGearing);
 
             try
@@ -159,6 +161,17 @@ namespace SelroLia.Gears.Plugin.Tests
             }
             Assert.Equal(GearEditMode.Full, ((GearPair)operation.ConstObject).Parameters.GearEditMode);
             Assert.DoesNotContain(operation.GetContextMenu().Items, item => item.CommandId == (int)ObjectCommands.ConvertToGearing);
+
+            // В окне EditGearCommand выбраны оба колеса: колесо, которого ещё нет, строится из прототипа.
+            var edited = new GearPair();
+            edited.Assign((GearPair)operation.ConstObject);
+            edited.ApplyReferences((GearPair)operation.ConstObject);
+            ((GearPair)operation.ConstObject).RevokeReferences();
+            edited.Parameters.BuildType3D = BuildType3D.PinionAndGear;
+            GearingConstruction.FromExistingOperation(document, edited, plugin, operation).EditAll();
+            var built = (GearPair)operation.ConstObject;
+            Assert.Equal(2, document.GetObjects().OfType<Fragment3D>().Count());
+            Assert.Equal(2 * 42 / 2.0, TipRadius(built.Gear.Value), 6);
         }
 
         [Fact]
@@ -278,15 +291,29 @@ namespace SelroLia.Gears.Plugin.Tests
         public void J10_ProductStructureRowsHoldTheGostTableOfEachGear()
         {
             var document = CylindricalGearingTests.NewSavedDocument();
-            var operation = GearingConstruction.CreateNewGearing(document, CylindricalGearingTests.SpurPair(document, 21, 43, 2.5), plugin);
+            var pair = CylindricalGearingTests.SpurPair(document, 21, 43, 2.5);
+            pair.Parameters.ToothLeaningAngle.Set(new DoubleUnitParameter(15, StandardUnits.Angle.Degree));
+            var operation = GearingConstruction.CreateNewGearing(document, pair, plugin);
             var args = new ProductStructureUpdatingEventArgs(document, NewGearsProductStructure(document));
-            plugin.RaiseProductStructureUpdating(args);
+            // Дополнительный справочный параметр из настроек: основной угол наклона βb = arcsin(sin β cos α) = 14.076° при β = 15°.
+            var additional = Settings.Instance.ProductStructure.AdditionalParameters;
+            var baseHelixAngle = new PsTableDefaultParameter(PsTableParameter.RadToothLeaningAngle);
+            additional.Add(baseHelixAngle);
+            try
+            {
+                plugin.RaiseProductStructureUpdating(args);
+            }
+            finally
+            {
+                additional.Remove(baseHelixAngle);
+            }
 
             string Value(string gear, PsTableParameter parameter) => (string)args.AppAddedElements
                 .Single(e => e.Id == $"{operation.ObjectId}_{gear}_{parameter.Id}").Values[PsParameters.ParameterValue];
             Assert.Equal("2.5", Value(Constants.PinionPsIdSuffix, PsTableParameter.Module));
             Assert.Equal("21", Value(Constants.PinionPsIdSuffix, PsTableParameter.TeethNumber));
             Assert.Equal("43", Value(Constants.GearPsIdSuffix, PsTableParameter.TeethNumber));
+            Assert.Equal("14.076", Value(Constants.PinionPsIdSuffix, PsTableParameter.RadToothLeaningAngle));
             Assert.All(args.AppAddedElements, e => Assert.Equal(operation.ObjectId, e.ConnectedModelObjects.Single()));
         }
 

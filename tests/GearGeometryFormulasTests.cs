@@ -101,6 +101,30 @@ namespace SelroLia.Gears.Plugin.Tests
             // df = d - 2 (hf* m - x m), у внутреннего колеса наоборот.
             Assert.Equal(40 - 2 * (2.5 - 0.6), ExternalInternalDiametersDinIso.StandardInternalDf(Plugin.Type.External, AnalysisType.Pinion, 40, 0.3, 2, 2.5), 9);
             Assert.Equal(120 + 2 * (2.5 - 0.2), ExternalInternalDiametersDinIso.StandardInternalDf(Plugin.Type.Internal, AnalysisType.Gear, 120, 0.1, 2, 2.5), 9);
+
+            // Расчёт пары по DIN/ISO, изготовление по стандарту: впадины колеса по hf* = 1.25, как у шестерни.
+            var pair = new GearPair();
+            var data = pair.Parameters;
+            data.Model = Model.NumberGearTeeth;
+            data.GeometricCalculationStandard = GeometricCalculationStandard.DinIso;
+            data.GearManufacturingType = GearManufacturingType.AtStandard;
+            data.ShiftModel = ShiftModel.Defined;
+            data.PinionTeethNumber.Set(new IntParameter(20));
+            data.GearTeethNumber.Set(new IntParameter(40));
+            data.Module.Set(new DoubleParameter(2));
+            data.OffsetSecondObj.Set(new DoubleParameter(0.2));
+            data.ToothLeaningAngle.Set(new DoubleUnitParameter(0, SelroLia.StandardUnits.Angle.Degree));
+            Assert.Equal(80 - 2 * 2 * (1.25 - 0.2), CalculationVariants.GetItems(pair).ExternalInternalDiameters.Df2, 6);
+        }
+
+        [Fact]
+        public void Gost16532SpanTeethNumberIsRoundedFromTheStandardFormula()
+        {
+            // z = 20, x = 0, m = 2: zw = z / π (tg αx / cos² βb − 2x tg α / z − inv αt) + 0.5 = 2.72 → 3; W = m cos α [π (zw − 0.5) + z inv α].
+            Assert.Equal(3, GeneralNormalLength.CalculateNumberTeeth(Parameters(2), 20, 0));
+            Assert.Equal(15.321, GeneralNormalLength.Calculate(Parameters(2), 20, 0, false, 0), 3);
+            // Косозубое колесо z = 23, x = 0.3, β = 15°: zw = 3.79 → 4.
+            Assert.Equal(4, GeneralNormalLength.CalculateNumberTeeth(Parameters(3, 15 * Math.PI / 180), 23, 0.3));
         }
         [Fact]
         public void CenterDistanceModelFindsTheGearTeethAndSplitsTheShiftSumByTeethNumbers()

@@ -675,7 +675,7 @@ namespace SelroLia.Gears.Plugin
                     externalInternalDiameters.Da1 = ExternalInternalDiametersDinIso.StandardExternalDa(Type.External, AnalysisType.Pinion, estimatedParameters, diameters, typeModelData, tipRadiusFactorPinion);
                     externalInternalDiameters.Da2 = ExternalInternalDiametersDinIso.StandardExternalDa(Data.Type, AnalysisType.Gear, estimatedParameters, diameters, typeModelData, tipRadiusFactorGear);
                     externalInternalDiameters.Df1 = ExternalInternalDiametersDinIso.StandardInternalDf(Type.External, AnalysisType.Pinion, diameters.PinionPitchDiameter, typeModelData.OffsetFirstObj, estimatedParameters.Module, estimatedParameters.HfParameter);
-                    externalInternalDiameters.Df2 = ExternalInternalDiametersDinIso.StandardInternalDf(Data.Type, AnalysisType.Gear, diameters.GearPitchDiameter, typeModelData.OffsetSecondObj, estimatedParameters.Module, estimatedParameters.HaParameter);
+                    externalInternalDiameters.Df2 = ExternalInternalDiametersDinIso.StandardInternalDf(Data.Type, AnalysisType.Gear, diameters.GearPitchDiameter, typeModelData.OffsetSecondObj, estimatedParameters.Module, estimatedParameters.HfParameter);
                 }
                 else if (Data.GearManufacturingType == GearManufacturingType.Rack || Data.GearManufacturingType == GearManufacturingType.RoundedRack)
                 {

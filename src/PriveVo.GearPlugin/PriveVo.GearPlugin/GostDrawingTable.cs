@@ -150,7 +150,7 @@ namespace SelroLia.Gears.Plugin
             table.AddDefaultReferenceParameter(PsTableParameter.SectorTeethNumber, 0, 0);
             table.AddDefaultReferenceParameter(PsTableParameter.MainDiameter, gearData.Diameters.PinionBasicDiameter, gearData.Diameters.GearBasicDiameter);
             table.AddDefaultReferenceParameter(PsTableParameter.BotPointCurveRadius, analysisData.CurvatureRadiusAtBottomPoint.Pinion, analysisData.CurvatureRadiusAtBottomPoint.Gear);
-            table.AddDefaultReferenceParameter(PsTableParameter.RadToothLeaningAngle, Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle) * Math.Cos(gearData.EstimatedParameters.RadPressureAngle) / KoefPi);
+            table.AddDefaultReferenceParameter(PsTableParameter.RadToothLeaningAngle, Math.Asin(Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle) * Math.Cos(gearData.EstimatedParameters.RadPressureAngle)) / KoefPi);
             table.AddDefaultReferenceParameter(PsTableParameter.MeshingStep, Math.PI * gearData.EstimatedParameters.Module * Math.Cos(gearData.EstimatedParameters.RadPressureAngle));
             var axialStep = Math.PI * gearData.EstimatedParameters.Module / Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle);
             table.AddDefaultReferenceParameter(PsTableParameter.AxialStep, axialStep);

@@ -30,6 +30,11 @@ namespace SelroLia.Gears.Plugin
             {
                 Pinion = (gearPair.Pinion.GetValue() as SelroLia.Model.Model3D.Fragment3D)?.FullFilePath ?? "";
                 Gear = (gearPair.Gear.GetValue() as SelroLia.Model.Model3D.Fragment3D)?.FullFilePath ?? "";
+                BuildType3D buildType3D = gearPair.Parameters.BuildType3D;
+                if (Pinion == "" && buildType3D != BuildType3D.Gear && !CopyPrototypes(gearPair.Parameters.Type, BuildType3D.Pinion))
+                    return false;
+                if (Gear == "" && buildType3D != BuildType3D.Pinion && !CopyPrototypes(gearPair.Parameters.Type, BuildType3D.Gear))
+                    return false;
             }
 
             return true;

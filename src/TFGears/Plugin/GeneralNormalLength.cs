@@ -47,9 +47,9 @@ namespace SelroLia.Gears.Plugin
             else
             {
                 z = Math.Round(numberTeeth / Math.PI * (Math.Tan(alfaX) /
-                    Math.Cos(CurvatureRadiusAtPointsDefiningChord.CalculateBetaB(estimatedParameters)) -
+                    Math.Pow(Math.Cos(CurvatureRadiusAtPointsDefiningChord.CalculateBetaB(estimatedParameters)), 2) -
                     2 * offset * Math.Tan(estimatedParameters.RadPressureAngle) / numberTeeth -
-                    Inv.CalculateInv(estimatedParameters.TanPressureAngle)), MidpointRounding.AwayFromZero);
+                    Inv.CalculateInv(estimatedParameters.TanPressureAngle)) + 0.5, MidpointRounding.AwayFromZero);
                 if (z == 0)
                     z = 1;
             }

@@ -442,17 +442,17 @@ namespace SelroLia.Gears.Plugin
                 pinion = _gearPair.Pinion.GetValue() as Model3D.Fragment3D;
                 gear = _gearPair.Gear.GetValue() as Model3D.Fragment3D;
             }
-            else //если новая сборка
+            if (pinion == null && _gearPair.Parameters.HasPinion3DBuildType() || gear == null && _gearPair.Parameters.HasGear3DBuildType()) //если новая сборка или колеса ещё нет
             {
                 var group = _buildingElementsGroupHandler.CreateGet();
 
-                if (_gearPair.Parameters.HasPinion3DBuildType())
+                if (pinion == null && _gearPair.Parameters.HasPinion3DBuildType())
                 {
                     pinion = new Model3D.Fragment3D(_fragmentPaths.Pinion, _document);
                     group.Add(pinion);
                     _gearPair.Pinion.SetReference(pinion);
                 }
-                if (_gearPair.Parameters.HasGear3DBuildType())
+                if (gear == null && _gearPair.Parameters.HasGear3DBuildType())
                 {
                     gear = new Model3D.Fragment3D(_fragmentPaths.Gear, _document);
                     group.Add(gear);
