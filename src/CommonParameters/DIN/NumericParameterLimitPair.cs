@@ -51,6 +51,16 @@ namespace SelroLia.Gears.Plugin
 			Value.Unlocked += OnUnlocked;
 		}
 
+		public bool IsVisible
+		{
+			get => Value.IsVisible;
+			set
+			{
+				Value.IsVisible = value;
+				Limit.IsVisible = value;
+			}
+		}
+
 		void OnUnlocked( object sender, BaseEventArgs e )
 		{
 			if ( sender is NumericInputControl ui )

@@ -224,5 +224,219 @@ namespace SelroLia.Gears.Plugin
                     throw new ArgumentException();
             }
         }
+
+        public static string GetDescription(this WormPermissibleWearTypeByIso14521 type)
+        {
+            switch (type)
+            {
+                case WormPermissibleWearTypeByIso14521.a:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormPermissibleWearType_a;
+                case WormPermissibleWearTypeByIso14521.b:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormPermissibleWearType_b;
+                case WormPermissibleWearTypeByIso14521.c:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormPermissibleWearType_c;
+                case WormPermissibleWearTypeByIso14521.d:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormPermissibleWearType_d;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormShearEnduranceLimitTypeByIso14521 type)
+        {
+            switch (type)
+            {
+                case WormShearEnduranceLimitTypeByIso14521.Normal:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormShearEnduranceLimitType_Normal;
+                case WormShearEnduranceLimitTypeByIso14521.Reduced:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormShearEnduranceLimitType_Reduced;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormWheelMaterialTypeByDIN3996 material)
+        {
+            switch (material)
+            {
+                case WormWheelMaterialTypeByDIN3996.Bronze:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_Bronze;
+                case WormWheelMaterialTypeByDIN3996.NickelBronze_GZ:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_NickelBronze_GZ;
+                case WormWheelMaterialTypeByDIN3996.NickelBronze_GC:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_NickelBronze_GC;
+                case WormWheelMaterialTypeByDIN3996.AluminiumBronze:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_AluminiumBronze;
+                case WormWheelMaterialTypeByDIN3996.SpheroidalGraphiteCastIron:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_SpheroidalGraphiteCastIron;
+                case WormWheelMaterialTypeByDIN3996.GreyCastIron:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_GreyCastIron;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormWheelMaterialTypeByIso14521 material)
+        {
+            switch (material)
+            {
+                case WormWheelMaterialTypeByIso14521.Bronze:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_Bronze;
+                case WormWheelMaterialTypeByIso14521.NickelBronze_GZ:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_NickelBronze_GZ;
+                case WormWheelMaterialTypeByIso14521.NickelBronze_GC:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_NickelBronze_GC;
+                case WormWheelMaterialTypeByIso14521.AluminiumBronze:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_AluminiumBronze;
+                case WormWheelMaterialTypeByIso14521.SpheroidalGraphiteCastIron:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_SpheroidalGraphiteCastIron;
+                case WormWheelMaterialTypeByIso14521.GreyCastIron:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormWheelMaterialType_GreyCastIron;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormAccordingAccuracyGradeDINByIso14521 grade)
+        {
+            switch (grade)
+            {
+                case WormAccordingAccuracyGradeDINByIso14521.DinUpTo7:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormAccuracyGradeDin_DinUpTo7;
+                case WormAccordingAccuracyGradeDINByIso14521.Din8:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormAccuracyGradeDin_Din8;
+                case WormAccordingAccuracyGradeDINByIso14521.Din9:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormAccuracyGradeDin_Din9;
+                case WormAccordingAccuracyGradeDINByIso14521.Din10:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormAccuracyGradeDin_Din10;
+                case WormAccordingAccuracyGradeDINByIso14521.Din11:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormAccuracyGradeDin_Din11;
+                case WormAccordingAccuracyGradeDINByIso14521.Din12:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormAccuracyGradeDin_Din12;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormBearingTypeByIso14521 type)
+        {
+            switch (type)
+            {
+                case WormBearingTypeByIso14521.Adjusted:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormBearingType_Adjusted;
+                case WormBearingTypeByIso14521.LocatedNonLocated:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormBearingType_LocatedNonLocated;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormLubricationAdditiveTypeByIso14521 type)
+        {
+            switch (type)
+            {
+                case WormLubricationAdditiveTypeByIso14521.MineralOil:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormLubricationAdditiveType_MineralOil;
+                case WormLubricationAdditiveTypeByIso14521.Polyalphaolefin:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormLubricationAdditiveType_Polyalphaolefin;
+                case WormLubricationAdditiveTypeByIso14521.Polyglycol:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormLubricationAdditiveType_Polyglycol;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormLubricationTypeByIso14521 type)
+        {
+            switch (type)
+            {
+                case WormLubricationTypeByIso14521.SplashLubrication:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormLubricationType_SplashLubrication;
+                case WormLubricationTypeByIso14521.SprayLubrication:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormLubricationType_SprayLubrication;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormIso14521Method method)
+        {
+            switch (method)
+            {
+                case WormIso14521Method.MethodC:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormIso14521Method_MethodC;
+                case WormIso14521Method.MethodCAndB:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormIso14521Method_MethodCAndB;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormDrivingTypeByIso14521 type)
+        {
+            switch (type)
+            {
+                case WormDrivingTypeByIso14521.WormDrivingWheel:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormDrivingType_WormDrivingWheel;
+                case WormDrivingTypeByIso14521.WheelDrivingWorm:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormDrivingType_WheelDrivingWorm;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this WormPowerInputType type)
+        {
+            switch (type)
+            {
+                case WormPowerInputType.ByWorm:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormPowerInputType_ByWorm;
+                case WormPowerInputType.ByWheel:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_WormPowerInputType_ByWheel;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this IsoMaterialsDeterminationType type)
+        {
+            switch (type)
+            {
+                case IsoMaterialsDeterminationType.ByMaterialBase:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_IsoMaterialsDeterminationType_ByMaterialBase;
+                case IsoMaterialsDeterminationType.ByStandardTable:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_IsoMaterialsDeterminationType_ByStandardTable;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this MiddleCalculstionVariant variant)
+        {
+            switch (variant)
+            {
+                case MiddleCalculstionVariant.MiddleOffset:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_MiddleCalculationVariant_MiddleOffset;
+                case MiddleCalculstionVariant.MiddleToothThickness:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_MiddleCalculationVariant_MiddleToothThickness;
+                case MiddleCalculstionVariant.MiddleGeneralNormal:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_MiddleCalculationVariant_MiddleGeneralNormal;
+                default:
+                    throw new ArgumentException();
+            }
+        }
+
+        public static string GetDescription(this PlanetaryGearShiftType type)
+        {
+            switch (type)
+            {
+                case PlanetaryGearShiftType.Automatic:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_PlanetaryGearShiftType_Automatic;
+                case PlanetaryGearShiftType.Defined:
+                    return SelroLia.Gears.Plugin.Properties.Resources.IDS_PlanetaryGearShiftType_Defined;
+                default:
+                    throw new ArgumentException();
+            }
+        }
     }
 }

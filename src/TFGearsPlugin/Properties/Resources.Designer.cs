@@ -6882,5 +6882,233 @@ namespace SelroLia.Gears.Plugin.Properties {
                 return ResourceManager.GetString("IDS_WormPsTableParameter_WormType", resourceCulture);
             }
         }
+        
+        public static string IDS_IsoMaterialsDeterminationType_ByMaterialBase {
+            get {
+                return ResourceManager.GetString("IDS_IsoMaterialsDeterminationType_ByMaterialBase", resourceCulture);
+            }
+        }
+        
+        public static string IDS_IsoMaterialsDeterminationType_ByStandardTable {
+            get {
+                return ResourceManager.GetString("IDS_IsoMaterialsDeterminationType_ByStandardTable", resourceCulture);
+            }
+        }
+        
+        public static string IDS_MiddleCalculationVariant_MiddleGeneralNormal {
+            get {
+                return ResourceManager.GetString("IDS_MiddleCalculationVariant_MiddleGeneralNormal", resourceCulture);
+            }
+        }
+        
+        public static string IDS_MiddleCalculationVariant_MiddleOffset {
+            get {
+                return ResourceManager.GetString("IDS_MiddleCalculationVariant_MiddleOffset", resourceCulture);
+            }
+        }
+        
+        public static string IDS_MiddleCalculationVariant_MiddleToothThickness {
+            get {
+                return ResourceManager.GetString("IDS_MiddleCalculationVariant_MiddleToothThickness", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PlanetaryGearShiftType_Automatic {
+            get {
+                return ResourceManager.GetString("IDS_PlanetaryGearShiftType_Automatic", resourceCulture);
+            }
+        }
+        
+        public static string IDS_PlanetaryGearShiftType_Defined {
+            get {
+                return ResourceManager.GetString("IDS_PlanetaryGearShiftType_Defined", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormAccuracyGradeDin_Din10 {
+            get {
+                return ResourceManager.GetString("IDS_WormAccuracyGradeDin_Din10", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormAccuracyGradeDin_Din11 {
+            get {
+                return ResourceManager.GetString("IDS_WormAccuracyGradeDin_Din11", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormAccuracyGradeDin_Din12 {
+            get {
+                return ResourceManager.GetString("IDS_WormAccuracyGradeDin_Din12", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormAccuracyGradeDin_Din8 {
+            get {
+                return ResourceManager.GetString("IDS_WormAccuracyGradeDin_Din8", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormAccuracyGradeDin_Din9 {
+            get {
+                return ResourceManager.GetString("IDS_WormAccuracyGradeDin_Din9", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormAccuracyGradeDin_DinUpTo7 {
+            get {
+                return ResourceManager.GetString("IDS_WormAccuracyGradeDin_DinUpTo7", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormBearingType_Adjusted {
+            get {
+                return ResourceManager.GetString("IDS_WormBearingType_Adjusted", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormBearingType_LocatedNonLocated {
+            get {
+                return ResourceManager.GetString("IDS_WormBearingType_LocatedNonLocated", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormDrivingType_WheelDrivingWorm {
+            get {
+                return ResourceManager.GetString("IDS_WormDrivingType_WheelDrivingWorm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormDrivingType_WormDrivingWheel {
+            get {
+                return ResourceManager.GetString("IDS_WormDrivingType_WormDrivingWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormIso14521Method_MethodC {
+            get {
+                return ResourceManager.GetString("IDS_WormIso14521Method_MethodC", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormIso14521Method_MethodCAndB {
+            get {
+                return ResourceManager.GetString("IDS_WormIso14521Method_MethodCAndB", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormLubricationAdditiveType_MineralOil {
+            get {
+                return ResourceManager.GetString("IDS_WormLubricationAdditiveType_MineralOil", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormLubricationAdditiveType_Polyalphaolefin {
+            get {
+                return ResourceManager.GetString("IDS_WormLubricationAdditiveType_Polyalphaolefin", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormLubricationAdditiveType_Polyglycol {
+            get {
+                return ResourceManager.GetString("IDS_WormLubricationAdditiveType_Polyglycol", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormLubricationType_SplashLubrication {
+            get {
+                return ResourceManager.GetString("IDS_WormLubricationType_SplashLubrication", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormLubricationType_SprayLubrication {
+            get {
+                return ResourceManager.GetString("IDS_WormLubricationType_SprayLubrication", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPermissibleWearType_a {
+            get {
+                return ResourceManager.GetString("IDS_WormPermissibleWearType_a", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPermissibleWearType_b {
+            get {
+                return ResourceManager.GetString("IDS_WormPermissibleWearType_b", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPermissibleWearType_c {
+            get {
+                return ResourceManager.GetString("IDS_WormPermissibleWearType_c", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPermissibleWearType_d {
+            get {
+                return ResourceManager.GetString("IDS_WormPermissibleWearType_d", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPowerInputType_ByWheel {
+            get {
+                return ResourceManager.GetString("IDS_WormPowerInputType_ByWheel", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormPowerInputType_ByWorm {
+            get {
+                return ResourceManager.GetString("IDS_WormPowerInputType_ByWorm", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormShearEnduranceLimitType_Normal {
+            get {
+                return ResourceManager.GetString("IDS_WormShearEnduranceLimitType_Normal", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormShearEnduranceLimitType_Reduced {
+            get {
+                return ResourceManager.GetString("IDS_WormShearEnduranceLimitType_Reduced", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormWheelMaterialType_AluminiumBronze {
+            get {
+                return ResourceManager.GetString("IDS_WormWheelMaterialType_AluminiumBronze", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormWheelMaterialType_Bronze {
+            get {
+                return ResourceManager.GetString("IDS_WormWheelMaterialType_Bronze", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormWheelMaterialType_GreyCastIron {
+            get {
+                return ResourceManager.GetString("IDS_WormWheelMaterialType_GreyCastIron", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormWheelMaterialType_NickelBronze_GC {
+            get {
+                return ResourceManager.GetString("IDS_WormWheelMaterialType_NickelBronze_GC", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormWheelMaterialType_NickelBronze_GZ {
+            get {
+                return ResourceManager.GetString("IDS_WormWheelMaterialType_NickelBronze_GZ", resourceCulture);
+            }
+        }
+        
+        public static string IDS_WormWheelMaterialType_SpheroidalGraphiteCastIron {
+            get {
+                return ResourceManager.GetString("IDS_WormWheelMaterialType_SpheroidalGraphiteCastIron", resourceCulture);
+            }
+        }
     }
 }

@@ -3,7 +3,7 @@ using SelroLia.Gears.Plugin.Properties;
 
 namespace SelroLia.Gears.Plugin
 { 
-	class MiddleCalculationVariantControl : EnumSelectControl<SelroLia.Gears.Plugin.Mechanism.MiddleCalculstionVariant>
+	class MiddleCalculationVariantControl : EnumSelectControl<MiddleCalculstionVariant>
 	{
 		IControlsData _controlsData;
 		public MiddleCalculationVariantControl(IControlsData controlsData) : base(val => val.GetDescription())
@@ -22,9 +22,9 @@ namespace SelroLia.Gears.Plugin
 
 		public void UpdateAvailability(bool isGost9178)
 		{						
-			SetEnumItemEnabled(Mechanism.MiddleCalculstionVariant.MiddleGeneralNormal, true);
-			SetEnumItemEnabled(Mechanism.MiddleCalculstionVariant.MiddleOffset, !isGost9178);
-			SetEnumItemEnabled(Mechanism.MiddleCalculstionVariant.MiddleToothThickness, !isGost9178);
+			SetEnumItemEnabled(MiddleCalculstionVariant.MiddleGeneralNormal, true);
+			SetEnumItemEnabled(MiddleCalculstionVariant.MiddleOffset, !isGost9178);
+			SetEnumItemEnabled(MiddleCalculstionVariant.MiddleToothThickness, !isGost9178);
 		}
 	}
 }

@@ -91,6 +91,17 @@ namespace SelroLia.Gears.Plugin
             }
         }
 
+        /// <summary>
+        /// Пересчет промежуточных параметров механизма (числа зубьев, смещения, межосевое расстояние, передаточные отношения)
+        /// по исходным данным для текущего модуля.
+        /// </summary>
+        internal void OnIntermediateRecalculation()
+        {
+            var result = SingleRowPlanetaryGearCalculation.CalcResult(Parameters.Module, this);
+            if (result != null)
+                Parameters.Assign(result.Parameters);
+        }
+
         internal void DeepAssign(SingleRowPlanetaryGear other)
         {
             Assign(other);

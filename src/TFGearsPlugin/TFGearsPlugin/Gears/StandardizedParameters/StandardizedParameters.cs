@@ -292,14 +292,22 @@ namespace SelroLia.Gears.Plugin
         public LimitCondition LimitCondition { get; set; }
         internal bool IsInRange()
         {
+            return IsInRange(Value);
+        }
+
+        /// <summary>
+        /// Находится ли заданное значение в пределах параметра
+        /// </summary>
+        internal bool IsInRange(double value)
+        {
             //Для проверки КП 
             switch (LimitCondition)
             {
                 case LimitCondition.Greater:
                 case LimitCondition.Default:
-                    return LowerLimit < Value && Value < UpperLimit;
+                    return LowerLimit < value && value < UpperLimit;
                 default:
-                    return LowerLimit <= Value && Value <= UpperLimit;
+                    return LowerLimit <= value && value <= UpperLimit;
             }
         }
     }

@@ -1,6 +1,6 @@
 namespace SelroLia.Gears.Plugin
 {
-    internal enum GearEditMode { Full, SingleGear }
+    internal enum GearEditMode { Full, SingleGear, Assembly = Full }
 
     internal enum AngleType { None, Left, Right }
 }

@@ -51,6 +51,11 @@ namespace SelroLia.Gears.Plugin
 			ParameterTM = AddPair(Resources.IDS_AccuracyAnalysis_BacklashNorm_TM, "Tₘ");
 		}
 
+		public GostPrecisionAnalysisResultsBacklashNorm(CalculatedGearData calculatedGearData, DialogData dialogData) : this()
+		{
+			LoadFromData(dialogData, calculatedGearData.GearData);
+		}
+
 		internal override void LoadFromData(DialogData dialogData, GearData gearData)
 		{
 			var calculatedResults = dialogData.AccuracyAnalysisParameters.Gost.ResultParameters;
