@@ -11,9 +11,6 @@ namespace FastReport.Preview
     public class PreparedPages
     {
         internal List<PreparedPage> Pages { get; } = new List<PreparedPage>();
-
-        /// <summary>Number of prepared pages.</summary>
-        public int Count => Pages.Count;
     }
 
     /// <summary>A prepared page: its items in printing order.</summary>

@@ -25,21 +25,6 @@ namespace SelroLia
         public static Document ActiveDocument { get; set; }
 
         /// <summary>
-        /// Открытые документы.
-        /// </summary>
-        public static IList<Document> Documents => OpenDocuments.AsReadOnly();
-
-        /// <summary>
-        /// Загруженные приложения.
-        /// </summary>
-        public static IList<Plugin> Plugins => LoadedPlugins.AsReadOnly();
-
-        /// <summary>
-        /// Подключённые файлы ресурсов (пути без расширения).
-        /// </summary>
-        public static IList<string> ResourceFilePaths => ResourceFiles.AsReadOnly();
-
-        /// <summary>
         /// Главное окно приложения (нет, пока приложение работает без окна).
         /// </summary>
         public static IWin32Window ActiveMainWindow { get; set; }
@@ -150,19 +135,6 @@ namespace SelroLia
         /// </summary>
         public static void InitializeCustomLicense(int LicenseID)
         {
-        }
-
-        /// <summary>
-        /// Число вызовов справки.
-        /// </summary>
-        public static int HelpShownCount { get; private set; }
-
-        /// <summary>
-        /// Открывает справку приложения.
-        /// </summary>
-        public static void ShowHelp()
-        {
-            HelpShownCount++;
         }
 
         /// <summary>

@@ -33,21 +33,15 @@ namespace SelroLia
         /// </summary>
         public class CommandRegistration
         {
-            internal CommandRegistration(int id, string name, Icon icon, Icon smallIcon)
+            internal CommandRegistration(int id, string name)
             {
                 Id = id;
                 Name = name;
-                Icon = icon;
-                SmallIcon = smallIcon;
             }
 
             public int Id { get; }
 
             public string Name { get; }
-
-            public Icon Icon { get; }
-
-            public Icon SmallIcon { get; }
         }
 
         /// <summary>
@@ -55,18 +49,12 @@ namespace SelroLia
         /// </summary>
         public class SubMenuRegistration
         {
-            internal SubMenuRegistration(Menu menu, string name, int position)
+            internal SubMenuRegistration(string name)
             {
-                Menu = menu;
                 Name = name;
-                Position = position;
             }
 
-            public Menu Menu { get; }
-
             public string Name { get; }
-
-            public int Position { get; }
         }
 
         /// <summary>
@@ -74,21 +62,15 @@ namespace SelroLia
         /// </summary>
         public class MainBarPanelRegistration
         {
-            internal MainBarPanelRegistration(string name, int[] commands, Guid appId, bool visible)
+            internal MainBarPanelRegistration(string name, Guid appId)
             {
                 Name = name;
-                Commands = commands;
                 AppId = appId;
-                Visible = visible;
             }
 
             public string Name { get; }
 
-            public int[] Commands { get; }
-
             public Guid AppId { get; }
-
-            public bool Visible { get; }
         }
 
         /// <summary>
@@ -119,11 +101,6 @@ namespace SelroLia
         public IDictionary<string, int[]> Toolbars => _toolbars;
 
         public IList<MainBarPanelRegistration> MainBarPanels => _mainBarPanels.AsReadOnly();
-
-        /// <summary>
-        /// Приложение инициализировано.
-        /// </summary>
-        public bool Initialized { get; private set; }
 
         protected virtual void OnInitialize()
         {
@@ -164,17 +141,17 @@ namespace SelroLia
 
         protected void RegisterCommand(int id, string name, Icon icon, Icon smallIcon)
         {
-            _commands.Add(new CommandRegistration(id, name, icon, smallIcon));
+            _commands.Add(new CommandRegistration(id, name));
         }
 
         protected void RegisterObjectCommand(int id, string name, Icon icon, Icon smallIcon)
         {
-            _objectCommands.Add(new CommandRegistration(id, name, icon, smallIcon));
+            _objectCommands.Add(new CommandRegistration(id, name));
         }
 
         protected void RegisterAutomenuCommand(int id, string name, Icon icon)
         {
-            _automenuCommands.Add(new CommandRegistration(id, name, icon, icon));
+            _automenuCommands.Add(new CommandRegistration(id, name));
         }
 
         protected void RegisterObjectTypeIcon(int iconId, Icon icon)
@@ -184,7 +161,7 @@ namespace SelroLia
 
         protected void CreateSubMenu(Menu menu, string name, int position)
         {
-            _subMenus.Add(new SubMenuRegistration(menu, name, position));
+            _subMenus.Add(new SubMenuRegistration(name));
         }
 
         protected void CreateToolbar(string name, int[] commands)
@@ -194,7 +171,7 @@ namespace SelroLia
 
         protected void CreateMainBarPanel(string name, int[] commands, Guid appId, bool visible)
         {
-            _mainBarPanels.Add(new MainBarPanelRegistration(name, commands, appId, visible));
+            _mainBarPanels.Add(new MainBarPanelRegistration(name, appId));
         }
 
         /// <summary>
@@ -204,7 +181,6 @@ namespace SelroLia
         {
             Application.RegisterPlugin(this);
             OnInitialize();
-            Initialized = true;
         }
 
         /// <summary>

@@ -37,13 +37,6 @@ namespace SelroLia
             }
         }
 
-        public class Force : Model.Units.StandardUnits.Force
-        {
-            private Force()
-            {
-            }
-        }
-
         public class KinematicViscosity : Model.Units.StandardUnits.KinematicViscosity
         {
             private KinematicViscosity()
@@ -54,13 +47,6 @@ namespace SelroLia
         public class Length : Model.Units.StandardUnits.Length
         {
             private Length()
-            {
-            }
-        }
-
-        public class Mass : Model.Units.StandardUnits.Mass
-        {
-            private Mass()
             {
             }
         }
@@ -82,13 +68,6 @@ namespace SelroLia
         public class Temperature : Model.Units.StandardUnits.Temperature
         {
             private Temperature()
-            {
-            }
-        }
-
-        public class ThermalExpansionCoefficient : Model.Units.StandardUnits.ThermalExpansionCoefficient
-        {
-            private ThermalExpansionCoefficient()
             {
             }
         }

@@ -13,11 +13,9 @@ namespace SelroLia.CadReportGenerator
     /// </summary>
     public class CadReportGenerator
     {
-        internal CadReportGenerator(ProductStructure productStructure, Guid reportId, ProductStructureReportOptions options)
+        internal CadReportGenerator(ProductStructure productStructure)
         {
             ProductStructure = productStructure;
-            ReportId = reportId;
-            Options = options;
         }
 
         /// <summary>
@@ -31,10 +29,6 @@ namespace SelroLia.CadReportGenerator
         public static event Action<CadReportGenerator, ReportGenerationContext> OnBeforeGeneration;
 
         public ProductStructure ProductStructure { get; }
-
-        public Guid ReportId { get; }
-
-        public ProductStructureReportOptions Options { get; }
 
         /// <summary>
         /// Свойства отчёта.
@@ -68,7 +62,7 @@ namespace SelroLia.CadReportGenerator
 
         internal void Run()
         {
-            Context = new GenerContext { ReportDocument = ProductStructure.Document };
+            Context = new GenerContext();
             OnInitializeContext?.Invoke(this, Context);
             GenerationContext = new ReportGenerationContext();
             OnBeforeGeneration?.Invoke(this, GenerationContext);

@@ -20,7 +20,7 @@ namespace SelroLia.CadReportGenerator
         /// </summary>
         public GenerAttribute Add(string name)
         {
-            var attribute = new GenerAttribute(name);
+            var attribute = new GenerAttribute();
             _attributes[name] = attribute;
             return attribute;
         }
@@ -30,12 +30,9 @@ namespace SelroLia.CadReportGenerator
         /// </summary>
         public class GenerAttribute
         {
-            internal GenerAttribute(string name)
+            internal GenerAttribute()
             {
-                Name = name;
             }
-
-            public string Name { get; }
 
             public string Value { get; set; }
 

@@ -10,11 +10,6 @@ namespace SelroLia.CadReportGenerator
     public class GenerContext
     {
         /// <summary>
-        /// Документ, для которого формируется отчёт.
-        /// </summary>
-        public Document ReportDocument { get; internal set; }
-
-        /// <summary>
         /// Документ, в который выводится отчёт вместо документа структуры.
         /// </summary>
         public Document ReportDocumentOverride { get; set; }

@@ -13,14 +13,11 @@ namespace SelroLia.CadReportGenerator
         {
             LeftTop = leftTop;
             RightBottom = rightBottom;
-            Page = page;
         }
 
         public Point LeftTop { get; }
 
         public Point RightBottom { get; }
-
-        public Page Page { get; }
 
         /// <summary>
         /// Точка страницы.
@@ -30,12 +27,9 @@ namespace SelroLia.CadReportGenerator
             public Point(double x, double y)
             {
                 X = x;
-                Y = y;
             }
 
             public double X { get; }
-
-            public double Y { get; }
         }
     }
 }

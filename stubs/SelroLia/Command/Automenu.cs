@@ -8,9 +8,6 @@ namespace SelroLia.Command
     {
         public Automenu(Button[] buttons)
         {
-            Buttons = new List<Button>(buttons ?? new Button[0]).AsReadOnly();
         }
-
-        public IList<Button> Buttons { get; }
     }
 }

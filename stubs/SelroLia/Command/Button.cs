@@ -17,19 +17,6 @@ namespace SelroLia.Command
 
         protected Button(int id, KeyCode key, Style buttonStyle)
         {
-            Id = id;
-            Key = key;
-            ButtonStyle = buttonStyle;
         }
-
-        /// <summary>Идентификатор команды кнопки.</summary>
-        public int Id { get; }
-
-        /// <summary>Клавиша, которую система передаёт команде при нажатии кнопки.</summary>
-        public KeyCode Key { get; }
-
-        public Style ButtonStyle { get; }
-
-        public bool IsEnabled => ButtonStyle != Style.Disabled && ButtonStyle != Style.None;
     }
 }

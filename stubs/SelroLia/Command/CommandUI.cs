@@ -9,12 +9,9 @@ namespace SelroLia.Command
         public CommandUI(Document document, int commandId)
         {
             Document = document;
-            CommandId = commandId;
         }
 
         public Document Document { get; }
-
-        public int CommandId { get; }
 
         /// <summary>Оставил ли плагин команду доступной (задаётся через <see cref="Enable"/>).</summary>
         public bool IsEnabled { get; private set; } = true;

@@ -20,16 +20,9 @@ namespace SelroLia.Command
         {
         }
 
-        public DefaultButton(Kind kind, Style buttonStyle) : this(kind, DefaultKey(kind), buttonStyle)
-        {
-        }
-
         public DefaultButton(Kind kind, KeyCode key, Style buttonStyle) : base((int)kind, key, buttonStyle)
         {
-            ButtonKind = kind;
         }
-
-        public Kind ButtonKind { get; }
 
         private static KeyCode DefaultKey(Kind kind)
         {

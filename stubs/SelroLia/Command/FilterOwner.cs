@@ -12,7 +12,6 @@ namespace SelroLia.Command
             public bool Visible;
             public bool Checked;
             public bool Grayed;
-            public string ToolTip;
         }
 
         private readonly Dictionary<ObjectType, FilterButton> filterButtons = new Dictionary<ObjectType, FilterButton>();
@@ -60,7 +59,6 @@ namespace SelroLia.Command
 
         public void SetSelectionFilterButtonToolTip(ObjectType type, string toolTip)
         {
-            GetButton(type).ToolTip = toolTip;
         }
 
         /// <summary>Система не сообщает команде об изменениях фильтра до <see cref="ResumeSelectionFilterNotifications"/>.</summary>

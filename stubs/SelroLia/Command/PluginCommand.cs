@@ -21,9 +21,6 @@ namespace SelroLia.Command
 
         public virtual int ID => 0;
 
-        /// <summary>Окно вида, в котором запущена команда.</summary>
-        public View View { get; private set; }
-
         public bool IsRunning { get; private set; }
 
         /// <summary>Автоменю команды.</summary>
@@ -42,7 +39,6 @@ namespace SelroLia.Command
 
         public void Run(View view)
         {
-            View = view;
             IsRunning = true;
             Initialize?.Invoke(this, new InitializeEventArgs());
         }

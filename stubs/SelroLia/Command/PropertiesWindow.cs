@@ -28,9 +28,6 @@ namespace SelroLia.Command
 
         public HeaderType PropertiesHeaderType { get; set; }
 
-        /// <summary>Добавленные формы по порядку.</summary>
-        public IList<PropertiesWindowFormBase> Forms => forms.AsReadOnly();
-
         public event PropetiesWindowHeaderButtonPressedEventHandler HeaderButtonPressed;
 
         public void AppendBaseForm(PropertiesWindowFormBase form)

@@ -18,8 +18,6 @@ namespace SelroLia.Dialogs
         /// <summary>Элемент, содержащий этот.</summary>
         public BaseControl Parent { get; internal set; }
 
-        public string Name { get; set; }
-
         public string Label { get; set; }
 
         public LabelPosition LabelPosition { get; set; }

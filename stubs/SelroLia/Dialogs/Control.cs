@@ -18,27 +18,18 @@ namespace SelroLia.Dialogs
 
         public bool DrawPaperBorder { get; set; } = true;
 
-        /// <summary>Показываемая область страницы; null — границы чертежа страницы.</summary>
-        public Rectangle ZoomRectangle { get; private set; }
-
-        /// <summary>Сколько раз вид перерисовывался.</summary>
-        public int RedrawCount { get; private set; }
-
         public void Redraw()
         {
-            RedrawCount++;
             Invalidate();
         }
 
         public void ZoomLimits()
         {
-            ZoomRectangle = null;
             Redraw();
         }
 
         public void SetZoomRectangle(Rectangle rectangle)
         {
-            ZoomRectangle = rectangle;
             Redraw();
         }
     }

@@ -13,10 +13,7 @@ namespace SelroLia.Dialogs
         /// <param name="floatingWindowId">Идентификатор, под которым система хранит плавающее окно формы.</param>
         public ControlsWindowForm(string floatingWindowId)
         {
-            FloatingWindowId = floatingWindowId;
         }
-
-        public string FloatingWindowId { get; }
 
         public string Caption { get; set; }
 

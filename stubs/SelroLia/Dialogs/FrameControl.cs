@@ -13,8 +13,6 @@ namespace SelroLia.Dialogs
 
         public IList<BaseControl> Children { get; }
 
-        public string HeaderText { get; set; }
-
         public GroupControlOrientation Orientation { get; set; }
 
         /// <summary>Добавляет дочерний элемент и возвращает его.</summary>

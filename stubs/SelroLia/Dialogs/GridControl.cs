@@ -14,19 +14,11 @@ namespace SelroLia.Dialogs
         private readonly Dictionary<(int Row, int Column), BaseControl> cells = new Dictionary<(int, int), BaseControl>();
         private readonly Dictionary<(int Row, int Column), (int Rows, int Columns)> spans = new Dictionary<(int, int), (int, int)>();
         private readonly HashSet<int> autoWidthColumns = new HashSet<int>();
-        private readonly List<int> separatorRows = new List<int>();
         private readonly List<double> widthRatios = new List<double>();
         private int rowCount;
 
         public GridControl()
         {
-        }
-
-        public GridControl(string name, int rowCount, int columnCount)
-        {
-            Name = name;
-            RowCount = rowCount;
-            ColumnCount = columnCount;
         }
 
         public int RowCount
@@ -55,9 +47,6 @@ namespace SelroLia.Dialogs
         /// <summary>Относительные ширины столбцов (по одной на столбец).</summary>
         public IList<double> WidthRatios => widthRatios;
 
-        /// <summary>Элементы в ячейках, по строкам.</summary>
-        public IList<BaseControl> Children => cells.OrderBy(c => c.Key.Row).ThenBy(c => c.Key.Column).Select(c => c.Value).ToList();
-
         public void SetControl(int row, int column, BaseControl control)
         {
             if (row >= RowCount)
@@ -71,11 +60,6 @@ namespace SelroLia.Dialogs
             }
             control.Parent = this;
             cells[(row, column)] = control;
-        }
-
-        public BaseControl GetControl(int row, int column)
-        {
-            return cells.TryGetValue((row, column), out var control) ? control : null;
         }
 
         public void SetColumnSpan(int row, int column, int span)
@@ -94,12 +78,6 @@ namespace SelroLia.Dialogs
         public void SetAutoWidth(int column)
         {
             autoWidthColumns.Add(column);
-        }
-
-        /// <summary>Проводит разделительную линию под последней занятой строкой.</summary>
-        public void AddSeparator()
-        {
-            separatorRows.Add(cells.Count == 0 ? 0 : cells.Keys.Max(c => c.Row) + 1);
         }
 
         private void RemoveCells(System.Func<(int Row, int Column), bool> outside)

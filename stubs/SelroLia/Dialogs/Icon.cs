@@ -6,9 +6,6 @@ namespace SelroLia.Dialogs
     {
         public Icon(System.Drawing.Icon icon)
         {
-            Image = icon;
         }
-
-        public System.Drawing.Icon Image { get; }
     }
 }

@@ -6,10 +6,7 @@ namespace SelroLia.Dialogs
     {
         public ModalDialogPage(ControlsWindowForm form)
         {
-            Form = form;
         }
-
-        public ControlsWindowForm Form { get; }
 
         public string Title { get; set; }
     }

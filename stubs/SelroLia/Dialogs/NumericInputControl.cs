@@ -20,7 +20,6 @@ namespace SelroLia.Dialogs
 
         public NumericInputControl()
         {
-            ValueList = new List<ValueListItem>();
         }
 
         public double Value
@@ -78,11 +77,6 @@ namespace SelroLia.Dialogs
         /// <summary>True, пока пользователь вводит значение в элемент.</summary>
         public bool IsFocused { get; private set; }
 
-        public ValueListMode ValueListMode { get; set; }
-
-        /// <summary>Значения, которые элемент предлагает в выпадающем списке.</summary>
-        public IList<ValueListItem> ValueList { get; }
-
         /// <summary>Текст, который показывает элемент.</summary>
         public string Text
         {
@@ -106,12 +100,6 @@ namespace SelroLia.Dialogs
         public void SetValue(double newValue)
         {
             Value = newValue;
-        }
-
-        /// <summary>Задаёт значение в единицах <paramref name="unit"/> (переводится в единицы элемента) и переменную.</summary>
-        public void SetValue(double newValue, Variable newVariable, Unit unit = null)
-        {
-            Apply(Convert(newValue, unit, Unit), newVariable);
         }
 
         public void SetDefaultValue(double newDefaultValue, Unit unit = null)
@@ -171,7 +159,7 @@ namespace SelroLia.Dialogs
             value = newValue;
             variable = newVariable;
             IsManyValues = false;
-            Raise(ValueChanged, new ValueChangedEventArgs(oldValue, newValue));
+            Raise(ValueChanged, new ValueChangedEventArgs());
             Raise(ChangesApplied, new BaseEventArgs());
         }
 

@@ -13,30 +13,17 @@ namespace SelroLia.Dialogs
         /// <summary>Число строк, видимых без прокрутки.</summary>
         public int RowCount { get; set; }
 
-        public IList<string> Headers { get; private set; } = new string[0];
-
-        public IList<double> WidthCoefficients { get; private set; } = new double[0];
-
-        public IList<string[]> Rows => rows.AsReadOnly();
-
         public void SetHeaders(params string[] headers)
         {
-            Headers = headers;
         }
 
         public void SetWidthCoefficients(params double[] coefficients)
         {
-            WidthCoefficients = coefficients;
         }
 
         public void AddRow(params string[] cells)
         {
             rows.Add(cells);
-        }
-
-        public void RemoveAll()
-        {
-            rows.Clear();
         }
     }
 }

@@ -5,8 +5,7 @@ using System;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// Ползунок. Установка <see cref="Value"/> вызывает <see cref="ValueChanged"/>, как движение пользователя, и показывает
-    /// значение в <see cref="LinkedInputControl"/>.
+    /// Ползунок. Установка <see cref="Value"/> показывает значение в <see cref="LinkedInputControl"/>.
     /// </summary>
     public class SliderControl : BaseControl
     {
@@ -31,10 +30,7 @@ namespace SelroLia.Dialogs
                     using (LinkedInputControl.SuppressEvents())
                         LinkedInputControl.Value = value;
                 }
-                Raise(ValueChanged, new SliderControlValueChangedEventArgs(value));
             }
         }
-
-        public event EventHandler<SliderControlValueChangedEventArgs> ValueChanged;
     }
 }

@@ -8,36 +8,16 @@ using System.Linq;
 namespace SelroLia.Dialogs
 {
     /// <summary>
-    /// Вкладки. Установка <see cref="SelectedTab"/> вызывает <see cref="SelectedTabChanged"/>, как щелчок пользователя по вкладке.
+    /// Вкладки.
     /// </summary>
     public class TabControl : BaseControl
     {
-        private Tab selectedTab;
-
         public TabControl()
         {
             Tabs = new TabCollection(this);
         }
 
         public IList<Tab> Tabs { get; }
-
-        /// <summary>Элементы, которые показывают вкладки.</summary>
-        public IList<BaseControl> Children => Tabs.Where(t => t.Control != null).Select(t => t.Control).ToList();
-
-        /// <summary>Показанная вкладка (первая, пока не выбрана другая).</summary>
-        public Tab SelectedTab
-        {
-            get => selectedTab != null && Tabs.Contains(selectedTab) ? selectedTab : Tabs.FirstOrDefault();
-            set
-            {
-                if (value != null && !Tabs.Contains(value))
-                    return;
-                if (ReferenceEquals(SelectedTab, value))
-                    return;
-                selectedTab = value;
-                Raise(SelectedTabChanged, new TabControlSelectedTabChangedEventArgs(value));
-            }
-        }
 
         public event EventHandler<TabControlSelectedTabChangedEventArgs> SelectedTabChanged;
 

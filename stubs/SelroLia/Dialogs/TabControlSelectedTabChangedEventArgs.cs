@@ -4,11 +4,6 @@ namespace SelroLia.Dialogs
 {
     public class TabControlSelectedTabChangedEventArgs : BaseEventArgs
     {
-        public TabControlSelectedTabChangedEventArgs(Tab selectedTab)
-        {
-            SelectedTab = selectedTab;
-        }
-
         public Tab SelectedTab { get; }
     }
 }

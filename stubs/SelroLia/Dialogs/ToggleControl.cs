@@ -15,10 +15,7 @@ namespace SelroLia.Dialogs
 
         public ToggleControl()
         {
-            Children = new ControlCollection(this);
         }
-
-        public IList<BaseControl> Children { get; }
 
         public string Text { get; set; }
 
@@ -45,12 +42,5 @@ namespace SelroLia.Dialogs
         public event EventHandler<CheckedChangedEventArgs> CheckedChanged;
 
         public event EventHandler<BaseEventArgs> Checked;
-
-        /// <summary>Добавляет дочерний элемент и возвращает его.</summary>
-        public T Add<T>(T control) where T : BaseControl
-        {
-            Children.Add(control);
-            return control;
-        }
     }
 }

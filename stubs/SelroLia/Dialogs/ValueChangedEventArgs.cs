@@ -4,14 +4,8 @@ namespace SelroLia.Dialogs
 {
     public class ValueChangedEventArgs : BaseEventArgs
     {
-        public ValueChangedEventArgs(double oldValue, double newValue)
+        public ValueChangedEventArgs()
         {
-            OldValue = oldValue;
-            NewValue = newValue;
         }
-
-        public double OldValue { get; }
-
-        public double NewValue { get; }
     }
 }

@@ -6,14 +6,10 @@ namespace SelroLia.Dialogs
     {
         protected WPFWindow(object content)
         {
-            Content = content;
         }
 
         public WPFWindow(System.Windows.UIElement element) : this((object)element)
         {
         }
-
-        /// <summary>Встроенный элемент.</summary>
-        public object Content { get; }
     }
 }

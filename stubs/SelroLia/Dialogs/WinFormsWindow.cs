@@ -7,7 +7,5 @@ namespace SelroLia.Dialogs
         public WinFormsWindow(System.Windows.Forms.Control control) : base(control)
         {
         }
-
-        public System.Windows.Forms.Control Control => (System.Windows.Forms.Control)Content;
     }
 }

@@ -24,9 +24,5 @@ namespace SelroLia.Drawing
         public double Top { get; }
 
         public double Bottom { get; }
-
-        public double Width => Right - Left;
-
-        public double Height => Top - Bottom;
     }
 }

@@ -7,14 +7,8 @@ namespace SelroLia.Model
     /// </summary>
     public class ChangesResult
     {
-        internal ChangesResult(int errorCount)
+        internal ChangesResult()
         {
-            ErrorCount = errorCount;
         }
-
-        /// <summary>
-        /// Число сообщений об ошибках в диагностике документа после изменений.
-        /// </summary>
-        public int ErrorCount { get; }
     }
 }

@@ -14,11 +14,8 @@ namespace SelroLia.Model
 
         public DeletingObjectParentsEventArgs(Document document, ModelObject obj)
         {
-            Document = document;
             Object = obj;
         }
-
-        public Document Document { get; }
 
         /// <summary>
         /// Удаляемый объект.

@@ -11,14 +11,13 @@ namespace SelroLia.Model
     public class DiagnosticsContainer
     {
         private readonly List<KeyValuePair<DiagnosticsMessageId, DiagnosticsMessage>> _messages = new List<KeyValuePair<DiagnosticsMessageId, DiagnosticsMessage>>();
-        private int _lastId;
 
         /// <summary>
         /// Добавляет сообщение.
         /// </summary>
         public DiagnosticsMessageId Add(DiagnosticsMessage message)
         {
-            var id = new DiagnosticsMessageId(++_lastId);
+            var id = new DiagnosticsMessageId();
             _messages.Add(new KeyValuePair<DiagnosticsMessageId, DiagnosticsMessage>(id, message));
             return id;
         }

@@ -17,16 +17,10 @@ namespace SelroLia.Model
         {
             Type = type;
             Text = text;
-            Object = operation;
         }
 
         public DiagnosticsMessageType Type { get; }
 
         public string Text { get; }
-
-        /// <summary>
-        /// Объект, к которому относится сообщение.
-        /// </summary>
-        public ModelObject Object { get; }
     }
 }

@@ -7,11 +7,8 @@ namespace SelroLia.Model
     /// </summary>
     public class DiagnosticsMessageId
     {
-        internal DiagnosticsMessageId(int value)
+        internal DiagnosticsMessageId()
         {
-            Value = value;
         }
-
-        public int Value { get; }
     }
 }

@@ -25,10 +25,10 @@ namespace SelroLia.Model
         internal Document(string filePath)
         {
             FilePath = filePath;
-            _attributes = new ModelAttributes(this);
+            _attributes = new ModelAttributes();
             Selection = new SelectionContainer();
             Diagnostics = new DiagnosticsContainer();
-            ActiveView = new View(this);
+            ActiveView = new View();
         }
 
         /// <summary>
@@ -38,11 +38,6 @@ namespace SelroLia.Model
 
         public SelectionContainer Selection { get; }
 
-        /// <summary>
-        /// Ссылки документа на файлы.
-        /// </summary>
-        public FileLinkContainer FileLinks => new FileLinkContainer(this);
-
         public DiagnosticsContainer Diagnostics { get; }
 
         /// <summary>
@@ -51,19 +46,9 @@ namespace SelroLia.Model
         public View ActiveView { get; }
 
         /// <summary>
-        /// Идёт оптимизация (объекты перестраиваются многократно).
-        /// </summary>
-        public bool IsOptimizationRunning { get; internal set; }
-
-        /// <summary>
         /// Документ закрыт.
         /// </summary>
         public bool IsDisposed { get; private set; }
-
-        /// <summary>
-        /// Идёт блок изменений (между <see cref="BeginChanges"/> и <see cref="EndChanges()"/>).
-        /// </summary>
-        public bool IsChanging => _changesDepth > 0;
 
         /// <summary>
         /// Приложения, подключённые к документу.
@@ -82,13 +67,9 @@ namespace SelroLia.Model
 
         public IList<Area> GetAreas() => _objects.OfType<Area>().ToList();
 
-        public IList<DrawingView> GetDrawingViews() => _objects.OfType<DrawingView>().ToList();
-
         public IList<ModelObject> GetConstructions() => _objects.Where(obj => obj is LineConstruction || obj is CircleConstruction || obj is SplineConstruction).ToList();
 
         public IList<Operation> GetOperations() => _objects.OfType<Operation>().ToList();
-
-        public IList<ExternalOperation> GetExternalOperations() => _objects.OfType<ExternalOperation>().ToList();
 
         public IList<ProductStructure> GetProductStructures() => _objects.OfType<ProductStructure>().ToList();
 
@@ -117,12 +98,12 @@ namespace SelroLia.Model
         public void BeginChanges(string name)
         {
             if (_changesDepth++ == 0)
-                _snapshot = new ChangesSnapshot(this, name);
+                _snapshot = new ChangesSnapshot(this);
         }
 
         public ChangesResult EndChanges() => EndChanges(new EndChangesOptions());
 
-        public ChangesResult EndChanges(bool Regenerate, bool Merge = false) => EndChanges(new EndChangesOptions { Regenerate = Regenerate, Merge = Merge });
+        public ChangesResult EndChanges(bool Regenerate, bool Merge = false) => EndChanges(new EndChangesOptions { Regenerate = Regenerate });
 
         /// <summary>
         /// Завершает блок изменений.
@@ -136,7 +117,7 @@ namespace SelroLia.Model
                 if (options?.Regenerate ?? true)
                     Regenerate(new RegenerateOptions());
             }
-            return new ChangesResult(Diagnostics.AsEnumerable().Count(message => message.Type == DiagnosticsMessageType.Error));
+            return new ChangesResult();
         }
 
         /// <summary>
@@ -150,8 +131,6 @@ namespace SelroLia.Model
             _snapshot = null;
             _changesDepth = 0;
         }
-
-        public void Regenerate() => Regenerate(new RegenerateOptions());
 
         /// <summary>
         /// Перестраивает объекты документа в порядке их создания.
@@ -188,17 +167,6 @@ namespace SelroLia.Model
                 _objects.Remove(obj);
                 Selection.Deselect(obj);
             }
-        }
-
-        /// <summary>
-        /// Спрашивает подключённые приложения, какие объекты являются родителями удаляемого объекта.
-        /// </summary>
-        public IList<ModelObject> GetDeletingObjectParents(ModelObject obj)
-        {
-            var args = new DeletingObjectParentsEventArgs(this, obj);
-            foreach (var plugin in _plugins)
-                plugin.RaiseDeletingObjectParents(args);
-            return args.AddedParents;
         }
 
         /// <summary>
@@ -262,10 +230,9 @@ namespace SelroLia.Model
             private readonly Dictionary<ModelObject, XElement> _states = new Dictionary<ModelObject, XElement>();
             private readonly XElement _attributes;
 
-            public ChangesSnapshot(Document document, string name)
+            public ChangesSnapshot(Document document)
             {
                 _document = document;
-                Name = name;
                 _objects = document._objects.ToList();
                 _attributes = document._attributes.ToXml();
                 foreach (var obj in _objects)
@@ -280,8 +247,6 @@ namespace SelroLia.Model
                     }
                 }
             }
-
-            public string Name { get; }
 
             public void Restore()
             {

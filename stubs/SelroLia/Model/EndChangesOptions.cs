@@ -11,10 +11,5 @@ namespace SelroLia.Model
         /// Перестроить документ.
         /// </summary>
         public bool Regenerate { get; set; } = true;
-
-        /// <summary>
-        /// Объединить изменения с предыдущим шагом отмены.
-        /// </summary>
-        public bool Merge { get; set; }
     }
 }

@@ -14,12 +14,9 @@ namespace SelroLia.Model
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
-        internal ModelAttributes(Document document)
+        internal ModelAttributes()
         {
-            Document = document;
         }
-
-        internal Document Document { get; }
 
         internal bool HaveAny => _values.Count > 0;
 
@@ -29,13 +26,9 @@ namespace SelroLia.Model
 
         public int GetIntAttribute(string name) => _values.TryGetValue(name, out var value) ? System.Convert.ToInt32(value, CultureInfo.InvariantCulture) : 0;
 
-        public double GetRealAttribute(string name) => _values.TryGetValue(name, out var value) ? System.Convert.ToDouble(value, CultureInfo.InvariantCulture) : 0;
-
         public void SetTextAttribute(string name, string value, bool undo = true) => Set(name, value, undo);
 
         public void SetIntAttribute(string name, int value, bool undo = true) => Set(name, value, undo);
-
-        public void SetRealAttribute(string name, double value, bool undo = true) => Set(name, value, undo);
 
         public void DeleteAttribute(string name, bool undo = true)
         {

@@ -21,7 +21,7 @@ namespace SelroLia.Model
         protected ModelObject(Document document)
         {
             Document = document ?? throw new ArgumentNullException(nameof(document));
-            _attributes = new ModelAttributes(document);
+            _attributes = new ModelAttributes();
             Handle = new IntPtr(++_lastHandle);
             Handles[Handle] = new WeakReference(this);
             document.AddObject(this);
@@ -98,11 +98,6 @@ namespace SelroLia.Model
         public IEnumerable<Reference> Parents => GetParentObjects().Where(obj => obj != null && !obj.Deleted).Select(obj => new Reference(obj, obj is Page ? 6599 : 0));
 
         public ModelAttributes GetAttributes() => _attributes;
-
-        /// <summary>
-        /// Объект относится к типу (группе) <paramref name="type"/>.
-        /// </summary>
-        public bool IsKindOf(ObjectType type) => GroupType == type;
 
         /// <summary>
         /// Перестраивает объект.

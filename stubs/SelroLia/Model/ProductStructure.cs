@@ -60,11 +60,6 @@ namespace SelroLia.Model
         /// </summary>
         public IList<CadReportGenerator.CadReportGenerator> Reports => _reports.AsReadOnly();
 
-        /// <summary>
-        /// Структура показана в окне структуры изделия.
-        /// </summary>
-        public bool Shown { get; private set; }
-
         public override ObjectType GroupType => ObjectType.ProductStructure;
 
         /// <summary>
@@ -81,7 +76,6 @@ namespace SelroLia.Model
 
         public void ShowInProductStructureWindow()
         {
-            Shown = true;
         }
 
         /// <summary>
@@ -89,7 +83,7 @@ namespace SelroLia.Model
         /// </summary>
         public void RunReportGeneration(Guid reportId, ProductStructureReportOptions options)
         {
-            var generator = new CadReportGenerator.CadReportGenerator(this, reportId, options);
+            var generator = new CadReportGenerator.CadReportGenerator(this);
             generator.Run();
             _reports.Add(generator);
         }

@@ -11,11 +11,6 @@ namespace SelroLia.Model
     {
         private readonly List<ModelObject> _objects = new List<ModelObject>();
 
-        /// <summary>
-        /// Выделенные объекты.
-        /// </summary>
-        public IList<ModelObject> Objects => _objects.AsReadOnly();
-
         public void Select(ModelObject obj)
         {
             if (obj != null && !_objects.Contains(obj))

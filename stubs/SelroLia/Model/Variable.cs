@@ -23,8 +23,8 @@ namespace SelroLia.Model
         }
 
         /// <summary>
-        /// Выражение переменной: число, имена других переменных, + - * / ^, скобки, функции
-        /// sqrt, sin, cos, tan (углы в градусах), abs и getv("имя", значение по умолчанию).
+        /// Выражение переменной: число, имена других переменных, + - * / ^, скобки и функция
+        /// getv("имя", значение по умолчанию).
         /// </summary>
         public string Expression { get; set; }
 
@@ -156,20 +156,7 @@ namespace SelroLia.Model
                     Expect(')');
                     return VariableValue(variableName, defaultValue);
                 }
-                var arguments = new List<double> { ParseSum() };
-                while (Accept(','))
-                    arguments.Add(ParseSum());
-                Expect(')');
-                double argument = arguments[0];
-                switch (name)
-                {
-                    case "sqrt": return Math.Sqrt(argument);
-                    case "abs": return Math.Abs(argument);
-                    case "sin": return Math.Sin(argument * Math.PI / 180);
-                    case "cos": return Math.Cos(argument * Math.PI / 180);
-                    case "tan": return Math.Tan(argument * Math.PI / 180);
-                    default: throw Error();
-                }
+                throw Error();
             }
 
             private double VariableValue(string name, double? defaultValue)

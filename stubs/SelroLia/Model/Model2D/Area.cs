@@ -24,11 +24,6 @@ namespace SelroLia.Model.Model2D
 
         public AreaFillStyle FillStyle { get; set; }
 
-        /// <summary>
-        /// Контуры области.
-        /// </summary>
-        public IList<Contour> Contours => _contours.AsReadOnly();
-
         public override ObjectType GroupType => ObjectType.Area;
 
         /// <summary>

@@ -7,22 +7,13 @@ namespace SelroLia.Model.Model2D
     /// </summary>
     public class CircleArcGeometry
     {
-        public CircleArcGeometry(double centerX, double centerY, double radius, double startX, double startY, double endX, double endY)
+        public CircleArcGeometry(double startX, double startY, double endX, double endY)
         {
-            CenterX = centerX;
-            CenterY = centerY;
-            Radius = radius;
             StartX = startX;
             StartY = startY;
             EndX = endX;
             EndY = endY;
         }
-
-        public double CenterX { get; }
-
-        public double CenterY { get; }
-
-        public double Radius { get; }
 
         public double StartX { get; }
 

@@ -31,7 +31,7 @@ namespace SelroLia.Model.Model2D
             get
             {
                 double x = CenterNode?.X ?? 0, y = CenterNode?.Y ?? 0;
-                return new CircleArcGeometry(x, y, Radius, x + Radius, y, x + Radius, y);
+                return new CircleArcGeometry(x + Radius, y, x + Radius, y);
             }
         }
 

@@ -23,7 +23,7 @@ namespace SelroLia.Model.Model2D
 
         public FreeNode EndNode { get; set; }
 
-        public override object Geometry => new LineGeometry(StartNode?.X ?? 0, StartNode?.Y ?? 0, EndNode?.X ?? 0, EndNode?.Y ?? 0);
+        public override object Geometry => null;
 
         protected override IEnumerable<ModelObject> GetParentObjects()
         {

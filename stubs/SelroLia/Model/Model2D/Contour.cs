@@ -10,7 +10,5 @@ namespace SelroLia.Model.Model2D
     public class Contour
     {
         internal List<OutlineContourSegment> SegmentList { get; } = new List<OutlineContourSegment>();
-
-        public IList<OutlineContourSegment> Segments => SegmentList.AsReadOnly();
     }
 }

@@ -25,16 +25,6 @@ namespace SelroLia.Model.Model2D
             _link = new FragmentLink(this, filePath);
         }
 
-        /// <summary>
-        /// Ссылка на файл фрагмента.
-        /// </summary>
-        public FileLink FileLink => _link.FileLink;
-
-        /// <summary>
-        /// Полный путь файла фрагмента.
-        /// </summary>
-        public string FullFilePath => _link.FullFilePath;
-
         public override string DisplayName => string.IsNullOrEmpty(Name) ? Path.GetFileNameWithoutExtension(_link.FilePath ?? "") : Name;
 
         public override ObjectType GroupType => ObjectType.Fragment;
@@ -52,11 +42,6 @@ namespace SelroLia.Model.Model2D
         public double? Angle { get; set; } = 0;
 
         /// <summary>
-        /// Имя страницы файла фрагмента, которая вставлена.
-        /// </summary>
-        public string FragmentPageName { get; set; }
-
-        /// <summary>
         /// Страница файла фрагмента, которая вставлена.
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
@@ -66,14 +51,8 @@ namespace SelroLia.Model.Model2D
             set
             {
                 _fragmentDocumentPage = value;
-                FragmentPageName = value?.Name;
             }
         }
-
-        /// <summary>
-        /// Значения переменных файла фрагмента.
-        /// </summary>
-        public IList<FragmentVariableValue> GetVariables() => _link.GetVariables();
 
         internal override void WriteData(XElement element) => _link.Write(element);
 

@@ -1,9 +1,9 @@
-// Stand-in for the SelroLia CAD host API (not the real host): a 2D line given by its end points.
+// Stand-in for the SelroLia CAD host API (not the real host): a 2D line segment.
 
 namespace SelroLia.Model.Model2D
 {
     /// <summary>
-    /// Отрезок изображения по координатам концов.
+    /// Отрезок изображения.
     /// </summary>
     public class Line : Outline
     {
@@ -11,14 +11,6 @@ namespace SelroLia.Model.Model2D
         {
         }
 
-        public double X1 { get; set; }
-
-        public double Y1 { get; set; }
-
-        public double X2 { get; set; }
-
-        public double Y2 { get; set; }
-
-        public override object Geometry => new LineGeometry(X1, Y1, X2, Y2);
+        public override object Geometry => null;
     }
 }

@@ -12,7 +12,7 @@ namespace SelroLia.Model.Model2D
         }
 
         /// <summary>
-        /// Геометрия линии (<see cref="LineGeometry"/>, <see cref="CircleArcGeometry"/>, <see cref="PolylineGeometry"/>).
+        /// Геометрия линии (<see cref="CircleArcGeometry"/>, <see cref="PolylineGeometry"/>; у отрезков её нет).
         /// </summary>
         public abstract object Geometry { get; }
 

@@ -1,7 +1,6 @@
 // Stand-in for the SelroLia CAD host API (not the real host): the geometry of a 2D polyline.
 
 using System.Collections.Generic;
-using System.Linq;
 
 namespace SelroLia.Model.Model2D
 {
@@ -10,12 +9,7 @@ namespace SelroLia.Model.Model2D
     /// </summary>
     public class PolylineGeometry
     {
-        private readonly List<Drawing.Point> _points;
-
-        public PolylineGeometry(IEnumerable<Drawing.Point> points)
-        {
-            _points = points.ToList();
-        }
+        private readonly List<Drawing.Point> _points = new List<Drawing.Point>();
 
         /// <summary>
         /// Число вершин.

@@ -25,10 +25,6 @@ namespace SelroLia.Model.Model2D
 
         public int PointCount => _points.Count;
 
-        public Drawing.Point GetPoint(int index) => _points[index].Key;
-
-        public double GetWeight(int index) => _points[index].Value;
-
         public override ObjectType GroupType => ObjectType.Construction;
 
         public void AddPoint(Drawing.Point point, Parameter weight) => _points.Add(new KeyValuePair<Drawing.Point, double>(point, weight));

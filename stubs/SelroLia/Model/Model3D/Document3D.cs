@@ -14,8 +14,6 @@ namespace SelroLia.Model.Model3D
 
         public static IList<CoordinateNode3D> GetNodes3D(Document document) => document.GetObjects().OfType<CoordinateNode3D>().ToList();
 
-        public static IList<LCS> GetLCSs(Document document) => document.GetObjects().OfType<LCS>().ToList();
-
         public static IList<Swept> GetSwepts(Document document) => document.GetObjects().OfType<Swept>().ToList();
 
         public static IList<Model3DObjectGroup> GetModel3DObjectGroups(Document document) => document.GetObjects().OfType<Model3DObjectGroup>().ToList();

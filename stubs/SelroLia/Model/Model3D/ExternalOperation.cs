@@ -84,13 +84,8 @@ namespace SelroLia.Model.Model3D
         /// </summary>
         public override void Regenerate(bool full)
         {
-            Built = _object?.BuildGeometry() ?? false;
+            _object?.BuildGeometry();
         }
-
-        /// <summary>
-        /// Результат последнего построения.
-        /// </summary>
-        public bool Built { get; private set; }
 
         /// <summary>
         /// Пользователь редактирует операцию.
@@ -137,11 +132,6 @@ namespace SelroLia.Model.Model3D
                 copy._references[pair.Key] = pair.Value;
             copy.Attach(_object?.MakeClone(copy.Handle) as ProxyOperation);
             return copy;
-        }
-
-        internal void AddDiagnosticsMessage(DiagnosticsMessage message)
-        {
-            Document.Diagnostics.Add(message);
         }
 
         private void Attach(ProxyOperation proxy)

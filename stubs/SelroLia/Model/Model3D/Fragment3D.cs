@@ -26,11 +26,6 @@ namespace SelroLia.Model.Model3D
         }
 
         /// <summary>
-        /// Ссылка на файл фрагмента.
-        /// </summary>
-        public FileLink FileLink => _link.FileLink;
-
-        /// <summary>
         /// Полный путь файла фрагмента.
         /// </summary>
         public string FullFilePath => _link.FullFilePath;
@@ -44,19 +39,9 @@ namespace SelroLia.Model.Model3D
         public Material Material { get; set; }
 
         /// <summary>
-        /// Включать фрагмент в новую спецификацию.
-        /// </summary>
-        public IncludeInBom IncludeInNewBom { get; set; } = IncludeInBom.Yes;
-
-        /// <summary>
         /// ЛСК сборки, к которой привязан фрагмент.
         /// </summary>
         public LCS TargetLCS { get; set; }
-
-        /// <summary>
-        /// Имя ЛСК файла фрагмента, по которой он привязан.
-        /// </summary>
-        public string FixingLCS { get; set; }
 
         /// <summary>
         /// Преобразования фрагмента.
@@ -74,11 +59,6 @@ namespace SelroLia.Model.Model3D
         public GeometryData Geometry { get; } = new GeometryData();
 
         /// <summary>
-        /// Значения переменных файла фрагмента.
-        /// </summary>
-        public IList<FragmentVariableValue> GetVariables() => _link.GetVariables();
-
-        /// <summary>
         /// Имя ЛСК по умолчанию файла фрагмента (первой ЛСК файла; <c>null</c>, если её нет).
         /// </summary>
         public string GetDefaultLCS() => _link.OpenFile()?.GetObjects().OfType<LCS>().FirstOrDefault()?.Name;
@@ -88,7 +68,6 @@ namespace SelroLia.Model.Model3D
         /// </summary>
         public void FixByFragmentLCS(string fragmentLcs, LCS target)
         {
-            FixingLCS = fragmentLcs;
             TargetLCS = target;
         }
 
@@ -131,17 +110,7 @@ namespace SelroLia.Model.Model3D
         /// </summary>
         public class FreedomProperties
         {
-            public bool EnableMoveX { get; set; }
-
-            public bool EnableMoveY { get; set; }
-
-            public bool EnableMoveZ { get; set; }
-
-            public bool EnableRotationX { get; set; }
-
             public bool EnableRotationY { get; set; }
-
-            public bool EnableRotationZ { get; set; }
 
             internal void Write(XElement element)
             {

@@ -29,8 +29,6 @@ namespace SelroLia.Model.Model3D
 
         public string FullFilePath => DocumentFile.ResolvePath(_owner.Document, FilePath);
 
-        public FileLink FileLink => new FileLink(_owner.Document, FilePath);
-
         /// <summary>
         /// Открывает файл фрагмента без окна (<c>null</c>, если файла нет).
         /// </summary>
@@ -43,28 +41,6 @@ namespace SelroLia.Model.Model3D
             DocumentFile.Load(document, path);
             return document;
         }
-
-        public IList<FragmentVariableValue> GetVariables()
-        {
-            var document = OpenFile();
-            var names = document?.GetVariables().Select(variable => variable.Name) ?? Enumerable.Empty<string>();
-            return names.Union(_values.Keys).Select(name => new FragmentVariableValue(this, name)).ToList();
-        }
-
-        public Parameter GetValue(string name)
-        {
-            if (_values.TryGetValue(name, out double value))
-                return new Parameter(value);
-            var variable = OpenFile()?.GetVariables().FirstOrDefault(v => v.Name == name);
-            return new Parameter(variable?.RealValue ?? 0);
-        }
-
-        public void SetValue(string name, double value) => _values[name] = value;
-
-        /// <summary>
-        /// Значения, заданные фрагментом.
-        /// </summary>
-        public IDictionary<string, double> Values => _values;
 
         public void Write(XElement element)
         {

@@ -37,7 +37,6 @@ namespace SelroLia.Model.Model3D
                 var y = z.CrossProduct(x).NormalizedVector();
                 DirectionX = new ModelDirection(x.X, x.Y, x.Z);
                 DirectionY = new ModelDirection(y.X, y.Y, y.Z);
-                DirectionZ = new ModelDirection(z.X, z.Y, z.Z);
             }
 
             public ModelPoint3D Origin { get; }
@@ -46,19 +45,9 @@ namespace SelroLia.Model.Model3D
 
             public ModelDirection DirectionY { get; }
 
-            public ModelDirection DirectionZ { get; }
-
-            public ModelAxis AxisX => new ModelAxis(Origin, DirectionX);
-
-            public ModelAxis AxisY => new ModelAxis(Origin, DirectionY);
-
-            public ModelAxis AxisZ => new ModelAxis(Origin, DirectionZ);
-
-            public ModelPlane PlaneXY => new ModelPlane(Origin, DirectionZ);
+            public ModelAxis AxisY => new ModelAxis(DirectionY);
 
             public ModelPlane PlaneXZ => new ModelPlane(Origin, DirectionY);
-
-            public ModelPlane PlaneYZ => new ModelPlane(Origin, DirectionX);
         }
 
         internal override void WriteData(XElement element)

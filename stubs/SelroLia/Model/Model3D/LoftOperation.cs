@@ -18,17 +18,6 @@ namespace SelroLia.Model.Model3D
         }
 
         /// <summary>
-        /// Способ построения граней.
-        /// </summary>
-        public enum FacesType
-        {
-            Merge,
-            Split
-        }
-
-        public FacesType Faces { get; set; }
-
-        /// <summary>
         /// Автоматически согласовывать направления сечений.
         /// </summary>
         public bool SectionAutoReverse { get; set; } = true;
@@ -85,8 +74,6 @@ namespace SelroLia.Model.Model3D
 
             public int CountElements() => _elements.Count;
 
-            public NodePoint GetElement(int index) => _elements[index];
-
             public void AddElement(int index, NodePoint point) => _elements.Insert(System.Math.Min(index, _elements.Count), point);
 
             public void RemoveElement(int index) => _elements.RemoveAt(index);
@@ -99,10 +86,7 @@ namespace SelroLia.Model.Model3D
         {
             public NodePoint(CoordinateNode3D node)
             {
-                Node = node;
             }
-
-            public CoordinateNode3D Node { get; }
         }
     }
 }

@@ -11,16 +11,10 @@ namespace SelroLia.Model.Model3D
     {
         private readonly List<MenuItem> _items = new List<MenuItem>();
 
-        /// <summary>
-        /// Меню создано как всплывающее.
-        /// </summary>
-        public bool IsPopup { get; private set; }
-
         public IList<MenuItem> Items => _items.AsReadOnly();
 
         public void CreatePopup()
         {
-            IsPopup = true;
         }
 
         /// <summary>
@@ -30,7 +24,7 @@ namespace SelroLia.Model.Model3D
         {
             var subMenu = new Menu();
             subMenu.CreatePopup();
-            _items.Add(new MenuItem(0, text, null, subMenu));
+            _items.Add(new MenuItem(0));
             return subMenu;
         }
 
@@ -39,7 +33,7 @@ namespace SelroLia.Model.Model3D
         /// </summary>
         public void Append(int commandId, string text, Plugin plugin)
         {
-            _items.Add(new MenuItem(commandId, text, plugin, null));
+            _items.Add(new MenuItem(commandId));
         }
 
         /// <summary>
@@ -47,21 +41,12 @@ namespace SelroLia.Model.Model3D
         /// </summary>
         public class MenuItem
         {
-            internal MenuItem(int commandId, string text, Plugin plugin, Menu subMenu)
+            internal MenuItem(int commandId)
             {
                 CommandId = commandId;
-                Text = text;
-                Plugin = plugin;
-                SubMenu = subMenu;
             }
 
             public int CommandId { get; }
-
-            public string Text { get; }
-
-            public Plugin Plugin { get; }
-
-            public Menu SubMenu { get; }
         }
     }
 }

@@ -20,13 +20,7 @@ namespace SelroLia.Model.Model3D
         public Model3DObjectGroup(Document document, string name, ObjectType objectType) : base(document)
         {
             Name = name;
-            ObjectType = objectType;
         }
-
-        /// <summary>
-        /// Тип объектов группы.
-        /// </summary>
-        public ObjectType ObjectType { get; set; }
 
         /// <summary>
         /// Объекты группы.

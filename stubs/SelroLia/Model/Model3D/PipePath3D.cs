@@ -18,11 +18,6 @@ namespace SelroLia.Model.Model3D
 
         public int CountSegments => _segments.Count;
 
-        /// <summary>
-        /// Путь редактируется (между <see cref="BeginEdit"/> и <see cref="EndEdit"/>).
-        /// </summary>
-        public bool IsEditing { get; private set; }
-
         public BaseSegment GetSegment(int index) => index >= 0 && index < _segments.Count ? _segments[index] : null;
 
         public void RemoveSegment(int index) => _segments.RemoveAt(index);
@@ -37,9 +32,9 @@ namespace SelroLia.Model.Model3D
             return segment;
         }
 
-        public void BeginEdit() => IsEditing = true;
+        public void BeginEdit() { }
 
-        public void EndEdit() => IsEditing = false;
+        public void EndEdit() { }
 
         /// <summary>
         /// Сегмент пути.

@@ -9,7 +9,6 @@ namespace SelroLia.Model.Model3D
     /// </summary>
     public class PointsLCS : LCS
     {
-        private bool _switchX;
         private bool _switchZ;
 
         public PointsLCS(Document document) : base(document)
@@ -30,15 +29,6 @@ namespace SelroLia.Model.Model3D
 
         [System.Xml.Serialization.XmlIgnore]
         public ModelDirection DirectionToAxisY { get; set; }
-
-        /// <summary>
-        /// Поворачивает систему на 180° вокруг оси X (оси Y и Z меняют направление).
-        /// </summary>
-        public void SwitchAroundX()
-        {
-            _switchX = !_switchX;
-            Regenerate(true);
-        }
 
         /// <summary>
         /// Поворачивает систему на 180° вокруг оси Z (оси X и Y меняют направление).
@@ -66,8 +56,6 @@ namespace SelroLia.Model.Model3D
                 y = x.Colinear(new Direction(0, 1, 0)) ? new Direction(0, 0, 1) : new Direction(0, 1, 0);
             var geometry = new GeometryData(PointToOrigin, x, y);
             BaseDirection dx = geometry.DirectionX, dy = geometry.DirectionY;
-            if (_switchX)
-                dy = dy * -1;
             if (_switchZ)
             {
                 dx = dx * -1;

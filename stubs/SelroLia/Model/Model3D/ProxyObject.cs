@@ -117,15 +117,11 @@ namespace SelroLia.Model.Model3D
 
         internal string ObjectTypeName => TypeName;
 
-        internal int ObjectIconId => IconID;
-
         internal int DataVersion => Version;
 
         internal void ReadData(Stream stream, int version) => Read(stream, version);
 
         internal void WriteData(Stream stream) => Write(stream);
-
-        internal bool IsEqual(ProxyObject obj) => Equals(obj);
 
         internal bool RunEdit(View view) => Edit(view);
 

@@ -23,27 +23,9 @@ namespace SelroLia.Model.Model3D
         public ExternalOperation Operation => Owner;
 
         /// <summary>
-        /// Операцию можно подавить.
-        /// </summary>
-        public virtual bool CanBeSuppressed => true;
-
-        /// <summary>
         /// Строит геометрию операции; <c>false</c> — построить не удалось.
         /// </summary>
         protected virtual bool MakeGeometry() => true;
-
-        /// <summary>
-        /// Сообщение диагностики можно добавить (операция в документе).
-        /// </summary>
-        protected bool CanAddDiagnosticsMessage() => Owner != null;
-
-        /// <summary>
-        /// Добавляет сообщение в диагностику документа операции.
-        /// </summary>
-        protected void AddDiagnosticsMessage(DiagnosticsMessage message)
-        {
-            Owner?.AddDiagnosticsMessage(message);
-        }
 
         internal bool BuildGeometry() => MakeGeometry();
     }

@@ -11,23 +11,5 @@ namespace SelroLia.Model.Model3D
     /// </summary>
     public class ProxyUpgradeArgs
     {
-        private readonly Dictionary<(string Name, object Parent), object> _values = new Dictionary<(string Name, object Parent), object>();
-
-        /// <summary>
-        /// Запоминает значение параметра <paramref name="name"/> объекта <paramref name="parent"/>, прочитанное из данных старой версии.
-        /// </summary>
-        public void Add(string name, object parent, object value)
-        {
-            _values[(name, parent)] = value;
-        }
-
-        /// <summary>
-        /// Значение параметра <paramref name="name"/> объекта <paramref name="parent"/> из данных старой версии
-        /// (<c>null</c>, если его там нет или оно другого типа).
-        /// </summary>
-        public T GetByName<T>(string name, object parent) where T : class
-        {
-            return _values.TryGetValue((name, parent), out var value) ? value as T : null;
-        }
     }
 }

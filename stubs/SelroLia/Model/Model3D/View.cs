@@ -7,11 +7,8 @@ namespace SelroLia.Model.Model3D
     /// </summary>
     public class View
     {
-        internal View(Document document)
+        internal View()
         {
-            Document = document;
         }
-
-        public Document Document { get; }
     }
 }

@@ -14,13 +14,12 @@ namespace SelroLia.Model.Units
     {
         private static readonly Unit[] All =
         {
-            Length.Meter, Length.Millimeter, Length.Micrometer,
-            Angle.Radian, Angle.Degree, Angle.Revolution,
-            AngularVelocity.RadianPerSecond, AngularVelocity.DegreePerSecond, AngularVelocity.RevolutionsPerMinute,
-            Density.GramPerCubicCentimeter, FlowRate.CubicMeterPerSecond, Force.Newton,
-            KinematicViscosity.SquareMillimeterPerSecond, KinematicViscosity.SquareCentimeterPerSecond,
-            Mass.Milligram, Power.Watt, Pressure.Megapascal, Temperature.CelsiusDegree, Time.Hour, Torque.NewtonMeter,
-            ThermalExpansionCoefficient._1PerDegree
+            Length.Meter, Length.Millimeter,
+            Angle.Degree, Angle.Revolution,
+            AngularVelocity.RevolutionsPerMinute,
+            Density.GramPerCubicCentimeter, FlowRate.CubicMeterPerSecond,
+            KinematicViscosity.SquareCentimeterPerSecond,
+            Power.Watt, Pressure.Megapascal, Temperature.CelsiusDegree, Time.Hour, Torque.NewtonMeter
         };
 
         internal UnitList()

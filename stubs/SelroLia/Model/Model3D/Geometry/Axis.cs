@@ -11,31 +11,12 @@ namespace SelroLia.Model.Model3D.Geometry
     {
         private const double Tolerance = 1e-9;
 
-        public Axis(BasePoint3D origin, BaseDirection direction)
-        {
-            Origin = new Point3D(origin);
-            Direction = direction.NormalizedVector();
-        }
-
-        public Axis(ModelAxis axis) : this(axis.Origin, axis.Direction)
-        {
-        }
-
         public Point3D Origin { get; }
 
         /// <summary>
         /// Единичное направление оси.
         /// </summary>
         public BaseDirection Direction { get; }
-
-        /// <summary>
-        /// Проекция точки на прямую оси.
-        /// </summary>
-        public Point3D PointProjection(BasePoint3D point)
-        {
-            double t = (point - Origin) * Direction;
-            return new Point3D(Origin.X + Direction.X * t, Origin.Y + Direction.Y * t, Origin.Z + Direction.Z * t);
-        }
 
         /// <summary>
         /// Точка пересечения прямых осей (<c>null</c>, если прямые параллельны или не пересекаются).

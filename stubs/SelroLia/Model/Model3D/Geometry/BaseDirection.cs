@@ -55,8 +55,6 @@ namespace SelroLia.Model.Model3D.Geometry
             return cross <= Tolerance * Math.Max(1, Magnitude * other.Magnitude);
         }
 
-        public bool Colinear(BasePoint3D vector) => Colinear(new Direction(vector.X, vector.Y, vector.Z));
-
         /// <summary>
         /// Скалярное произведение.
         /// </summary>

@@ -41,8 +41,6 @@ namespace SelroLia.Model.Model3D.Geometry
         /// </summary>
         public static Point3D operator -(BasePoint3D a, BasePoint3D b) => new Point3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 
-        public static Point3D operator +(BasePoint3D a, BasePoint3D b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
-
         public override string ToString() => $"({X}; {Y}; {Z})";
     }
 }

@@ -7,17 +7,6 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class CircleCurve
     {
-        public CircleCurve(ModelPoint3D center, ModelDirection normal, double radius)
-        {
-            Center = center;
-            Normal = normal;
-            Radius = radius;
-        }
-
-        public ModelPoint3D Center { get; }
-
-        public ModelDirection Normal { get; }
-
         /// <summary>
         /// Радиус, м.
         /// </summary>

@@ -7,14 +7,5 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class CylinderSurface : ModelSurface
     {
-        public CylinderSurface(ModelAxis axis, double radius)
-        {
-            Axis = axis;
-            Radius = radius;
-        }
-
-        public ModelAxis Axis { get; }
-
-        public double Radius { get; }
     }
 }

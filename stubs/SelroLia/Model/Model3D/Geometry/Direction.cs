@@ -10,9 +10,5 @@ namespace SelroLia.Model.Model3D.Geometry
         public Direction(double x, double y, double z) : base(x, y, z)
         {
         }
-
-        public Direction(BaseDirection direction) : base(direction.X, direction.Y, direction.Z)
-        {
-        }
     }
 }

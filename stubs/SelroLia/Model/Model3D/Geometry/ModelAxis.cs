@@ -7,19 +7,11 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class ModelAxis
     {
-        public ModelAxis(ModelPoint3D origin, ModelDirection direction)
+        public ModelAxis(ModelDirection direction)
         {
-            Origin = origin;
             Direction = direction;
         }
 
-        public ModelPoint3D Origin { get; }
-
         public ModelDirection Direction { get; }
-
-        /// <summary>
-        /// Проекция точки на ось.
-        /// </summary>
-        public Point3D PointProjection(BasePoint3D point) => new Axis(this).PointProjection(point);
     }
 }

@@ -9,8 +9,6 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class ModelBody
     {
-        public IList<ModelFace> Faces { get; } = new List<ModelFace>();
-
         public IList<ModelEdge> Edges { get; } = new List<ModelEdge>();
     }
 }

@@ -7,8 +7,5 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class ModelCircleCurve : CircleCurve
     {
-        public ModelCircleCurve(ModelPoint3D center, ModelDirection normal, double radius) : base(center, normal, radius)
-        {
-        }
     }
 }

@@ -9,6 +9,5 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class ModelContour
     {
-        public IList<ModelEdge> Edges { get; } = new List<ModelEdge>();
     }
 }

@@ -10,10 +10,5 @@ namespace SelroLia.Model.Model3D.Geometry
         public ModelDirection(double x, double y, double z) : base(x, y, z)
         {
         }
-
-        /// <summary>
-        /// Направление определено (не нулевое).
-        /// </summary>
-        public bool Valid => Magnitude > 0 && !double.IsNaN(Magnitude);
     }
 }

@@ -9,22 +9,7 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class ModelEdge : ModelTopol
     {
-        public ModelEdge(GeometryData geometry)
-        {
-            Geometry = geometry;
-        }
-
         public GeometryData Geometry { get; }
-
-        /// <summary>
-        /// Кривая ребра.
-        /// </summary>
-        public CircleCurve Curve => Geometry?.Curve;
-
-        /// <summary>
-        /// Грани, которым принадлежит ребро.
-        /// </summary>
-        public IList<ModelFace> Faces { get; } = new List<ModelFace>();
 
         /// <summary>
         /// Геометрия ребра.

@@ -7,17 +7,9 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class ModelPoint3D : BasePoint3D
     {
-        private readonly ModelObject _owner;
-
         public ModelPoint3D(double x, double y, double z, ModelObject owner = null) : base(x, y, z)
         {
-            _owner = owner;
         }
-
-        /// <summary>
-        /// Объект, которому принадлежит точка.
-        /// </summary>
-        public ModelObject Owner => _owner;
 
         /// <summary>
         /// Точка определена.

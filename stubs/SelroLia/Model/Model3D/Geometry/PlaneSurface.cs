@@ -7,11 +7,5 @@ namespace SelroLia.Model.Model3D.Geometry
     /// </summary>
     public class PlaneSurface : ModelSurface
     {
-        public PlaneSurface(ModelPlane plane)
-        {
-            Plane = plane;
-        }
-
-        public ModelPlane Plane { get; }
     }
 }

@@ -24,13 +24,6 @@ namespace SelroLia.Model.Model3D.Geometry
         /// </summary>
         public static double operator *(Point3D a, BaseDirection b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
-        /// <summary>
-        /// Точка, сдвинутая на вектор.
-        /// </summary>
-        public static Point3D operator +(Point3D a, BaseDirection b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
-
-        public static Point3D operator *(Point3D a, double k) => new Point3D(a.X * k, a.Y * k, a.Z * k);
-
         public static explicit operator BaseDirection(Point3D vector) => new Direction(vector.X, vector.Y, vector.Z);
     }
 }

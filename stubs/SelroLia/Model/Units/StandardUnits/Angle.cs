@@ -14,8 +14,6 @@ namespace SelroLia.Model.Units.StandardUnits
         {
         }
 
-        public static Unit Radian { get; } = new Unit(3, "angle", "Радиан", "рад", 1);
-
         public static Unit Degree { get; } = new Unit(4, "angle", "Градус", "°", Math.PI / 180);
 
         public static Unit Revolution { get; } = new Unit(5, "angle", "Оборот", "об", 2 * Math.PI);

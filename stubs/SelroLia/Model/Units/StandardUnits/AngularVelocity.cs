@@ -14,10 +14,6 @@ namespace SelroLia.Model.Units.StandardUnits
         {
         }
 
-        public static Unit RadianPerSecond { get; } = new Unit(6, "angular velocity", "Радиан в секунду", "рад/с", 1);
-
-        public static Unit DegreePerSecond { get; } = new Unit(7, "angular velocity", "Градус в секунду", "°/с", Math.PI / 180);
-
         public static Unit RevolutionsPerMinute { get; } = new Unit(8, "angular velocity", "Оборот в минуту", "об/мин", 2 * Math.PI / 60);
     }
 }

@@ -11,8 +11,6 @@ namespace SelroLia.Model.Units.StandardUnits
         {
         }
 
-        public static Unit SquareMillimeterPerSecond { get; } = new Unit(12, "kinematic viscosity", "Квадратный миллиметр в секунду", "мм²/с", 1e-6);
-
         public static Unit SquareCentimeterPerSecond { get; } = new Unit(13, "kinematic viscosity", "Квадратный сантиметр в секунду", "см²/с", 1e-4);
     }
 }

@@ -14,7 +14,5 @@ namespace SelroLia.Model.Units.StandardUnits
         public static Unit Meter { get; } = new Unit(0, "length", "Метр", "м", 1);
 
         public static Unit Millimeter { get; } = new Unit(1, "length", "Миллиметр", "мм", 1e-3);
-
-        public static Unit Micrometer { get; } = new Unit(2, "length", "Микрометр", "мкм", 1e-6);
     }
 }
