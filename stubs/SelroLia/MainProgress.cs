@@ -18,7 +18,7 @@ namespace SelroLia
         }
 
         /// <summary>
-        /// Переходит к следующему шагу и показывает его сообщение.
+        /// Переходит к следующему шагу (здесь не показывается).
         /// </summary>
         public void Step(string message)
         {

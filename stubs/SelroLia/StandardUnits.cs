@@ -11,79 +11,46 @@ namespace SelroLia
     {
         public class Angle : Model.Units.StandardUnits.Angle
         {
-            private Angle()
-            {
-            }
         }
 
         public class AngularVelocity : Model.Units.StandardUnits.AngularVelocity
         {
-            private AngularVelocity()
-            {
-            }
         }
 
         public class Density : Model.Units.StandardUnits.Density
         {
-            private Density()
-            {
-            }
         }
 
         public class FlowRate : Model.Units.StandardUnits.FlowRate
         {
-            private FlowRate()
-            {
-            }
         }
 
         public class KinematicViscosity : Model.Units.StandardUnits.KinematicViscosity
         {
-            private KinematicViscosity()
-            {
-            }
         }
 
         public class Length : Model.Units.StandardUnits.Length
         {
-            private Length()
-            {
-            }
         }
 
         public class Power : Model.Units.StandardUnits.Power
         {
-            private Power()
-            {
-            }
         }
 
         public class Pressure : Model.Units.StandardUnits.Pressure
         {
-            private Pressure()
-            {
-            }
         }
 
         public class Temperature : Model.Units.StandardUnits.Temperature
         {
-            private Temperature()
-            {
-            }
         }
 
         public class Time : Model.Units.StandardUnits.Time
         {
-            private Time()
-            {
-            }
         }
 
         public class Torque : Model.Units.StandardUnits.Torque
         {
-            private Torque()
-            {
-            }
         }
     }
 }

@@ -10,10 +10,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class Angle
     {
-        protected Angle()
-        {
-        }
-
         public static Unit Degree { get; } = new Unit(4, "angle", "Градус", "°", Math.PI / 180);
 
         public static Unit Revolution { get; } = new Unit(5, "angle", "Оборот", "об", 2 * Math.PI);

@@ -10,10 +10,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class AngularVelocity
     {
-        protected AngularVelocity()
-        {
-        }
-
         public static Unit RevolutionsPerMinute { get; } = new Unit(8, "angular velocity", "Оборот в минуту", "об/мин", 2 * Math.PI / 60);
     }
 }

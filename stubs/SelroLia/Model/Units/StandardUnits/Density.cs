@@ -7,10 +7,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class Density
     {
-        protected Density()
-        {
-        }
-
         public static Unit GramPerCubicCentimeter { get; } = new Unit(9, "density", "Грамм на кубический сантиметр", "г/см³", 1e3);
     }
 }

@@ -7,10 +7,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class FlowRate
     {
-        protected FlowRate()
-        {
-        }
-
         public static Unit CubicMeterPerSecond { get; } = new Unit(10, "flow rate", "Кубический метр в секунду", "м³/с", 1);
     }
 }

@@ -7,10 +7,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class KinematicViscosity
     {
-        protected KinematicViscosity()
-        {
-        }
-
         public static Unit SquareCentimeterPerSecond { get; } = new Unit(13, "kinematic viscosity", "Квадратный сантиметр в секунду", "см²/с", 1e-4);
     }
 }

@@ -7,10 +7,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class Length
     {
-        protected Length()
-        {
-        }
-
         public static Unit Meter { get; } = new Unit(0, "length", "Метр", "м", 1);
 
         public static Unit Millimeter { get; } = new Unit(1, "length", "Миллиметр", "мм", 1e-3);

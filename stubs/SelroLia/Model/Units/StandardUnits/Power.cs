@@ -7,10 +7,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class Power
     {
-        protected Power()
-        {
-        }
-
         public static Unit Watt { get; } = new Unit(15, "power", "Ватт", "Вт", 1);
     }
 }

@@ -7,10 +7,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class Pressure
     {
-        protected Pressure()
-        {
-        }
-
         public static Unit Megapascal { get; } = new Unit(16, "pressure", "Мегапаскаль", "МПа", 1e6);
     }
 }

@@ -7,10 +7,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class Temperature
     {
-        protected Temperature()
-        {
-        }
-
         public static Unit CelsiusDegree { get; } = new Unit(17, "temperature", "Градус Цельсия", "°C", 1, 273.15);
     }
 }

@@ -7,10 +7,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class Time
     {
-        protected Time()
-        {
-        }
-
         public static Unit Hour { get; } = new Unit(18, "time", "Час", "ч", 3600);
     }
 }

@@ -7,10 +7,6 @@ namespace SelroLia.Model.Units.StandardUnits
     /// </summary>
     public class Torque
     {
-        protected Torque()
-        {
-        }
-
         public static Unit NewtonMeter { get; } = new Unit(19, "torque", "Ньютон-метр", "Н·м", 1);
     }
 }
