@@ -87,7 +87,7 @@ namespace SelroLia.Gears.Plugin
         {
             var pair = new GearPair();
             pair.Assign(gearPair);
-            if (_fragmentPaths.CopyPrototypes(pair.Parameters.Type, pair.Parameters.BuildType3D))
+            if (_fragmentPaths.CopyPrototypes(pair.Parameters.Type, BuildType3D.PinionAndGear))
             {
                 Document.Close();
                 Initialize(pair, _fragmentPaths, owner);
