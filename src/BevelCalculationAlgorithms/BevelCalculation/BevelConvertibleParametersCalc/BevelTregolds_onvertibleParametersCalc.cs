@@ -264,6 +264,10 @@ namespace SelroLia.Gears.Plugin
 
             #endregion
 
+            cstr.EquivalentPitchCircularSpaceThickness.Pinion = 0.5 * ChordToCircularAngle(coneChordSpace.Pinion, cstr.TransversePitchDiameter.Pinion) * cstr.TransversePitchDiameter.Pinion;
+
+            cstr.EquivalentPitchCircularSpaceThickness.Wheel = 0.5 * ChordToCircularAngle(coneChordSpace.Wheel, cstr.TransversePitchDiameter.Wheel) * cstr.TransversePitchDiameter.Wheel;
+
             #region Формулы для расчета активного диаметра, длины и формы линии зуба
 
             if ((typeModelData.StadardType == Bevel.CalcStandard.Iso23509_2016) && (typeModelData.FormType == BevelToothFormType.Hypoid))
@@ -468,7 +472,7 @@ namespace SelroLia.Gears.Plugin
         {
             double currPressureAngleBasicDiameter = BevelOutParameters.CurrentPressureAngle(basicDiameter, basicDiameter);
 
-            return basicDiameter * ((Math.PI - 4 * offset * Math.Tan(pressureAngle) / (2 * teethNumber)) - (Inv.CalculateInv(transversePressureAngle) - Inv.CalculateInv(currPressureAngleBasicDiameter)));
+            return basicDiameter * ((Math.PI - 4 * offset * Math.Tan(pressureAngle)) / (2 * teethNumber) - (Inv.CalculateInv(transversePressureAngle) - Inv.CalculateInv(currPressureAngleBasicDiameter)));
         }
 
         public static double EquivalentPitchTransverseSpaceThickness(double pressureAngle, double basicDiameter, double teethNumber, double offset)
