@@ -77,17 +77,18 @@ namespace SelroLia.Gears.Plugin
         {
             return new ThrohoidInputData
             {
-                PitchDiameter = this.PitchDiameter,
-                Df = this.Df,
+                PitchDiameter = { Pinion = PitchDiameter.Pinion, Gear = PitchDiameter.Gear },
+                Df = { Pinion = Df.Pinion, Gear = Df.Gear },
                 RadToothLeaningAngle = this.RadToothLeaningAngle,
                 TanPresseAngle = this.TanPresseAngle,
-                AngleThicknessPitch = this.AngleThicknessPitch,
-                RoundedRadius = this.RoundedRadius,
-                WorkDiameterObj = this.WorkDiameterObj,
-                DaCutter = this.DaCutter,
-                CutterCenerDistance = this.CutterCenerDistance,
-                AngleThicknessWork = this.AngleThicknessWork,
-                TetaCutter = this.TetaCutter
+                AngleThicknessPitch = { Pinion = AngleThicknessPitch.Pinion, Gear = AngleThicknessPitch.Gear },
+                RoundedRadius = { Pinion = RoundedRadius.Pinion, Gear = RoundedRadius.Gear },
+                WorkDiameterObj = { Pinion = WorkDiameterObj.Pinion, Gear = WorkDiameterObj.Gear },
+                WorkDiameterCutter = { Pinion = WorkDiameterCutter.Pinion, Gear = WorkDiameterCutter.Gear },
+                DaCutter = { Pinion = DaCutter.Pinion, Gear = DaCutter.Gear },
+                CutterCenerDistance = { Pinion = CutterCenerDistance.Pinion, Gear = CutterCenerDistance.Gear },
+                AngleThicknessWork = { Pinion = AngleThicknessWork.Pinion, Gear = AngleThicknessWork.Gear },
+                TetaCutter = { Pinion = TetaCutter.Pinion, Gear = TetaCutter.Gear }
             };
         }
     }
