@@ -583,7 +583,7 @@ namespace SelroLia.Gears.Plugin
 			}
 
 			//перевод оборотов из минут в секунды
-			Result.RevolutionSec = (double)Data.OperatingCharacteristics.Revolutions / 60d;
+			Result.RevolutionSec = Result.Revolution / 60d;
 
 			//точность
 			double limitNumberDelta = 360d / (typeModelData.PinionTeethNumber) / 6d / (360d * Result.RevolutionSec);
