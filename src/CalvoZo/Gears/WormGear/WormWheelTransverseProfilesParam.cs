@@ -171,7 +171,7 @@ namespace SelroLia.Gears.Plugin
 			double relativeRadiusWorm;
 			double relativeDiameterWheel;
 
-			void CalcDerivatesParameters(WormWheelProfilesCalculationParam parameters) { 
+			void CalcDerivatesParameters(WormWheelProfilesCalculationParam parameters, double profileRadius) { 
 			switch (typeModelData.WormProfilesType)
 			{
 				case WormProfilesType.A:
@@ -203,8 +203,8 @@ namespace SelroLia.Gears.Plugin
 					{
 
 							double valueHalfStep = 1e-05 * geomParamGeneral.Module.AxialModule_mx1;
-							WormAxialProfilesCalculationParam forwardXYRouteAxialProfileCoordinateWormCK = WormAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, yCoordinate_yp + valueHalfStep);
-							WormAxialProfilesCalculationParam backwardXYRouteAxialProfileCoordinateWormCK = WormAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, yCoordinate_yp - valueHalfStep);
+							WormAxialProfilesCalculationParam forwardXYRouteAxialProfileCoordinateWormCK = WormAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, profileRadius + valueHalfStep);
+							WormAxialProfilesCalculationParam backwardXYRouteAxialProfileCoordinateWormCK = WormAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, profileRadius - valueHalfStep);
 							parameters.Derivates.DerivateXYAxialProfileCoordinate.X = 0.5 * (forwardXYRouteAxialProfileCoordinateWormCK.XYAxialProfileCoordinateWorm.X - backwardXYRouteAxialProfileCoordinateWormCK.XYAxialProfileCoordinateWorm.X) / valueHalfStep;
 							parameters.Derivates.DerivateXYAxialProfileCoordinate.Y = 0.5 * (forwardXYRouteAxialProfileCoordinateWormCK.XYAxialProfileCoordinateWorm.Y - backwardXYRouteAxialProfileCoordinateWormCK.XYAxialProfileCoordinateWorm.Y) / valueHalfStep;
 							parameters.Derivates.DerivateXYAxialProfileCoordinate.TangentAngle = parameters.Derivates.DerivateXYAxialProfileCoordinate.X / parameters.Derivates.DerivateXYAxialProfileCoordinate.Y;
@@ -235,6 +235,7 @@ namespace SelroLia.Gears.Plugin
 			}
 
 			wormWheelProfilesCalculationParam.WormParam = WormAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, yCoordinate_yp);
+			double referenceRadiusValue = 0.5 * geomParam.DiameterAndRadius.ReferenceDiameter_dm.Worm;
 			switch (typeModelData.WormProfilesType)
 			{
 				case WormProfilesType.A:
@@ -244,12 +245,13 @@ namespace SelroLia.Gears.Plugin
 					break;
 				case WormProfilesType.C:
 				case WormProfilesType.K:
-					wormWheelProfilesCalculationParamByReferenceD.WormParam = WormAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, WormWheelBodyContourParam.WormRadiusToRGEquation(WormToothType.Worm, WormSideType.Left, typeModelData, geomParam, offsetParam, 0.5 * geomParam.DiameterAndRadius.ReferenceDiameter_dm.Worm));
+					referenceRadiusValue = WormWheelBodyContourParam.WormRadiusToRGEquation(WormToothType.Worm, WormSideType.Left, typeModelData, geomParam, offsetParam, 0.5 * geomParam.DiameterAndRadius.ReferenceDiameter_dm.Worm);
+					wormWheelProfilesCalculationParamByReferenceD.WormParam = WormAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, referenceRadiusValue);
 					break;
 			}
 
-			CalcDerivatesParameters(wormWheelProfilesCalculationParam);
-			CalcDerivatesParameters(wormWheelProfilesCalculationParamByReferenceD);
+			CalcDerivatesParameters(wormWheelProfilesCalculationParam, yCoordinate_yp);
+			CalcDerivatesParameters(wormWheelProfilesCalculationParamByReferenceD, referenceRadiusValue);
 			wormWheelProfilesCalculationParam.DValue = dParamValue;
 			wormWheelProfilesCalculationParamByReferenceD.DValue = dParamValue;
 
@@ -298,7 +300,7 @@ namespace SelroLia.Gears.Plugin
 						break;
 				}
 				wormWheelProfilesCalculationParamBy_ra0.WormParam = WormAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, valueСuttingRadius_ra0);
-				CalcDerivatesParameters(wormWheelProfilesCalculationParamBy_ra0);
+				CalcDerivatesParameters(wormWheelProfilesCalculationParamBy_ra0, valueСuttingRadius_ra0);
 				CalcSectionParameters(wormWheelProfilesCalculationParamBy_ra0, parametersByra0);
 
 				double valueRadius_rt2D = 0;
