@@ -923,8 +923,8 @@ namespace SelroLia.Gears.Plugin
             if ((wormGear.Input.StandardControllInput.Standard == WormStandardParametersType.Din) && (calcData.Count() != 0))
             {
                 WormGearData steepnessCalcData = calcData[0];
-                WormGearData steepnessCalcDataMax = new WormGearData();
-                WormGearData steepnessCalcDataMin = new WormGearData();
+                WormGearData steepnessCalcDataMax = steepnessCalcData;
+                WormGearData steepnessCalcDataMin = steepnessCalcData;
                 result.Din.Chord.Worm = steepnessCalcData.WormOutParameters.AdditionalOutParameters.StandardControllDin.Chord.Worm;
                 result.Din.Chord.Wheel = steepnessCalcData.WormOutParameters.AdditionalOutParameters.StandardControllDin.Chord.Wheel;
                 result.Din.MeasureDiameterByRoll.Worm = steepnessCalcData.WormOutParameters.AdditionalOutParameters.StandardControllDin.MeasureDiameterByRoll.Worm;
