@@ -23,6 +23,8 @@ namespace SelroLia.Gears.Plugin
             double userHB = 0;
             // Номер строки таблицы, значение в которой первое из двух, между которыми находится введенная твердость.
             int number = 0;
+            // Признак того, что введенная твердость находится строго между двумя строками таблицы.
+            bool interpolate = false;
 
             for (int i = 0; i < hardnessValuesList.Count; i++)
             {
@@ -41,6 +43,11 @@ namespace SelroLia.Gears.Plugin
                 number = i;
                 if (userHardness >= userHB)
                 {
+                    if (userHardness > userHB && i > 0)
+                    {
+                        number = i - 1;
+                        interpolate = true;
+                    }
                     break;
                 }
             }
@@ -52,7 +59,7 @@ namespace SelroLia.Gears.Plugin
             {
                 if (requiredUnit == TypeHardnessUnit.HRC)
                 {
-                    if (number == 0 || number == hardnessValuesList.Count - 1)
+                    if (number == 0 && !interpolate || number == hardnessValuesList.Count - 1)
                     {
                         requiredHardness = hardnessValuesList[number].HRC;
                     }
@@ -63,7 +70,7 @@ namespace SelroLia.Gears.Plugin
                 }
                 else if (requiredUnit == TypeHardnessUnit.HV)
                 {
-                    if (number == 0 || number == hardnessValuesList.Count - 1)
+                    if (number == 0 && !interpolate || number == hardnessValuesList.Count - 1)
                     {
                         requiredHardness = hardnessValuesList[number].HV;
                     }
@@ -77,7 +84,7 @@ namespace SelroLia.Gears.Plugin
             {
                 if (requiredUnit == TypeHardnessUnit.HB)
                 {
-                    if (number == 0 || number == hardnessValuesList.Count - 1)
+                    if (number == 0 && !interpolate || number == hardnessValuesList.Count - 1)
                     {
                         requiredHardness = hardnessValuesList[number].HB;
                     }
@@ -88,7 +95,7 @@ namespace SelroLia.Gears.Plugin
                 }
                 else if (requiredUnit == TypeHardnessUnit.HV)
                 {
-                    if (number == 0 || number == hardnessValuesList.Count - 1)
+                    if (number == 0 && !interpolate || number == hardnessValuesList.Count - 1)
                     {
                         requiredHardness = hardnessValuesList[number].HV;
                     }
@@ -102,7 +109,7 @@ namespace SelroLia.Gears.Plugin
             {
                 if (requiredUnit == TypeHardnessUnit.HB)
                 {
-                    if (number == 0 || number == hardnessValuesList.Count - 1)
+                    if (number == 0 && !interpolate || number == hardnessValuesList.Count - 1)
                     {
                         requiredHardness = hardnessValuesList[number].HB;
                     }
@@ -113,7 +120,7 @@ namespace SelroLia.Gears.Plugin
                 }
                 else if (requiredUnit == TypeHardnessUnit.HRC)
                 {
-                    if (number == 0 || number == hardnessValuesList.Count - 1)
+                    if (number == 0 && !interpolate || number == hardnessValuesList.Count - 1)
                     {
                         requiredHardness = hardnessValuesList[number].HRC;
                     }
