@@ -868,8 +868,8 @@ namespace SelroLia.Gears.Plugin
                     }
                     else if (Data.GeometricCalculationStandard == GeometricCalculationStandard.DinIso)
                     {
-                        pinionWorkingDiameter = WorkingDiameterDinIso.CenterDistanceModel(Type.External, AnalysisType.Pinion, typeModelData.CenterDistance, typeModelData.PinionTeethNumber, typeModelData.GearTeethNumber);
-                        gearWorkingDiameter = WorkingDiameterDinIso.CenterDistanceModel(Type.External, AnalysisType.Gear, typeModelData.CenterDistance, typeModelData.PinionTeethNumber, typeModelData.GearTeethNumber);
+                        pinionWorkingDiameter = WorkingDiameterDinIso.CenterDistanceModel(Type.External, AnalysisType.Pinion, centerDistance, typeModelData.PinionTeethNumber, typeModelData.GearTeethNumber);
+                        gearWorkingDiameter = WorkingDiameterDinIso.CenterDistanceModel(Type.External, AnalysisType.Gear, centerDistance, typeModelData.PinionTeethNumber, typeModelData.GearTeethNumber);
                     }
                     var pinionTangentThickness = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle,
                                                  diameters.PinionPitchDiameter, typeModelData.PinionTeethNumber, typeModelData.OffsetFirstObj, pinionWorkingDiameter,
@@ -890,8 +890,8 @@ namespace SelroLia.Gears.Plugin
                     }
                     else if (Data.GeometricCalculationStandard == GeometricCalculationStandard.DinIso)
                     {
-                        pinionWorkingDiameter = WorkingDiameterDinIso.CenterDistanceModel(Type.Internal, AnalysisType.Pinion, typeModelData.CenterDistance, typeModelData.PinionTeethNumber, typeModelData.GearTeethNumber);
-                        gearWorkingDiameter = WorkingDiameterDinIso.CenterDistanceModel(Type.Internal, AnalysisType.Gear, typeModelData.CenterDistance, typeModelData.PinionTeethNumber, typeModelData.GearTeethNumber);
+                        pinionWorkingDiameter = WorkingDiameterDinIso.CenterDistanceModel(Type.Internal, AnalysisType.Pinion, centerDistance, typeModelData.PinionTeethNumber, typeModelData.GearTeethNumber);
+                        gearWorkingDiameter = WorkingDiameterDinIso.CenterDistanceModel(Type.Internal, AnalysisType.Gear, centerDistance, typeModelData.PinionTeethNumber, typeModelData.GearTeethNumber);
                     }
                     var pinionTangentThickness = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle,
                                                 diameters.PinionPitchDiameter, typeModelData.PinionTeethNumber, typeModelData.OffsetFirstObj, pinionWorkingDiameter,
@@ -1327,7 +1327,7 @@ namespace SelroLia.Gears.Plugin
                                             externalInternalDiameters.Da1 / 2);
                         result.PinionRightEvolventaAngle[spinPinionEvol - 1] = parPinionRight.TangentAngle;
                         result.PinionRightEvolventaCurvature[spinPinionEvol - 1] = parPinionRight.Curvature;
-                        result.PinionThrohoid0[spinPinionThrohoid - 1, k] = result.PinionEvolventa1[0, k];
+                        result.PinionThrohoid0[spinPinionThrohoid - 1, k] = result.PinionEvolventa0[0, k];
                         result.PinionThrohoid1[spinPinionThrohoid - 1, k] = result.PinionEvolventa1[0, k];
                         result.PinionThrohoid2[spinPinionThrohoid - 1, k] = result.PinionEvolventa2[0, k];
                         result.GearEvolventa0[spinGearEvol - 1, k] = Evolventa.Coordinates(ped, ged, gearingType, AnalysisType.Gear, TypeRotation.Left, gearingBorders.AngleToGearing + sweepGearingEnd,
@@ -1344,7 +1344,7 @@ namespace SelroLia.Gears.Plugin
                                             gearingBorders.AngleToGearing + sweepGearingEnd, externalInternalDiameters.Da2 / 2);
                         result.GearRightEvolventaAngle[spinGearEvol - 1] = parGearRight.TangentAngle;
                         result.GearRightEvolventaCurvature[spinGearEvol - 1] = parGearRight.Curvature;
-                        result.GearThrohoid0[spinGearThrohoid - 1, k] = result.GearEvolventa1[0, k];
+                        result.GearThrohoid0[spinGearThrohoid - 1, k] = result.GearEvolventa0[0, k];
                         result.GearThrohoid1[spinGearThrohoid - 1, k] = result.GearEvolventa1[0, k];
                         result.GearThrohoid2[spinGearThrohoid - 1, k] = result.GearEvolventa2[0, k];
                     }
@@ -1364,7 +1364,7 @@ namespace SelroLia.Gears.Plugin
                                             externalInternalDiameters.Da1 / 2);
                         result.PinionRightEvolventaAngle[spinPinionEvol - 1] = parPinionRight.TangentAngle;
                         result.PinionRightEvolventaCurvature[spinPinionEvol - 1] = parPinionRight.Curvature;
-                        result.PinionThrohoid0[spinPinionThrohoid - 1, k] = result.PinionEvolventa1[0, k];
+                        result.PinionThrohoid0[spinPinionThrohoid - 1, k] = result.PinionEvolventa0[0, k];
                         result.PinionThrohoid1[spinPinionThrohoid - 1, k] = result.PinionEvolventa1[0, k];
                         result.PinionThrohoid2[spinPinionThrohoid - 1, k] = result.PinionEvolventa2[0, k];
                         result.GearEvolventa0[spinGearEvol - 1, k] = Evolventa.Coordinates(ped, ged, gearingType, AnalysisType.Gear, TypeRotation.Left, gearingBorders.AngleToGearing + sweepGearingEnd,
@@ -1381,7 +1381,7 @@ namespace SelroLia.Gears.Plugin
                                             gearingBorders.AngleToGearing + sweepGearingEnd, externalInternalDiameters.Da2 / 2);
                         result.GearRightEvolventaAngle[spinGearEvol - 1] = parGearRight.TangentAngle;
                         result.GearRightEvolventaCurvature[spinGearEvol - 1] = parGearRight.Curvature;
-                        result.GearThrohoid0[spinGearThrohoid - 1, k] = result.GearEvolventa1[0, k];
+                        result.GearThrohoid0[spinGearThrohoid - 1, k] = result.GearEvolventa0[0, k];
                         result.GearThrohoid1[spinGearThrohoid - 1, k] = result.GearEvolventa1[0, k];
                         result.GearThrohoid2[spinGearThrohoid - 1, k] = result.GearEvolventa2[0, k];
                     }
@@ -1429,10 +1429,10 @@ namespace SelroLia.Gears.Plugin
             result.GeneralOverlap = ((Math.Abs(profileRotationAngle.PinionAngleActive)) + (result.EndAnglePinion - result.StartAnglePinion)) / (gearingParameter.StepAnglePinion);
             result.PinionTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.PinionPitchDiameter,
                                                 typeModelData.PinionTeethNumber, typeModelData.OffsetFirstObj, externalInternalDiameters.Da1, Type.External, AnalysisType.Pinion, Data.GeometricCalculationStandard)
-                                                * estimatedParameters.Module;
+                                                / estimatedParameters.Module;
             result.GearTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.GearPitchDiameter,
                                                 typeModelData.GearTeethNumber, typeModelData.OffsetSecondObj, externalInternalDiameters.Da2, gearingType, AnalysisType.Gear, Data.GeometricCalculationStandard)
-                                                * estimatedParameters.Module;
+                                                / estimatedParameters.Module;
             return result;
         }
         private ParametersDiagnostic CalculateParametersDiagnostic( Type gearingType, Diameters diameters, ExternalInternalDiameters externalInternalDiameters, GearingParameters gearingParameter, PinionEvolInputData ped,
@@ -1505,16 +1505,16 @@ namespace SelroLia.Gears.Plugin
             }
             if (gearingType == Type.External)
             {
-                if (domainDefinition.RadiusIntersectionETGear > (externalInternalDiameters.Df2 / 2))
+                if (!(domainDefinition.RadiusIntersectionETGear > (externalInternalDiameters.Df2 / 2)))
                 {
-                    parDiagnostic.InvalidTool = false;
+                    parDiagnostic.InvalidTool = true;
                 }
             }
             else if (gearingType == Type.Internal)
             {
-                if (domainDefinition.RadiusIntersectionETGear < (externalInternalDiameters.Df2 / 2))
+                if (!(domainDefinition.RadiusIntersectionETGear < (externalInternalDiameters.Df2 / 2)))
                 {
-                    parDiagnostic.InvalidTool = false;
+                    parDiagnostic.InvalidTool = true;
                 }
             }
             if (2 * domainDefinition.RadiusIntersectionETPinion >= externalInternalDiameters.Da1) // ДА шестерни захватывает контур
@@ -2029,7 +2029,7 @@ namespace SelroLia.Gears.Plugin
                 powerCharacteristics.Torque = (double)Data.OperatingCharacteristics.Torque;
                 powerCharacteristics.Power = (powerCharacteristics.Revolution * powerCharacteristics.Torque) / 9.549;
             }
-            powerCharacteristics.RevolutionSec = (double)Data.OperatingCharacteristics.Revolutions / 60;
+            powerCharacteristics.RevolutionSec = powerCharacteristics.Revolution / 60;
             var deltaCoefficientContactBend = 360 / typeModelData.PinionTeethNumber / 6 / (360 * powerCharacteristics.RevolutionSec);
             if (deltaCoefficientContactBend < 0.05)
             {
@@ -2479,7 +2479,7 @@ namespace SelroLia.Gears.Plugin
                     for (var sectionIndex = 0; sectionIndex < radiusKriv.GetLength(2); sectionIndex++)
                     {
                         strenth.SlippingVelocity[positionIndex, 1, sectionIndex] = Math.Abs(NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Pinion,
-                            (double)Data.OperatingCharacteristics.Revolutions, difference[positionIndex, 0, sectionIndex], radiusKriv[positionIndex, 0, sectionIndex]) - NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Gear, (double)Data.OperatingCharacteristics.Revolutions,
+                            powerCharacteristics.Revolution, difference[positionIndex, 0, sectionIndex], radiusKriv[positionIndex, 0, sectionIndex]) - NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Gear, powerCharacteristics.Revolution,
                             difference[positionIndex, 0, sectionIndex], radiusGearingKriv[positionIndex, 0, sectionIndex]));
                         strenth.SlippingVelocity[positionIndex, 0, sectionIndex] = strenth.ХDataArray[positionIndex, 1, sectionIndex];
                         if (strenth.SlippingVelocity[positionIndex, 1, sectionIndex] > strenth.ExtremumSlippingVelocity[0, 1, sectionIndex])
