@@ -687,7 +687,7 @@ namespace SelroLia.Gears.Plugin
             var serviceLifeGear = IsoContactStressCalculation.ServiceLifeCycles(isoDinSwitch, gearIsoMaterialsAbbreviation, gearPitPermissible, standardOperationalСharacteristicsIso.IsoContactStressData.SHmin,
                 standardOperationalСharacteristicsIso.IsoContactStressData.SigmaH.Gear, standardOperationalСharacteristicsIso.IsoContactStressData.SigmaHlim.Gear, standardOperationalСharacteristicsIso.IsoContactStressData.SigmaHGStatic.Gear,
                 standardOperationalСharacteristicsIso.IsoContactStressData.FactorZL.Gear, standardOperationalСharacteristicsIso.IsoContactStressData.FactorZv.Gear, standardOperationalСharacteristicsIso.IsoContactStressData.FactorZR.Gear,
-                standardOperationalСharacteristicsIso.IsoContactStressData.FactorZW, standardOperationalСharacteristicsIso.IsoContactStressData.FactorZX.Gear, netGear);
+                standardOperationalСharacteristicsIso.IsoContactStressData.FactorZW, standardOperationalСharacteristicsIso.IsoContactStressData.FactorZX.Gear, netPinion);
             standardOperationalСharacteristicsIso.IsoContactStressData.ServiceLife.Gear = Math.Floor(serviceLifeGear * gearData.TypeModelData.Ratio / (60 * gearData.PowerCharacteristics.Revolution));
 
             standardOperationalСharacteristicsIso.IsoContactStressData.DefineServiceLife = lifeTimeYear;
@@ -974,11 +974,11 @@ namespace SelroLia.Gears.Plugin
             standardOperationalСharacteristicsIso.IsoBendingStressData.SigmaFGStatic.Pinion = IsoBendingStressCalculation.CalculateSigmaFG(standardOperationalСharacteristicsIso.IsoBendingStressData.SigmaFlim.Pinion,
                 standardOperationalСharacteristicsIso.IsoBendingStressData.FactorYST.Pinion, standardOperationalСharacteristicsIso.IsoBendingStressData.FactorYNTStatic.Pinion,
                 standardOperationalСharacteristicsIso.IsoBendingStressData.FactorYDeltaRelTStatic.Pinion,
-                factorYRRelTStaticPinion, standardOperationalСharacteristicsIso.IsoBendingStressData.FactorYX.Pinion);
+                factorYRRelTStaticPinion, factorYxStaticPinion);
             standardOperationalСharacteristicsIso.IsoBendingStressData.SigmaFGStatic.Gear = IsoBendingStressCalculation.CalculateSigmaFG(standardOperationalСharacteristicsIso.IsoBendingStressData.SigmaFlim.Gear,
                 standardOperationalСharacteristicsIso.IsoBendingStressData.FactorYST.Gear, standardOperationalСharacteristicsIso.IsoBendingStressData.FactorYNTStatic.Gear,
                 standardOperationalСharacteristicsIso.IsoBendingStressData.FactorYDeltaRelTStatic.Gear,
-                factorYRRelTStaticGear, standardOperationalСharacteristicsIso.IsoBendingStressData.FactorYX.Gear);
+                factorYRRelTStaticGear, factorYxStaticGear);
 
             standardOperationalСharacteristicsIso.IsoBendingStressData.SigmaFP.Pinion = IsoBendingStressCalculation.CalculateSigmaFP(bendingStressSafetyFactor, standardOperationalСharacteristicsIso.IsoBendingStressData.SigmaFG.Pinion);
             standardOperationalСharacteristicsIso.IsoBendingStressData.SigmaFP.Gear = IsoBendingStressCalculation.CalculateSigmaFP(bendingStressSafetyFactor, standardOperationalСharacteristicsIso.IsoBendingStressData.SigmaFG.Gear);
