@@ -164,7 +164,7 @@ namespace SelroLia.Gears.Plugin
                 }
                 else
                 {
-                    if (standartValuesLoader.Gost1643Table15.TryGetValue(seletedBacklashAccuracyTypeGost1643, "T_H", 1, parameterFr.Pinion.Value, out double parameterEf_doubledash_sPinion, false, true))
+                    if (standartValuesLoader.Gost1643Table8.TryGetValue(accuracyGradeKinematicsNormPinion, "f_doubledash_i", _estimatedParameters.Module, pinionPitchDiameter, out double parameterEf_doubledash_sPinion, false, true))
                         result.StandardAccuracyBacklash.ParameterEalfaDoubledash_s.Pinion.SetStandardValue(parameterEf_doubledash_sPinion);
                     if (standartValuesLoader.Gost1643Table15.TryGetValue(seletedBacklashAccuracyTypeGost1643, "T_H", 1, parameterFr.Gear.Value, out double parameterEf_doubledash_sGear, false, true))
                         result.StandardAccuracyBacklash.ParameterEalfaDoubledash_s.Gear.SetStandardValue(parameterEf_doubledash_sGear);
@@ -179,7 +179,7 @@ namespace SelroLia.Gears.Plugin
                 }
                 else
                 {
-                    if (standartValuesLoader.Gost1643Table8.TryGetValue(accuracyGradeKinematicsNormPinion, "f_doubledash_i", _estimatedParameters.Module, pinionPitchDiameter, out double parameterEf_doubledashPinion, false, true))
+                    if (standartValuesLoader.Gost1643Table15.TryGetValue(seletedBacklashAccuracyTypeGost1643, "T_H", 1, parameterFr.Pinion.Value, out double parameterEf_doubledashPinion, false, true))
                         result.StandardAccuracyBacklash.ParameterEalfaDoubledash_i.Pinion.SetStandardValue(-parameterEf_doubledashPinion);
                     if (standartValuesLoader.Gost1643Table8.TryGetValue(accuracyGradeKinematicsNormGear, "f_doubledash_i", _estimatedParameters.Module, gearPitchDiameter, out double parameterEf_doubledashGear, false, true))
                         result.StandardAccuracyBacklash.ParameterEalfaDoubledash_i.Gear.SetStandardValue(-parameterEf_doubledashGear);
@@ -359,7 +359,7 @@ namespace SelroLia.Gears.Plugin
             double accuracy = 1e-10;  
             double[] arrayOffset = new double[arrayNumber];
             arrayOffset[0] = nominaloffset;
-            double dOffset = nominaloffset / 1000;
+            double dOffset = nominaloffset != 0 ? nominaloffset / 1000 : 1.0 / 1000;
 
 
             double constantChord = DifferentHordalToothThickness(middleHordalToothThickness, data, typeObject, estimatedParameters, arrayOffset[0]);
@@ -376,7 +376,7 @@ namespace SelroLia.Gears.Plugin
             {
                 arrayOffset[ii] = arrayOffset[ii - 1] - DifferentHordalToothThickness(middleHordalToothThickness, data, typeObject, estimatedParameters, arrayOffset[ii - 1]) * (arrayOffset[ii - 1] - arrayOffset[ii - 2]) / (DifferentHordalToothThickness(middleHordalToothThickness, data, typeObject, estimatedParameters, arrayOffset[ii - 1]) - DifferentHordalToothThickness(middleHordalToothThickness, data, typeObject, estimatedParameters, arrayOffset[ii - 2]));
                 accuracy1 = Math.Abs(DifferentHordalToothThickness(middleHordalToothThickness, data, typeObject, estimatedParameters, arrayOffset[ii]));
-                if (arrayOffset[ii] <= 0)
+                if (nominaloffset > 0 && arrayOffset[ii] <= 0)
                 {
                     if (inter <= 20)
                     {
@@ -416,7 +416,7 @@ namespace SelroLia.Gears.Plugin
 
             double[] arrayOffset = new double[3];
             arrayOffset[0] = nominaloffset;
-            double dOffset = nominaloffset / 1000;
+            double dOffset = nominaloffset != 0 ? nominaloffset / 1000 : 1.0 / 1000;
 
 
             double generalLength = DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, arrayOffset[0]);
@@ -435,7 +435,7 @@ namespace SelroLia.Gears.Plugin
             {
                 arrayOffset[2] = arrayOffset[1] - DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, arrayOffset[1]) * (arrayOffset[1] - arrayOffset[0]) / (DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, arrayOffset[1]) - DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, arrayOffset[0]));
                 generalLength2 = Math.Abs(DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, arrayOffset[2]));
-                if (arrayOffset[2] <= 0 || double.IsNaN(arrayOffset[2]) == true)
+                if ((nominaloffset > 0 && arrayOffset[2] <= 0) || double.IsNaN(arrayOffset[2]) == true)
                 {
                     if (inter <= 20)
                     {
