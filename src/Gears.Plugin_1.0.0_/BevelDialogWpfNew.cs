@@ -410,7 +410,7 @@ namespace SelroLia.Gears.Plugin.Bevel
 
 				using (_gearSameAsPinionControl.SuppressEvents())
 				{
-					_gearSameAsPinionControl.CheckState = input.SameAsPinionGearParameters ? CheckState.Unchecked : CheckState.Checked;
+					_gearSameAsPinionControl.CheckState = input.SameAsPinionGearParameters ? CheckState.Checked : CheckState.Unchecked;
 				}
 
 				LeftGear.LoadInput(input.Pinion, input.PinionRight);
