@@ -489,7 +489,7 @@ namespace SelroLia.Gears.Plugin
                                                                                  - iCurrentConeDistance.Wheel * Math.Sin(iCurrentSpiralAngle.Wheel))
                                                             /
                                                             (iCurrentConeDistance.Pinion * Math.Tan(iHypoidstePitchAngle.Pinion)
-                                                                                 - iCurrentConeDistance.Wheel * Math.Tan(iHypoidstePitchAngle.Wheel))));
+                                                                                 + iCurrentConeDistance.Wheel * Math.Tan(iHypoidstePitchAngle.Wheel))));
 
             return currentLimitPressureaAngle;
         }
