@@ -70,7 +70,7 @@ namespace SelroLia.Gears.Plugin
                     var centerDistance = param.Parameters.SecondCenterDistance;
 
                     AddGearingItems(items, firstPair.Parameters.Type, centerDistance, firstGearInfo, secondGearInfo,
-                                    false, true);
+                                    true, true);
                 }
             }
         }
