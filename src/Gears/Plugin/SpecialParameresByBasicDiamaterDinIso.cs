@@ -11,7 +11,7 @@ namespace SelroLia.Gears.Plugin
 
         public static double CalculateNormalPitchB(EstimatedParameters estimatedParameters)
         {
-            return (estimatedParameters.Module * Math.Cos(estimatedParameters.RadPressureAngle));
+            return (Math.PI * estimatedParameters.Module * Math.Cos(estimatedParameters.RadPressureAngle));
         }
 
         public static double CalculateTransversePitchB(EstimatedParameters estimatedParameters)
