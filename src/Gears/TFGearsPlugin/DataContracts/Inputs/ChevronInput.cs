@@ -36,6 +36,10 @@ namespace SelroLia.Gears.Plugin
         /// <param name="other">Объект, из которого нужно скопировать значения.</param>
         public void Assign(ChevronInput other)
         {
+            Pinion.GrooveDiameter.Set(other.Pinion.GrooveDiameter);
+            Pinion.GrooveDepth.Set(other.Pinion.GrooveDepth);
+            Gear.GrooveDiameter.Set(other.Gear.GrooveDiameter);
+            Gear.GrooveDepth.Set(other.Gear.GrooveDepth);
             SameGrooveDepthAsPinion = other.SameGrooveDepthAsPinion;
             HasChevron = other.HasChevron;
         }
