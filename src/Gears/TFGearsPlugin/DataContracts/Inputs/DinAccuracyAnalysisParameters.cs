@@ -120,8 +120,15 @@ namespace SelroLia.Gears.Plugin
             Din3967Abmassreiche = other.Din3967Abmassreiche;
             Din3967Toleranzereiche = other.Din3967Toleranzereiche;
             Js = other.Js;
+            ParameterLg = other.ParameterLg;
             Din3964BearingsBase = other.Din3964BearingsBase;
+            TemperatureG = other.TemperatureG;
+            TemperatureR = other.TemperatureR;
+            AlfaG = other.AlfaG;
+            AlfaR = other.AlfaR;
             RelWasseraufnahme = other.RelWasseraufnahme;
+            DeltaJB = other.DeltaJB;
+            DeltaJE = other.DeltaJE;
             Include3967Annex = other.Include3967Annex;
         }
     }
