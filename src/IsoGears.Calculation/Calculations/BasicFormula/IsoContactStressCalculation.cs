@@ -96,11 +96,11 @@ namespace SelroLia.Gears.Plugin
             {
                 if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitrocar && isoDinSwitch == IsoDinSwitch.ISO6336)
                 {
-                    return sigmaHPref * Math.Pow(2000000 / inputCyclesNumber, 0.7098 * Math.Log(sigmaHPst / sigmaHPref));
+                    return sigmaHPref * Math.Pow(2000000 / inputCyclesNumber, 0.7098 * Math.Log10(sigmaHPst / sigmaHPref));
                 }
                 else
                 {
-                    return sigmaHPref * Math.Pow(2000000 / inputCyclesNumber, 0.7686 * Math.Log(sigmaHPst / sigmaHPref));
+                    return sigmaHPref * Math.Pow(2000000 / inputCyclesNumber, 0.7686 * Math.Log10(sigmaHPst / sigmaHPref));
                 }
 
             }
@@ -110,16 +110,16 @@ namespace SelroLia.Gears.Plugin
                 {
                     if (inputCyclesNumber <= 1e+7)
                     {
-                        return sigmaHPref * Math.Pow(3e+8 / inputCyclesNumber, 0.3705 * Math.Log(sigmaHPst / sigmaHPref));
+                        return sigmaHPref * Math.Pow(3e+8 / inputCyclesNumber, 0.3705 * Math.Log10(sigmaHPst / sigmaHPref));
                     }
                     else
                     {
-                        return sigmaHPref * Math.Pow(1e+9 / inputCyclesNumber, 0.2791 * Math.Log(sigmaHPst / sigmaHPref));
+                        return sigmaHPref * Math.Pow(1e+9 / inputCyclesNumber, 0.2791 * Math.Log10(sigmaHPst / sigmaHPref));
                     }
                 }
                 else
                 {
-                    return sigmaHPref * Math.Pow(5e+7 / inputCyclesNumber, 0.3705 * Math.Log(sigmaHPst / sigmaHPref));
+                    return sigmaHPref * Math.Pow(5e+7 / inputCyclesNumber, 0.3705 * Math.Log10(sigmaHPst / sigmaHPref));
                 }
             }
         }
