@@ -31,7 +31,7 @@ namespace SelroLia.Gears.Plugin
         public static double CalculateParameter_fpT(int flankToleranceClass, double pitchDiameter, double module)
         {
             return CorrectionValueAccuracyParamIso.RoundAccuracyParam(
-                (0.0001 * pitchDiameter + 0.4 * module + 0.5 * 10)
+                (0.001 * pitchDiameter + 0.4 * module + 0.5 * 10)
                 * Math.Pow(Math.Sqrt(2), flankToleranceClass - 5));
         }
 
