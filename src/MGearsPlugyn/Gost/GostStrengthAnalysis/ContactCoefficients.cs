@@ -109,7 +109,7 @@ namespace SelroLia.Gears.Plugin
             report.ContactStressTable.AddRow(Properties.Resources.IDS_CoefficientZbeta, Properties.Resources.IDS_CoefficientZbetaLabel, CoefficientZbeta);
             report.ContactStressTable.AddRow(Properties.Resources.IDS_CoefficientZN, Properties.Resources.IDS_CoefficientZNLabel, CoefficientZNPinion, CoefficientZNGear);
             report.ContactStressTable.AddRow(Properties.Resources.IDS_CoefficientZL, Properties.Resources.IDS_CoefficientZLabel, CoefficientZLPinion, CoefficientZLGear);
-            report.ContactStressTable.AddRow(Properties.Resources.IDS_CoefficientKH, Properties.Resources.IDS_CoefficientKHLabel, CoefficientZR);
+            report.ContactStressTable.AddRow(Properties.Resources.IDS_CoefficientZR, Properties.Resources.IDS_CoefficientZRLabel, CoefficientZR);
             report.ContactStressTable.AddRow(Properties.Resources.IDS_CoefficientZupsilon, Properties.Resources.IDS_CoefficientZupsilonLabel, CoefficientZupsilonPinion, CoefficientZupsilonGear);
             report.ContactStressTable.AddRow(Properties.Resources.IDS_CoefficientZomega, Properties.Resources.IDS_CoefficientZomegaLabel, CoefficientZomegaPinion, CoefficientZomegaGear);
             report.ContactStressTable.AddRow(Properties.Resources.IDS_CoefficientZX, Properties.Resources.IDS_CoefficientZXLabel, CoefficientZXPinion, CoefficientZXGear);
