@@ -539,8 +539,8 @@ namespace SelroLia.Gears.Plugin
             }
             else
             {
-                if (standardValuesLoader.Gost1643Table15.TryGetValue(gost_1643_table_15_h, "T_H", 1.0,
-                   standardAccuracyParameters.StandardAccuracyKinematics.ParameterFr.Pinion.Value, out var _E_advalfa_sForPinion))
+                if (standardValuesLoader.Gost1643Table8.TryGetValue(accuracyGradeSmoothOperation, "f_doubledash_i", estimatedParameters.Module,
+                       diameters.PinionPitchDiameter, out var _E_advalfa_sForPinion))
                 {
                     standardAccuracyParameters.StandardAccuracyBacklash.ParameterEalfaDoubledash_s.Pinion.SetStandardValue(_E_advalfa_sForPinion);
                 }
@@ -568,8 +568,8 @@ namespace SelroLia.Gears.Plugin
             }
             else
             {
-                if (standardValuesLoader.Gost1643Table8.TryGetValue(accuracyGradeSmoothOperation, "f_doubledash_i", estimatedParameters.Module,
-                       diameters.PinionPitchDiameter, out var _E_advalfa_iForPinion))
+                if (standardValuesLoader.Gost1643Table15.TryGetValue(gost_1643_table_15_h, "T_H", 1.0,
+                    standardAccuracyParameters.StandardAccuracyKinematics.ParameterFr.Pinion.Value, out var _E_advalfa_iForPinion))
                 {
                     standardAccuracyParameters.StandardAccuracyBacklash.ParameterEalfaDoubledash_i.Pinion.SetStandardValue(-_E_advalfa_iForPinion);
                 }
