@@ -434,7 +434,7 @@ namespace SelroLia.Gears.Plugin
 		{
 			int length = _path.CountSegments;
 			int segLength = segments.Count;
-			if( segLength == 0 || length == 0 ) return false;
+			if( segLength == 0 ) return false;
 
 			int lastIncompatibableIndex = Math.Min( length, segLength );
 
