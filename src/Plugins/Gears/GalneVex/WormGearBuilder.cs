@@ -219,8 +219,8 @@ namespace SelroLia.Gears.Plugin.Worm
                 var wormGear = _externalOperation.ConstObject as WormGearPair;
                 if (wormGear != null)
                 {
-                    wormPrototypePath.Worm = new PrototypePath(wormGear.WormFragment.Value?.FileLink);
-                    wormPrototypePath.Gear = new PrototypePath(wormGear.WheelFragment.Value?.FileLink);
+                    wormPrototypePath.Worm = wormGear.WormFragment.Value != null ? new PrototypePath(wormGear.WormFragment.Value.FileLink) : null;
+                    wormPrototypePath.Gear = wormGear.WheelFragment.Value != null ? new PrototypePath(wormGear.WheelFragment.Value.FileLink) : null;
                     return wormPrototypePath;
                 }
             }
