@@ -1865,7 +1865,7 @@ namespace SelroLia.Gears.Plugin
             if (additionalCalculation == WormAdditionalCalculation.DinStandardControll)
             {
                 var currentExClinder = 0.25 * (parametersForWheelGen.GeometryParameters.DiameterAndRadius.RootDiameter_df.Worm +
-                    parametersForWheelGen.GeometryParameters.DiameterAndRadius.RootDiameter_df.Worm);
+                    parametersForWheelGen.GeometryParameters.DiameterAndRadius.TipDiameter_da.Worm);
 
                 if (typeModelData.WormProfilesType == WormProfilesType.C ||
                     typeModelData.WormProfilesType == WormProfilesType.K)
@@ -3545,7 +3545,7 @@ namespace SelroLia.Gears.Plugin
             paramGost.CurvatureRadius_rof1 = typeModelData.BasicRack.CurvatureCoeff_star_rof1 * typeModelData.AxialModule_m;
 
             paramGost.WormFaceWidth_b1 = 2 * Math.Sqrt(Math.Pow(0.5 * paramGost.Diameter.WormWheelOutsideDiameter_dae2.Value, 2) -
-                Math.Pow(typeModelData.CenterDistance_aw - 0.5 * paramGost.Diameter.TipDiameter_da.Worm, 2) + 1.5707963267948966 * typeModelData.AxialModule_m);
+                Math.Pow(typeModelData.CenterDistance_aw - 0.5 * paramGost.Diameter.TipDiameter_da.Worm, 2)) + 1.5707963267948966 * typeModelData.AxialModule_m;
 
             if (typeModelData.WormProfilesType == WormProfilesTypeGost.ZT)
             {
