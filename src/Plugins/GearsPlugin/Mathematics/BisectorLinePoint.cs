@@ -19,37 +19,37 @@ namespace SelroLia.Gears.Plugin
             double angle1;
             if (point1[0, 0] >= 0 && point1[0, 1] >= 0)
             {
-                angle1 = Math.Acos(point1[0, 0] / r);
+                angle1 = Math.Asin(point1[0, 0] / r);
             }
             else if (point1[0, 0] >= 0 && point1[0, 1] < 0)
             {
-                angle1 = Math.PI - Math.Acos(point1[0, 0] / r);
+                angle1 = Math.PI - Math.Asin(point1[0, 0] / r);
             }
             else if (point1[0, 0] < 0 && point1[0, 1] >= 0)
             {
-                angle1 = (2 * Math.PI) - Math.Acos(-point1[0, 0] / r);
+                angle1 = (2 * Math.PI) - Math.Asin(-point1[0, 0] / r);
             }
             else
             {
-                angle1 = Math.PI + Math.Acos(-point1[0, 0] / r);
+                angle1 = Math.PI + Math.Asin(-point1[0, 0] / r);
             }
             //------------------------------
             double angle2;
             if (point2[0, 0] >= 0 && point2[0, 1] >= 0)
             {
-                angle2 = Math.Acos(point2[0, 0] / r);
+                angle2 = Math.Asin(point2[0, 0] / r);
             }
             else if (point2[0, 0] >= 0 && point2[0, 1] < 0)
             {
-                angle2 = Math.PI - Math.Acos(point2[0, 0] / r);
+                angle2 = Math.PI - Math.Asin(point2[0, 0] / r);
             }
             else if (point2[0, 0] < 0 && point2[0, 1] >= 0)
             {
-                angle2 = (2 * Math.PI) - Math.Acos(-point2[0, 0] / r);
+                angle2 = (2 * Math.PI) - Math.Asin(-point2[0, 0] / r);
             }
             else
             {
-                angle2 = Math.PI + Math.Acos(-point2[0, 0] / r);
+                angle2 = Math.PI + Math.Asin(-point2[0, 0] / r);
             }
             //--
             double angle;
@@ -59,7 +59,7 @@ namespace SelroLia.Gears.Plugin
             }
             else
             {
-                angle = (angle1 + angle2 + Math.PI) / 2;
+                angle = (angle1 + angle2 + 2 * Math.PI) / 2;
             }
             return Arc.CalculateArc(diameter, angle);
         }
