@@ -27,7 +27,7 @@ namespace SelroLia.Gears.Plugin
             DefaultValue = defaultValue;
         }
         
-        public PsTableDefaultParameter(PsTableParameter parameter) : base(parameter.Id, parameter.Name, parameter.Symbol)
+        public PsTableDefaultParameter(PsTableParameter parameter) : base(parameter)
         {
             DefaultValue = "";
         }
