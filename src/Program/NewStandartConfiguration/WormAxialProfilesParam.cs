@@ -575,7 +575,7 @@ namespace SelroLia.Gears.Plugin
                 }
                 if (profilesType == WormProfilesType.C)
                 {
-                    secondDerivateXCoordinateByTool_d2XG = curvatureRadius_roGm * Math.Cos(pressureAngleByTool_alfaG) * Math.Pow(derivatePressureAngleByTool_dalfaG, 2) 
+                    secondDerivateXCoordinateByTool_d2XG = -curvatureRadius_roGm * Math.Cos(pressureAngleByTool_alfaG) * Math.Pow(derivatePressureAngleByTool_dalfaG, 2) 
                         - curvatureRadius_roGm * Math.Sin(pressureAngleByTool_alfaG) * secondDerivatePressureAngleByTool_d2alfaG;
                 }
                 return secondDerivateXCoordinateByTool_d2XG;
