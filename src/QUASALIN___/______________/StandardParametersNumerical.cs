@@ -110,7 +110,7 @@ namespace SelroLia.Gears.Plugin
             if (variantsPinion.Count > 0)
             {
                 int selectedIndexPinion = 0;
-                if (controlParameters.SelectedPinionNumberOfTeethInGeneralNormal >= 0)
+                if (controlParameters.SelectedPinionNumberOfTeethInGeneralNormal >= 0 && controlParameters.SelectedPinionNumberOfTeethInGeneralNormal < variantsPinion.Count)
                 {
                     selectedIndexPinion = controlParameters.SelectedPinionNumberOfTeethInGeneralNormal;
                 }
@@ -166,7 +166,7 @@ namespace SelroLia.Gears.Plugin
             if (variantsGear.Count > 0)
             {
                 int selectedIndexGear = 0;
-                if (controlParameters.SelectedGearNumberOfTeethInGeneralNormal >= 0)
+                if (controlParameters.SelectedGearNumberOfTeethInGeneralNormal >= 0 && controlParameters.SelectedGearNumberOfTeethInGeneralNormal < variantsGear.Count)
                 {
                     selectedIndexGear = controlParameters.SelectedGearNumberOfTeethInGeneralNormal;
                 }
