@@ -1286,6 +1286,9 @@ namespace SelroLia.Gears.Plugin
                 }
             }
 
+            DinIso21771ToggleControl.IsVisible = AnalysisStandardComboBox.SelectedItem == _dinIso21771AnalysisItem;
+            ControlParametersGroup.IsVisible = !DinIso21771ToggleControl.IsVisible;
+
             using (DinIso21771ToggleControl.SuppressEvents())
             {
                 if (parameters.OperatingCharacteristics.StandardizedControlParameters.UseDin21773)
@@ -1440,10 +1443,7 @@ namespace SelroLia.Gears.Plugin
             else if (AnalysisStandardComboBox.SelectedItem == _numericalComputationAnalysisItem)
                 controlParameters.ControlStandard = ControlStandard.NumericalComputation;
 
-            if (parameters.OperatingCharacteristics.StandardizedControlParameters.UseDin21773)
-                DinIso21771ToggleControl.CheckState = CheckState.Unchecked;
-            else
-                DinIso21771ToggleControl.CheckState = CheckState.Checked;
+            controlParameters.UseDin21773 = DinIso21771ToggleControl.CheckState == CheckState.Unchecked;
 
             if (AnimationSpeedControl.SelectedItem == _halfSpeedItemItem)
             {
