@@ -24,8 +24,8 @@ namespace SelroLia.Gears.Plugin
                 var index = name.IndexOf(",");
                 if (index > 0)
                     name = name.Substring(0, index);
-                if (!Path.HasExtension(name))
-                    name = Path.ChangeExtension(name, "dll");
+                if (!name.EndsWith(".dll", StringComparison.OrdinalIgnoreCase))
+                    name = name + ".dll";
                 var path = Path.Combine(_folder, name);
                 if (File.Exists(path))
                     return Assembly.LoadFile(path);
