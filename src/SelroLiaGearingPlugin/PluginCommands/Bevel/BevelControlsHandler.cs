@@ -28,6 +28,7 @@ namespace SelroLia.Gears.Plugin.Bevel
         private readonly CalculatedBevelGearData _calculatedBevelGearData;
         private readonly BackgroundOperationHandler _backgroundOperationHandler = new BackgroundOperationHandler();
         private readonly MaterialLoader _materialLoader;
+        private bool _calculationFailed;
 
         public BevelControlsHandler(GearingDialog controls, BevelGearPair bevelGear, Model.Document document, BaseBevelGearingCommand command = null)
         {
@@ -310,6 +311,7 @@ namespace SelroLia.Gears.Plugin.Bevel
 
             try
             {
+                _calculationFailed = false;
                 _diagnosticsHandler.ClearMessages();
 
                 _calculatedBevelGearData.Recalculate(options);
@@ -326,7 +328,8 @@ namespace SelroLia.Gears.Plugin.Bevel
             }
             catch (Exception e)
             {
-                
+                _calculationFailed = true;
+                Debug.WriteLine(e);
             }
         }
 
@@ -377,7 +380,7 @@ namespace SelroLia.Gears.Plugin.Bevel
 
         public bool CanOk()
         {
-            return !_diagnosticsHandler.HasBlockingWarnings;
+            return !_diagnosticsHandler.HasBlockingWarnings && !_calculationFailed;
         }
 
         private void OnStartStandardGeomAnalysisClicked(object sender, BaseEventArgs e)
