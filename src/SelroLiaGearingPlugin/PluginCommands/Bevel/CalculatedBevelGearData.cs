@@ -84,7 +84,7 @@ namespace SelroLia.Gears.Plugin.Bevel
             if (thicknessDeviations != null)
             {
                 BevelGearData bevelGearDataWtDeviations = BevelModelDataCalculation.CalculationBevelGearData(_bevelGear, _document, thicknessDeviations);
-                _computedBevelData = new ComputedBevelData() { BevelGearData = bevelGearDataWtDeviations };
+                _computedBevelData.BevelGearData = bevelGearDataWtDeviations;
 
                 _bevelGear.LoadIntermediate(bevelGearDataWtDeviations);
                 _bevelGear.Parameters.AssignDefaults(_computedBevelData);
