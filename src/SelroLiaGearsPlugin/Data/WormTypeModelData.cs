@@ -479,12 +479,21 @@ namespace SelroLia.Gears.Plugin
                 CentreDistance_a = this.BaiscRelative.CentreDistance_a,
                 ProfileShiftCoefficientWheel_x2 = this.BaiscRelative.ProfileShiftCoefficientWheel_x2,
                 ReferenceDiameterWorm_dm1 = this.BaiscRelative.ReferenceDiameterWorm_dm1,
-                ReferenceLeadAngle_gammam1 = this.BaiscRelative.ReferenceLeadAngle_gammam1
+                ReferenceLeadAngle_gammam1 = this.BaiscRelative.ReferenceLeadAngle_gammam1,
+                ParametersIsCorrections = this.BaiscRelative.ParametersIsCorrections
             },
             BasicRack = new BasicRackParameters
             {
-                AddendumCoefficient_star_ham = this.BasicRack.AddendumCoefficient_star_ham,
-                DedendumCoefficient_star_hfm = this.BasicRack.DedendumCoefficient_star_hfm
+                AddendumCoefficient_star_ham =
+                {
+                    Wheel = this.BasicRack.AddendumCoefficient_star_ham.Wheel,
+                    Worm = this.BasicRack.AddendumCoefficient_star_ham.Worm
+                },
+                DedendumCoefficient_star_hfm =
+                {
+                    Wheel = this.BasicRack.DedendumCoefficient_star_hfm.Wheel,
+                    Worm = this.BasicRack.DedendumCoefficient_star_hfm.Worm
+                }
             },
             BasicRackGost = new WormStandardGeometricalParameters.BasicRackGostParam
             {
@@ -498,7 +507,8 @@ namespace SelroLia.Gears.Plugin
                     Wheel = this.BasicRackGost.RadialGapCoef_star_c.Wheel,
                     Worm = this.BasicRackGost.RadialGapCoef_star_c.Worm
                 },
-                ThicknessCoeff_star_s = this.BasicRackGost.ThicknessCoeff_star_s
+                ThicknessCoeff_star_s = this.BasicRackGost.ThicknessCoeff_star_s,
+                CurvatureCoeff_star_ro0 = this.BasicRackGost.CurvatureCoeff_star_ro0
             },
 
             BasicRelativeParametersInputType = this.BasicRelativeParametersInputType,
@@ -518,7 +528,10 @@ namespace SelroLia.Gears.Plugin
 
             InternalSwitchCalc = new InternalSwitchCalcType
             {
-                XoffsetType = this.InternalSwitchCalc.XoffsetType
+                XoffsetType = this.InternalSwitchCalc.XoffsetType,
+                OffsetCalculationType = this.InternalSwitchCalc.OffsetCalculationType,
+                RelativeDiameterType = this.InternalSwitchCalc.RelativeDiameterType,
+                DerivatesCKCalcType = this.InternalSwitchCalc.DerivatesCKCalcType
             },
 
             ProfileShiftCoefficientWormGost_x = new StandardizedParameter
@@ -553,7 +566,11 @@ namespace SelroLia.Gears.Plugin
 
             Tool = new ToolParameters
             {
-                ToolGrindingWheel = this.Tool.ToolGrindingWheel,
+                ToolGrindingWheel = new ToolParameters.GrindingWheelForWormParam
+                {
+                    TipDiameter_DGa = this.Tool.ToolGrindingWheel.TipDiameter_DGa,
+                    CurvatureRadius_roGm = this.Tool.ToolGrindingWheel.CurvatureRadius_roGm
+                },
                 ToolNormalPressureAngle_alfa0n = this.Tool.ToolNormalPressureAngle_alfa0n,
                 ToolTransversePressureAngle_alfa0t = this.Tool.ToolTransversePressureAngle_alfa0t
             },
@@ -566,7 +583,8 @@ namespace SelroLia.Gears.Plugin
                 WheelRightEvolPointNumber = this.UserGeomAccuracy.WheelRightEvolPointNumber,
                 WheelRightTrochPointNumber = this.UserGeomAccuracy.WheelRightTrochPointNumber,
                 WormLeftEvolPointNumber = this.UserGeomAccuracy.WormLeftEvolPointNumber,
-                WormRightEvolPointNumber = this.UserGeomAccuracy.WormRightEvolPointNumber
+                WormRightEvolPointNumber = this.UserGeomAccuracy.WormRightEvolPointNumber,
+                TrochCreate = this.UserGeomAccuracy.TrochCreate
             },
 
             WheelAdditional = new WheelAdditionalParameters
