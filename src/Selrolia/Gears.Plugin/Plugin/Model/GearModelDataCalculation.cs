@@ -103,10 +103,6 @@ namespace SelroLia.Gears.Plugin
             {
                 parametersDiagnostic.LimitTopThickness = true;
             }
-            else
-            {
-                parametersDiagnostic.LimitTopThickness = false;
-            }
 
             switch (gearingType)
             {
@@ -117,10 +113,6 @@ namespace SelroLia.Gears.Plugin
                         {
                             parametersDiagnostic.LimitBotoomThickness = true;
                         }
-                        else
-                        {
-                            parametersDiagnostic.LimitBotoomThickness = false;
-                        }
 
                         break;
                     }
@@ -130,10 +122,6 @@ namespace SelroLia.Gears.Plugin
                             || (gearThrCoordinateX0Left < gearThrCoordinateX0Right))
                         {
                             parametersDiagnostic.LimitBotoomThickness = true;
-                        }
-                        else
-                        {
-                            parametersDiagnostic.LimitBotoomThickness = false;
                         }
 
                         break;
