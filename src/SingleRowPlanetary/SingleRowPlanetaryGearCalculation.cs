@@ -498,12 +498,13 @@ namespace SelroLia.Gears.Plugin
 
 			if (singleRowPlanetaryGearParameters.SatelliteGearCount >= 2)
 			{
-				if (singleRowGearPairs.Satellites.Count == 0)
+				while (singleRowGearPairs.Satellites.Count < singleRowPlanetaryGearParameters.SatelliteGearCount - 1)
 				{
-					for (int ii = 0; ii < singleRowPlanetaryGearParameters.SatelliteGearCount - 1; ii++)
-					{
-						singleRowGearPairs.Satellites.Add(new GearPair());
-					}
+					singleRowGearPairs.Satellites.Add(new GearPair());
+				}
+				while (singleRowGearPairs.Satellites.Count > singleRowPlanetaryGearParameters.SatelliteGearCount - 1)
+				{
+					singleRowGearPairs.Satellites.RemoveAt(singleRowGearPairs.Satellites.Count - 1);
 				}
 
 				for (int ii = 0; ii < singleRowPlanetaryGearParameters.SatelliteGearCount - 1; ii++)
