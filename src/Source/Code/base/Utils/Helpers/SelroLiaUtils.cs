@@ -199,6 +199,12 @@ namespace SelroLia.Gears.Plugin
 			if (modelFace?.Surface is CylinderSurface)
 			{
 				var shaftCircles = GetCylindricalSurfaceCircleEdges(modelFace).ToList();
+				if (shaftCircles.Count < 2)
+				{
+					distance = -1;
+					return false;
+				}
+
 				var point0 = shaftCircles[0].Geometry.CurvePoint;
 				var point1 = shaftCircles[1].Geometry.CurvePoint;
 				distance = Unit.Convert(StandardUnits.Length.Meter, units, point0.Distance(point1));
