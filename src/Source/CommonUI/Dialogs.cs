@@ -152,8 +152,8 @@ namespace SelroLia.Gears.Plugin
 
 		public void UpdateVisibility(GearEditMode mode, BuildType3D buildType)
 		{
-			Pinion.IsVisible = !(mode != GearEditMode.SingleGear) || buildType != BuildType3D.Gear;
-			Gear.IsVisible = !(mode != GearEditMode.SingleGear) || buildType != BuildType3D.Pinion;
+			Pinion.IsVisible = mode != GearEditMode.SingleGear || buildType != BuildType3D.Gear;
+			Gear.IsVisible = mode != GearEditMode.SingleGear || buildType != BuildType3D.Pinion;
 		}
 	}
 }
