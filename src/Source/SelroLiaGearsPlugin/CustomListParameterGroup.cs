@@ -111,10 +111,12 @@ namespace SelroLia.Gears.Plugin
 			{
 				using (this.EditBox.SuppressEvents())
 				using (this.SelectControl.SuppressEvents())
+				using (this.CheckBox.SuppressEvents())
 				{
 					this.EditBox.Set(moduleParameter);
 					CheckBox.CheckState = CheckState.Unchecked;
 				}
+				UpdateVisibility();
 			}
 		}
 
@@ -130,10 +132,12 @@ namespace SelroLia.Gears.Plugin
 			{
 				using (this.EditBox.SuppressEvents())
 				using (this.SelectControl.SuppressEvents())
+				using (this.CheckBox.SuppressEvents())
 				{
 					this.EditBox.Set(moduleParameter);
 					CheckBox.CheckState = CheckState.Unchecked;
 				}
+				UpdateVisibility();
 			}
 		}
 
