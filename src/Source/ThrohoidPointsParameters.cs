@@ -78,7 +78,7 @@ namespace SelroLia.Gears.Plugin
 
                     curveThrohoid[i] = CalculateCurvature(firstDerivativeThrohoidX, secondDerivativeThrohoidX, firstDerivativeThrohoiIdY, secondDerivativeThrohoidY);
 
-                    if (i == 0 && !double.IsNaN(curveThrohoid[i]))
+                    if (flagSign == 0 && !double.IsNaN(curveThrohoid[i]))
                     {
                         if (curveThrohoid[i] > 0)
                         {
@@ -90,7 +90,7 @@ namespace SelroLia.Gears.Plugin
                         }
                     }
 
-                    if (i > 0 && !double.IsNaN(curveThrohoid[i]))
+                    else if (!double.IsNaN(curveThrohoid[i]))
                     {
                         if (flagSign != Math.Sign(curveThrohoid[i]))
                         {
