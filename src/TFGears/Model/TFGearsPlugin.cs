@@ -382,7 +382,7 @@ namespace SelroLia.Gears.Plugin
                 ModelDirection pinionDirection = pinionEdge?.Geometry.Direction;
                 ModelEdge gearEdge = GetEdge(gearFace);
                 ModelDirection gearDirection = gearEdge?.Geometry.Direction;
-                if (pinionDirection.Colinear(gearDirection))
+                if (pinionDirection != null && gearDirection != null && pinionDirection.Colinear(gearDirection))
                 {
                     if (gearFace.Surface is CylinderSurface && pinionDirection.NormalizedVector() != gearDirection.NormalizedVector())
                         gearEdge = SelroLiaUtils.GetCylindricalSurfaceCircleEdges(gearFace).Skip(1).FirstOrDefault();
