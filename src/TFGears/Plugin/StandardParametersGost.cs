@@ -196,7 +196,7 @@ namespace SelroLia.Gears.Plugin
             gostStanardizedAnalysisData.CurvatureRadiusAtContactPointsForUpperLimit.Gear = new StandardizedParameter
             {
                 Value = standardParametersGost.CurvatureRadiusAtContactPointsGear,
-                UpperLimit = standardParametersGost.CurvatureRadiusAtTopPointsGear,
+                UpperLimit = data.Type == Type.Internal ? standardParametersGost.CurvatureRadiusAtBottomPointsGear : standardParametersGost.CurvatureRadiusAtTopPointsGear,
                 LimitCondition = LimitCondition.Less
             };
 
