@@ -34,7 +34,7 @@ namespace SelroLia.Gears.Plugin
                 Coordinates = new double[1, 2];
                 CoordinatesEvol = new double[1, 2];
 
-                domainDefinition.RadiusIntersectionETGear.Throhoid = CalculateTEIntersection.Radius(type, ptd, ped, Type.External, AnalysisType.Gear, TypeRotation.Left) ;
+                domainDefinition.RadiusIntersectionETGear.Throhoid = CalculateTEIntersection.Radius(type, ptd, ped, gearingType, AnalysisType.Gear, TypeRotation.Left) ;
                 Coordinates = Throhoid.Coordinates(type, ptd, gearingType, AnalysisType.Gear, TypeRotation.Left, 45 * Math.PI / 180, 0, domainDefinition.RadiusIntersectionETGear.Throhoid);
                 Radius = Math.Sqrt(Math.Pow(Coordinates[0, 0], 2) + Math.Pow(Coordinates[0, 1], 2));
                 CoordinatesEvol = Evolventa.Coordinates(ped, gearingType, AnalysisType.Gear, TypeRotation.Left, 45 * Math.PI / 180, Radius);
