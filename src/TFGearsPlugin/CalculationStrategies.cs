@@ -263,6 +263,7 @@ namespace SelroLia.Gears.Plugin
                 GearData = nominalData,
             };
             _gearPair.Parameters.AssignIntermediateParameters(_computedData.GearData);
+            options.Current |= CalculationOption.ForceDinIsoGeomAnalysis;
             DoGeometricalAnalysis(options);
 
             DoStrengthAnalysis(options);
