@@ -66,13 +66,13 @@ namespace SelroLia.Gears.Plugin
 			using (SuppressEvents())
 			{
 				enumPairs[enumItem].IsEnabled = enabled;
-				if (SelectedEnum.Equals(enumItem))
+				if (!enabled && SelectedEnum.Equals(enumItem))
 				{
 					// switch to the first enabled element.
 					// there shouldn't ever be the case that there is no enabled item left!
 					var firstEnabled =
 						enumPairs
-						.First(item => !item.Key.Equals(item) && item.Value.IsEnabled)
+						.First(item => !item.Key.Equals(enumItem) && item.Value.IsEnabled)
 						.Key;
 					SelectedEnum = firstEnabled;
 				}
