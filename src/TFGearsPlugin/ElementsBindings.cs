@@ -131,7 +131,7 @@ namespace SelroLia.Gears.Plugin
             }
 
             var face = _topolReference.Topol as ModelFace;
-            if (face != null && !(face.Surface is CylinderSurface) && !(face.Surface is PlaneSurface))
+            if (face == null || (!(face.Surface is CylinderSurface) && !(face.Surface is PlaneSurface)))
             {
                 return null;
             }
@@ -198,7 +198,7 @@ namespace SelroLia.Gears.Plugin
         {
             var pLCS = new PointsLCS(document);
             bindingInfo = GetBindingInfo(otherGearInfo);
-            var edge = bindingInfo.SelectedEdge;
+            var edge = bindingInfo?.SelectedEdge;
             var point = edge?.Geometry?.CurvePoint;
 
             if (((Geometry)point)?.Valid == true)
