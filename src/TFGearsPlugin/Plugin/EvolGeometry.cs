@@ -796,10 +796,10 @@ namespace SelroLia.Gears.Plugin
                     if (Math.Abs(difference[0, i]) >= Math.Abs(difference[0, i - 1]))
                     {
                         calcMin[0, 0] = Throhoid.Coordinates(type, ptd, gtd, gearingType, typeObject, TypeRotation.Left, 0.0,
-                                           (topLimit - differenceLimits * (i - 1)) + rpoint)[0, 0];
+                                           (bottomLimit + differenceLimits * (i - 1)))[0, 0];
 
                         calcMin[0, 1] = Throhoid.Coordinates(type, ptd, gtd, gearingType, typeObject, TypeRotation.Left, 0.0,
-                                           (topLimit - differenceLimits * (i - 1)) + rpoint)[0, 1];
+                                           (bottomLimit + differenceLimits * (i - 1)))[0, 1];
                         break;
                     }
                 }
