@@ -108,7 +108,7 @@ namespace SelroLia.Gears.Plugin
 
             ContourInputGroupControl.LoadData(gearPair.Parameters.ContourInput, gearPair.Parameters.ContourStandard);
 
-            BindingSelectControl.LoadData(gearPair.PinionObject.Value, gearPair.PinionLCS.Value);
+            BindingSelectControl.LoadData(gearPair.PinionObject.Value ?? gearPair.GearObject.Value, gearPair.PinionLCS.Value ?? gearPair.GearLCS.Value);
 
             SweepPrecisionControl.LoadData(gearPair);
 
