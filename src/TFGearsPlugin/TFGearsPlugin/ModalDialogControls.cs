@@ -97,7 +97,6 @@ namespace SelroLia.Gears.Plugin
             };
             OperatingCharacteristicsGrid.SetControl(0, 0, Controls.DriveParametersControl);
             OperatingCharacteristicsGrid.SetControl(0, 1, Controls.GearMaterialGroup);
-            StrengthAnalysisGroup.Controls.Add(OperatingCharacteristicsGrid);
 
             tabControl.Tabs.Add(new Tab { Control = OperatingCharacteristicsGrid });
 
