@@ -165,7 +165,22 @@ namespace SelroLia.Gears.Plugin
 			var preparedElements = PrepareLoftElements(loft);
 
 			var sectionCount = loft.CountSections();
-			for (var i = sectionCount; i < Sections.Count; i++)
+			var firstNew = sectionCount;
+			for (var i = 0; i < sectionCount; i++)
+			{
+				var existing = loft.GetSection(i);
+				if (existing.CountElements() != 1 ||
+					!ReferenceEquals(existing.GetElement(0).Owner, preparedElements[i].Profile))
+				{
+					firstNew = i;
+					break;
+				}
+			}
+
+			for (var i = sectionCount - 1; i >= firstNew; i--)
+				loft.RemoveSection(i);
+
+			for (var i = firstNew; i < Sections.Count; i++)
 				loft.AddSection(preparedElements[i].Profile.Geometry.Sheet);
 
 			AddLoftMatches(loft);
