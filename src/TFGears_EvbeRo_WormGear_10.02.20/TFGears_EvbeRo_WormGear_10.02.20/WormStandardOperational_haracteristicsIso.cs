@@ -1456,8 +1456,8 @@ namespace SelroLia.Gears.Plugin
       ConvertFromInputParameterToParameters(inputParam.Coefficients.WearLoadCapacityTab.MeanSlidingPath_sstar, dinGetData.Coeff.WearLoadCapacityTab.MeanSlidingPath_sstar);
       inputParam.Coefficients.WearLoadCapacityTab.PermissibleWearType = dinGetData.Coeff.WearLoadCapacityTab.PermissibleWearType;
       ConvertFromInputParameterToParameters(inputParam.Coefficients.WearLoadCapacityTab.PressureFactor_WH, dinGetData.Coeff.WearLoadCapacityTab.PressureFactor_WH);
-      dinGetData.Coeff.WearLoadCapacityTab.ReferenceWearIntensity_JOT.Value /= 10000000000.0;
       ConvertFromInputParameterToParameters(inputParam.Coefficients.WearLoadCapacityTab.ReferenceWearIntensity_JOT, dinGetData.Coeff.WearLoadCapacityTab.ReferenceWearIntensity_JOT);
+      inputParam.Coefficients.WearLoadCapacityTab.ReferenceWearIntensity_JOT.Value /= 10000000000.0;
       ConvertFromInputParameterToParameters(inputParam.Coefficients.WearLoadCapacityTab.StartFactor_WNS, dinGetData.Coeff.WearLoadCapacityTab.StartFactor_WNS);
       ConvertFromInputUnitParameterToParameters(inputParam.Coefficients.WearLoadCapacityTab.WheelNormalFlankLoss_deltaWlimn, dinGetData.Coeff.WearLoadCapacityTab.WheelNormalFlankLoss_deltaWlimn);
       ConvertFromInputUnitParameterToParameters(inputParam.Coefficients.WearLoadCapacityTab.ToothRootThicknessLoss_deltas, dinGetData.Coeff.WearLoadCapacityTab.ToothRootThicknessLoss_deltas);// in Pakage
@@ -1480,7 +1480,7 @@ namespace SelroLia.Gears.Plugin
       if (inputParam.Standard == WormStrengthStandard.Iso14521)
         defaultData.DynamicParam.PhysicalParam.StandardEffectiveWormWheelFacewidth_b2Hstd = inputParam.Geometry.AxialModule_mx1 * (Math.Sqrt(Math.Pow(inputParam.Geometry.DiameterQuotient_q1, 2.0) - Math.Pow(inputParam.Geometry.DiameterQuotient_q1 - 3.0, 2.0)) + 1.0);
       if (inputParam.Standard == WormStrengthStandard.Din3996)
-        defaultData.DynamicParam.PhysicalParam.RadbreiteByDin_b2H = 2.0 * Math.Sqrt(Math.Pow(0.5 * inputParam.Geometry.ReferenceDiameter_dm.Worm, 2.0) - Math.Pow(inputParam.Geometry.CentreDistance_a - inputParam.Geometry.OutsideDiameter_de2, 2.0)) + inputParam.Geometry.AxialModule_mx1;
+        defaultData.DynamicParam.PhysicalParam.RadbreiteByDin_b2H = 2.0 * Math.Sqrt(Math.Pow(0.5 * inputParam.Geometry.ReferenceDiameter_dm.Worm, 2.0) - Math.Pow(inputParam.Geometry.CentreDistance_a - 0.5 * inputParam.Geometry.OutsideDiameter_de2, 2.0)) + inputParam.Geometry.AxialModule_mx1;
       defaultData.DynamicParam.PhysicalParam.MeanHertzianStress_pstarm = WormDynamicParametrs.PhysicalParameters.MeanHertzianStressCalc(inputParam.Standard, inputParam.Geometry, defaultData.DynamicParam.PhysicalParam.StandardEffectiveWormWheelFacewidth_b2Hstd, defaultData.DynamicParam.PhysicalParam.RadbreiteByDin_b2H);
       if (inputParam.Coefficients.PittingResistanceTab.MeanHertzianStress_pstarm.UserInput)
         defaultData.DynamicParam.PhysicalParam.MeanHertzianStress_pstarm.Value = inputParam.Coefficients.PittingResistanceTab.MeanHertzianStress_pstarm.Value;
@@ -1510,6 +1510,14 @@ namespace SelroLia.Gears.Plugin
         * defaultData.DynamicParam.Loss.EfficiencyParam.GeometryFactor_YG * defaultData.DynamicParam.Loss.EfficiencyParam.MaterialFactor_YW * defaultData.DynamicParam.Loss.EfficiencyParam.GeometryFactor_YR;
       defaultData.DynamicParam.Loss.EfficiencyParam.GearEfficiency_etaz = WormDynamicParametrs.EfficiencyAndPowerLoss.Efficiency.GearEfficiencyCalc(inputParam.Loading.DrivingType, inputParam.Geometry.ReferenceLeadAngle_gammam1,
         defaultData.DynamicParam.Loss.EfficiencyParam.MeanToothFrictionCoefficient_muzm);
+      if (inputParam.Loading.PowerInputType == WormPowerInputType.ByWorm)
+      {
+        if (inputParam.Loading.DrivingType == WormDrivingTypeByIso14521.WormDrivingWheel)
+          defaultData.DynamicParam.ForceParam.Torque_T.Wheel = defaultData.DynamicParam.ForceParam.Torque_T.Worm * defaultData.DynamicParam.Loss.EfficiencyParam.GearEfficiency_etaz * inputParam.Geometry.GearRatio_u;
+        if (inputParam.Loading.DrivingType == WormDrivingTypeByIso14521.WheelDrivingWorm)
+          defaultData.DynamicParam.ForceParam.Torque_T.Wheel = defaultData.DynamicParam.ForceParam.Torque_T.Worm * inputParam.Geometry.GearRatio_u / defaultData.DynamicParam.Loss.EfficiencyParam.GearEfficiency_etaz;
+        defaultData.DynamicParam.ForceParam.Power_P.Wheel = WormDynamicParametrs.ForceParameters.PowerCalc(defaultData.DynamicParam.ForceParam.WormRotationalSpeed_n.Wheel, defaultData.DynamicParam.ForceParam.Torque_T.Wheel);
+      }
       defaultData.DynamicParam.Loss.PowerLossParam.IdleRunningPowerLoss_PV0 = 0.000089 * inputParam.Geometry.CentreDistance_a * Math.Pow(defaultData.DynamicParam.ForceParam.WormRotationalSpeed_n.Worm, 4.0 / 3.0);
       if (inputParam.Coefficients.EfficiencyTab.IdleRunningPowerLoss_PV0.UserInput)
         defaultData.DynamicParam.Loss.PowerLossParam.IdleRunningPowerLoss_PV0 = inputParam.Coefficients.EfficiencyTab.IdleRunningPowerLoss_PV0.Value;
