@@ -160,7 +160,7 @@ namespace SelroLia.Gears.Plugin {
                         EvolventPointsParameters evolventaPointsParametersRight = new EvolventPointsParameters().CalculateStaticPointsParameters(ped, gearingType, AnalysisType.Pinion, TypeRotation.Right, beg, externalInternalDiameters.Da1 / 2.0);
                         outParameters.PinionRightEvolventaAngle[pinionEvolventaNumber - 1] = evolventaPointsParametersRight.TangentAngle;
                         outParameters.PinionRightEvolventaCurvature[pinionEvolventaNumber - 1] = evolventaPointsParametersRight.Curvature;
-                        outParameters.PinionThrohoid0[pinionThrohoidNumber - 1, index] = outParameters.PinionEvolventa1[0, index];
+                        outParameters.PinionThrohoid0[pinionThrohoidNumber - 1, index] = outParameters.PinionEvolventa0[0, index];
                         outParameters.PinionThrohoid1[pinionThrohoidNumber - 1, index] = outParameters.PinionEvolventa1[0, index];
                         outParameters.PinionThrohoid2[pinionThrohoidNumber - 1, index] = outParameters.PinionEvolventa2[0, index];
                         outParameters.GearEvolventa0[gearEvolventaNumber - 1, index] = Evolventa.Coordinates(ped, gearingType, AnalysisType.Gear, TypeRotation.Left, gearingBorders.AngleToGearing + beg1, externalInternalDiameters.Da2 / 2.0)[0, index];
@@ -172,7 +172,7 @@ namespace SelroLia.Gears.Plugin {
                         EvolventPointsParameters evolventaPointsParametersRightHula = new EvolventPointsParameters().CalculateStaticPointsParameters(ped, gearingType, AnalysisType.Gear, TypeRotation.Right, gearingBorders.AngleToGearing + beg1, externalInternalDiameters.Da2 / 2.0);
                         outParameters.GearRightEvolventaAngle[gearEvolventaNumber - 1] = evolventaPointsParametersRightHula.TangentAngle;
                         outParameters.GearRightEvolventaCurvature[gearEvolventaNumber - 1] = evolventaPointsParametersRightHula.Curvature;
-                        outParameters.GearThrohoid0[gearThrohoidNumber - 1, index] = outParameters.GearEvolventa1[0, index];
+                        outParameters.GearThrohoid0[gearThrohoidNumber - 1, index] = outParameters.GearEvolventa0[0, index];
                         outParameters.GearThrohoid1[gearThrohoidNumber - 1, index] = outParameters.GearEvolventa1[0, index];
                         outParameters.GearThrohoid2[gearThrohoidNumber - 1, index] = outParameters.GearEvolventa2[0, index];
                     }
@@ -186,7 +186,7 @@ namespace SelroLia.Gears.Plugin {
                         EvolventPointsParameters evolventaPointsParametersRight = new EvolventPointsParameters().CalculateStaticPointsParameters(ped, gearingType, AnalysisType.Pinion, TypeRotation.Right, beg, externalInternalDiameters.Da1 / 2.0);
                         outParameters.PinionRightEvolventaAngle[pinionEvolventaNumber - 1] = evolventaPointsParametersRight.TangentAngle;
                         outParameters.PinionRightEvolventaCurvature[pinionEvolventaNumber - 1] = evolventaPointsParametersRight.Curvature;
-                        outParameters.PinionThrohoid0[pinionThrohoidNumber - 1, index] = outParameters.PinionEvolventa1[0, index];
+                        outParameters.PinionThrohoid0[pinionThrohoidNumber - 1, index] = outParameters.PinionEvolventa0[0, index];
                         outParameters.PinionThrohoid1[pinionThrohoidNumber - 1, index] = outParameters.PinionEvolventa1[0, index];
                         outParameters.PinionThrohoid2[pinionThrohoidNumber - 1, index] = outParameters.PinionEvolventa2[0, index];
                         outParameters.GearEvolventa0[gearEvolventaNumber - 1, index] = Evolventa.Coordinates(ped, gearingType, AnalysisType.Gear, TypeRotation.Left, gearingBorders.AngleToGearing + beg1, externalInternalDiameters.Da2 / 2.0)[0, index];
@@ -198,7 +198,7 @@ namespace SelroLia.Gears.Plugin {
                         EvolventPointsParameters evolventaPointsParametersRightHula = new EvolventPointsParameters().CalculateStaticPointsParameters(ped, gearingType, AnalysisType.Gear, TypeRotation.Right, gearingBorders.AngleToGearing + beg1, externalInternalDiameters.Da2 / 2.0);
                         outParameters.GearRightEvolventaAngle[gearEvolventaNumber - 1] = evolventaPointsParametersRightHula.TangentAngle;
                         outParameters.GearRightEvolventaCurvature[gearEvolventaNumber - 1] = evolventaPointsParametersRightHula.Curvature;
-                        outParameters.GearThrohoid0[gearThrohoidNumber - 1, index] = outParameters.GearEvolventa1[0, index];
+                        outParameters.GearThrohoid0[gearThrohoidNumber - 1, index] = outParameters.GearEvolventa0[0, index];
                         outParameters.GearThrohoid1[gearThrohoidNumber - 1, index] = outParameters.GearEvolventa1[0, index];
                         outParameters.GearThrohoid2[gearThrohoidNumber - 1, index] = outParameters.GearEvolventa2[0, index];
                     }
@@ -240,8 +240,8 @@ namespace SelroLia.Gears.Plugin {
             double p2 = Evolventa.Coordinates(ped, gearingType, AnalysisType.Pinion, TypeRotation.Left, 0.0, externalInternalDiameters.Da1 / 2.0)[0, 1];
             double p3 = Evolventa.Coordinates(ped, gearingType, AnalysisType.Pinion, TypeRotation.Right, 0.0, externalInternalDiameters.Da1 / 2.0)[0, 0];
             double p4 = Evolventa.Coordinates(ped, gearingType, AnalysisType.Pinion, TypeRotation.Right, 0.0, externalInternalDiameters.Da1 / 2.0)[0, 1];
-            outParameters.PinionTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.PinionPitchDiameter, typeModelData.PinionTeethNumber, typeModelData.OffsetFirstObj, externalInternalDiameters.Da1, Type.External, AnalysisType.Pinion, Data.GeometricCalculationStandard) * estimatedParameters.Module;
-            outParameters.GearTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.GearPitchDiameter, typeModelData.GearTeethNumber, typeModelData.OffsetSecondObj, externalInternalDiameters.Da2, gearingType, AnalysisType.Gear, Data.GeometricCalculationStandard) * estimatedParameters.Module;
+            outParameters.PinionTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.PinionPitchDiameter, typeModelData.PinionTeethNumber, typeModelData.OffsetFirstObj, externalInternalDiameters.Da1, Type.External, AnalysisType.Pinion, Data.GeometricCalculationStandard) / estimatedParameters.Module;
+            outParameters.GearTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.GearPitchDiameter, typeModelData.GearTeethNumber, typeModelData.OffsetSecondObj, externalInternalDiameters.Da2, gearingType, AnalysisType.Gear, Data.GeometricCalculationStandard) / estimatedParameters.Module;
             return outParameters;
         }
         MinimumThrohoid DefineMinimumThrohoid(GearManufacturingType type, ThrohoidInputData ptd, Type gearingType, DomainDefinition domainDefinition) {
