@@ -65,7 +65,9 @@ namespace SelroLia.Gears.Plugin
             };
             uiHandler = (sender, e) =>
             {
-                if (!e.Cancelled)
+                if (e.Error != null)
+                    AlertUtils.ShowError(e.Error.Message);
+                else if (!e.Cancelled)
                     uiCallback((T)e.Result);
             };
             if (_window != null)
