@@ -304,6 +304,7 @@ namespace SelroLia.Gears.Plugin.Worm
             Parameter_Fdashi2.Load(ads.Parameter_Fdashi2);
             Parameter_fdashi2.Load(ads.Parameter_fdashi2);
             Parameter_fHalfa2.Load(ads.Parameter_fHalfa2);
+            Parameter_ffalfa2.Load(ads.Parameter_ffalfa2);
 
             Asne.Pinion.Load(ads.BacklashDin3967.Param_Asne.Worm);
             Asne.Gear.Load(ads.BacklashDin3967.Param_Asne.Wheel);
