@@ -721,7 +721,7 @@ namespace SelroLia.Gears.Plugin
 
         protected NumericControlPair AddReadonlyControlPair(string hint, string label, bool positiveRange)
         {
-            var result = AddPair(hint, label);
+            var result = AddPair(hint, label, true);
             result.Pinion.LockMode = ToolVisibility.Hidden;
             result.Gear.LockMode = ToolVisibility.Hidden;
             if (positiveRange)
