@@ -99,17 +99,20 @@ namespace SelroLia.Gears.Plugin
                 gearData.Diameters.GearBasicDiameter);
             AddDefaultReferenceParameters();
             AddDefaultReferenceParameter(PsTableParameter.RadToothLeaningAngle,
-                System.Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle) *
-                System.Math.Cos(gearData.EstimatedParameters.RadPressureAngle) / KoefPi);
+                System.Math.Asin(System.Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle) *
+                System.Math.Cos(gearData.EstimatedParameters.RadPressureAngle)) / KoefPi);
             AddDefaultReferenceParameter(PsTableParameter.MeshingStep, System.Math.PI * gearData.EstimatedParameters.Module *
                 System.Math.Cos(gearData.EstimatedParameters.RadPressureAngle));
 
             var axialStep = System.Math.PI * gearData.EstimatedParameters.Module /
                             System.Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle);
-            AddDefaultReferenceParameter(PsTableParameter.AxialStep, axialStep);
-            AddDefaultReferenceParameter(PsTableParameter.ToothMovement,
-                gearData.TypeModelData.PinionTeethNumber * axialStep,
-                gearData.TypeModelData.GearTeethNumber * axialStep);
+            if (isToothLeaningAngle)
+            {
+                AddDefaultReferenceParameter(PsTableParameter.AxialStep, axialStep);
+                AddDefaultReferenceParameter(PsTableParameter.ToothMovement,
+                    gearData.TypeModelData.PinionTeethNumber * axialStep,
+                    gearData.TypeModelData.GearTeethNumber * axialStep);
+            }
 
             AddCenterDistance();
 
