@@ -103,6 +103,8 @@ namespace SelroLia.Gears.Plugin
 
         private static void Move2DFragment(Model2D.Fragment fragment, Drawing.Point start)
         {
+            if (fragment == null)
+                return;
             fragment.StartX = start.X;
             fragment.StartY = start.Y;
         }
