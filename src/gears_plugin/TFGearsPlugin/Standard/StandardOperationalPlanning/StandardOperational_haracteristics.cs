@@ -40,7 +40,7 @@ namespace SelroLia.Gears.Plugin
             TypeGostLoadOnObject loadType1 = gostParams.Pinion.GostLoadType;
             TypeGostLoadOnObject loadType2 = gostParams.Gear.GostLoadType;
             double d1 = gearData.Diameters.PinionPitchDiameter;
-            double d2 = gearData.Diameters.PinionPitchDiameter;
+            double d2 = gearData.Diameters.PinionPitchDiameter * gearData.TypeModelData.Ratio;
             double ratio = gearData.TypeModelData.Ratio;                                            //Передаточное отношение
             double roughness1 = gostParams.Pinion.Roughness;
             double roughness2 = gostParams.Gear.Roughness;
