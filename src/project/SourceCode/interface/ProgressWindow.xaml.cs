@@ -8,7 +8,7 @@ namespace SelroLia.Gears.Plugin.Interface
     {
         public bool IsCancellable { get; private set; }
 
-        private static readonly Timer timer = new Timer();
+        private readonly Timer timer = new Timer();
         private Action _onClose;
         private bool _isClosed;
 
