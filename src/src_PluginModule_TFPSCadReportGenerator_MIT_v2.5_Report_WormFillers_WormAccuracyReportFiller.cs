@@ -244,21 +244,21 @@ namespace SelroLia.Gears.Plugin
                 Worm = calculatedData.ThicknessByTolerance.NormalToothThicknessMin.Worm,
                 Wheel = calculatedData.ThicknessByTolerance.NormalToothThicknessMin.Wheel,
             };
-            thicknessRows.AddRow(Constants.WormAccuracyParametersDin.NormalToothThicknessMax, toNormalMin);
+            thicknessRows.AddRow(Constants.WormAccuracyParametersDin.NormalToothThicknessMin, toNormalMin);
 
             var toAxialMax = new WormDoublePair()
             {
                 Worm = calculatedData.ThicknessByTolerance.AxialToothThicknessMax.Worm,
                 Wheel = calculatedData.ThicknessByTolerance.AxialToothThicknessMax.Wheel,
             };
-            thicknessRows.AddRow(Constants.WormAccuracyParametersDin.NormalToothThicknessMax, toAxialMax);
+            thicknessRows.AddRow(Constants.WormAccuracyParametersDin.AxialToothThicknessMax, toAxialMax);
 
             var toAxialMin = new WormDoublePair()
             {
                 Worm = calculatedData.ThicknessByTolerance.AxialToothThicknessMin.Worm,
                 Wheel = calculatedData.ThicknessByTolerance.AxialToothThicknessMin.Wheel,
             };
-            thicknessRows.AddRow(Constants.WormAccuracyParametersDin.NormalToothThicknessMax, toAxialMin);
+            thicknessRows.AddRow(Constants.WormAccuracyParametersDin.AxialToothThicknessMin, toAxialMin);
             thicknessRows.AddRow(Constants.WormAccuracyParametersDin.NormalBacklashMax, calculatedData.ThicknessByTolerance.NormalBacklashMax);
             thicknessRows.AddRow(Constants.WormAccuracyParametersDin.NormalBacklashMin, calculatedData.ThicknessByTolerance.NormalBacklashMin);
             thicknessRows.AddRow(Constants.WormAccuracyParametersDin.AxialBacklashMax, calculatedData.ThicknessByTolerance.AxialBacklashMax);
