@@ -100,6 +100,7 @@ namespace SelroLia.Gears.Plugin
                             minimumPinion = arrayFirstBW[0, 0];
                             stressMaximumPinion = arrayFirstBW[0, 1];
                         }
+                        stressMaximumGear = StressCalculate.Calculate(gearPair, options, minimumPinion, offsetOptimisation.GearOffset, AnalysisType.Gear)[0, 0];
                         arraySecondFW = StressCalculate.FindMinimum(gearPair, options, context, minimumPinion, offsetOptimisation.GearOffset, stressMaximumGear, maxNumberStep, step, (int)arrayFirstBW[0, 2], AnalysisType.Gear);
                         arraySecondBW = StressCalculate.FindMinimum(gearPair, options, context, minimumPinion, offsetOptimisation.GearOffset, stressMaximumGear, maxNumberStep, stepOpposite, (int)arraySecondFW[0, 2], AnalysisType.Gear);
                         if (arraySecondFW[0, 1] < arraySecondBW[0, 1])
@@ -128,6 +129,7 @@ namespace SelroLia.Gears.Plugin
                             minimumGear = arraySecondBW[0, 0];
                             stressMaximumPinionSecondObj = arraySecondBW[0, 1];
                         }
+                        stressIteration = StressCalculate.Calculate(gearPair, options, offsetOptimisation.PinionOffset, minimumGear, AnalysisType.Pinion)[0, 0];
                         arrayFirstFW = StressCalculate.FindMinimum(gearPair, options, context, offsetOptimisation.PinionOffset, minimumGear, stressIteration, maxNumberStep, step, (int)arraySecondBW[0, 2], AnalysisType.Pinion);
                         arrayFirstBW = StressCalculate.FindMinimum(gearPair, options, context, offsetOptimisation.PinionOffset, minimumGear, stressIteration, maxNumberStep, stepOpposite, (int)arrayFirstFW[0, 2], AnalysisType.Pinion);
                         if (arrayFirstFW[0, 1] < arrayFirstBW[0, 1])
@@ -144,6 +146,7 @@ namespace SelroLia.Gears.Plugin
                     }
                     if (dialogData.OptimisationInput.Type == AnalysisType.Pinion)
                     {
+                        stressMaximumPinion = StressCalculate.Calculate(gearPair, options, minimumPinion, minimumGear, AnalysisType.Pinion)[0, 0];
                         arrayThirdFW = StressCalculate.FindMinimum(gearPair, options, context, minimumPinion, minimumGear, stressMaximumPinion, maxNumberStep, step / 3, accruedStep, AnalysisType.Pinion);
                         arrayThirdBW = StressCalculate.FindMinimum(gearPair, options, context, minimumPinion, minimumGear, stressMaximumPinion, maxNumberStep, stepOpposite / 3, (int)arrayThirdFW[0, 2], AnalysisType.Pinion);
                         if (arrayThirdFW[0, 1] < arrayThirdBW[0, 1])
@@ -158,6 +161,7 @@ namespace SelroLia.Gears.Plugin
                     }
                     else if (dialogData.OptimisationInput.Type == AnalysisType.Gear)
                     {
+                        stressMaximumPinionSecondObj = StressCalculate.Calculate(gearPair, options, minimumPinion, minimumGear, AnalysisType.Gear)[0, 0];
                         arrayThirdFW = StressCalculate.FindMinimum(gearPair, options, context, minimumPinion, minimumGear, stressMaximumPinionSecondObj, maxNumberStep, step / 3, accruedStep, AnalysisType.Gear);
                         arrayThirdBW = StressCalculate.FindMinimum(gearPair, options, context, minimumPinion, minimumGear, stressMaximumPinionSecondObj, maxNumberStep, stepOpposite / 3, (int)arrayThirdFW[0, 2], AnalysisType.Gear);
                         if (arrayThirdFW[0, 1] < arrayThirdBW[0, 1])
