@@ -14,6 +14,8 @@ namespace SelroLia.Gears.Plugin
             GearData gearData = CalculationVariants.GetItems(new CalculationInput { GearPair = _gearPair, CalculationOptions = options });
             _computedData = new ComputedData { GearData = gearData };
             _gearPair.Parameters.AssignIntermediateParameters(_computedData.GearData);
+            options.Current |= CalculationOption.ForceGostGeomAnalysis;
+            options.Current |= CalculationOption.ForceGostControlParameterDeviations;
 
             DoGeometricalAnalysis(options);
 
