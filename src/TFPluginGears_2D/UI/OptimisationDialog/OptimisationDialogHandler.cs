@@ -68,7 +68,11 @@ namespace SelroLia.Gears.Plugin
         {
             _window.UpdateControlsIdle();
 
-            if (!e.Cancelled)
+            if (e.Error != null)
+            {
+                AlertUtils.ShowError(e.Error.Message);
+            }
+            else if (!e.Cancelled)
             {
                 if (e.Result is GearData optimisedData)
                 {
