@@ -153,8 +153,11 @@ namespace SelroLia.Gears.Plugin
             table.AddDefaultReferenceParameter(PsTableParameter.RadToothLeaningAngle, Math.Asin(Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle) * Math.Cos(gearData.EstimatedParameters.RadPressureAngle)) / KoefPi);
             table.AddDefaultReferenceParameter(PsTableParameter.MeshingStep, Math.PI * gearData.EstimatedParameters.Module * Math.Cos(gearData.EstimatedParameters.RadPressureAngle));
             var axialStep = Math.PI * gearData.EstimatedParameters.Module / Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle);
-            table.AddDefaultReferenceParameter(PsTableParameter.AxialStep, axialStep);
-            table.AddDefaultReferenceParameter(PsTableParameter.ToothMovement, gearData.TypeModelData.PinionTeethNumber * axialStep, gearData.TypeModelData.GearTeethNumber * axialStep);
+            if (hasToothLeaning)
+            {
+                table.AddDefaultReferenceParameter(PsTableParameter.AxialStep, axialStep);
+                table.AddDefaultReferenceParameter(PsTableParameter.ToothMovement, gearData.TypeModelData.PinionTeethNumber * axialStep, gearData.TypeModelData.GearTeethNumber * axialStep);
+            }
 
             foreach (var referenceParameter in productStructureSettings.AdditionalParameters)
             {
