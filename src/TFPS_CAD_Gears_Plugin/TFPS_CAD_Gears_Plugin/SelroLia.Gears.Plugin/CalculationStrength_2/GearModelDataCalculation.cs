@@ -477,11 +477,11 @@ namespace SelroLia.Gears.Plugin
                 {
                     for (int iik = 0; iik < ZZ.GetLength(2); iik++)
                     {
-                        DV[iii, 0, 0] = NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Pinion, (double)Data.OperatingCharacteristics.Revolutions, alpha_x[iii, 0, 0], ZZ[iii, 0, 0]);
-                        S[iii, 0, 0] = NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Gear, (double)Data.OperatingCharacteristics.Revolutions, alpha_x[iii, 0, 0], PP[iii, 0, 0]);
+                        DV[iii, 0, 0] = NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Pinion, powerCharacteristics.Revolution, alpha_x[iii, 0, 0], ZZ[iii, 0, 0]);
+                        S[iii, 0, 0] = NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Gear, powerCharacteristics.Revolution, alpha_x[iii, 0, 0], PP[iii, 0, 0]);
                         CalcStrength.SlippingVelocity[iii, 1, iik] = Math.Abs(
-                    NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Pinion, (double)Data.OperatingCharacteristics.Revolutions, alpha_x[iii, 0, iik], ZZ[iii, 0, iik])
-                    - NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Gear, (double)Data.OperatingCharacteristics.Revolutions, alpha_x[iii, 0, iik], PP[iii, 0, iik]));
+                    NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Pinion, powerCharacteristics.Revolution, alpha_x[iii, 0, iik], ZZ[iii, 0, iik])
+                    - NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, AnalysisType.Gear, powerCharacteristics.Revolution, alpha_x[iii, 0, iik], PP[iii, 0, iik]));
                         CalcStrength.SlippingVelocity[iii, 0, iik] = CalcStrength.ХDataArray[iii, 1, iik];
                         if (CalcStrength.SlippingVelocity[iii, 1, iik] > CalcStrength.ExtremumSlippingVelocity[0, 1, iik])
                         {
