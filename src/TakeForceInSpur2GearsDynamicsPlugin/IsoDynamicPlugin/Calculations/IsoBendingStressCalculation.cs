@@ -113,11 +113,11 @@ namespace SelroLia.Gears.Plugin
             double sigmaFPLongLife;
             if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.IF || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.Eh || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NTNitr || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitr || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitrocar || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GGGferr || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GG)
             {
-                sigmaFPLongLife = Math.Pow(3000000 / inputCyclesNumber, 0.2876 * Math.Log(sigmaFPst / sigmaFPref)) * sigmaFPref;
+                sigmaFPLongLife = Math.Pow(3000000 / inputCyclesNumber, 0.2876 * Math.Log10(sigmaFPst / sigmaFPref)) * sigmaFPref;
             }
             else
             {
-                sigmaFPLongLife = Math.Pow(3000000 / inputCyclesNumber, 0.4037 * Math.Log(sigmaFPst / sigmaFPref)) * sigmaFPref;
+                sigmaFPLongLife = Math.Pow(3000000 / inputCyclesNumber, 0.4037 * Math.Log10(sigmaFPst / sigmaFPref)) * sigmaFPref;
             }
 
             return sigmaFPLongLife;
