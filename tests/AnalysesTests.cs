@@ -193,6 +193,9 @@ namespace SelroLia.Gears.Plugin.Tests
             var bending = StandardOperationalСharacteristicsIso.CalculateParamIso(pair.Parameters, Loaded(pair, 40), StandardValuesLoader.Instance);
             Assert.Equal(314.5, bending.SigmaFlim.Pinion, 6);
             Assert.True(bending.BendingStressParameter.SF.Pinion.Value > 0);
+            // Долговечность по ISO 6336-2/3: на границе статической области (10⁵ циклов для контакта, 10⁴ для изгиба) — статическое значение.
+            Assert.Equal(1600, IsoContactStressCalculation.CalculateSigmaHPLonglife(IsoDinSwitch.ISO6336, IsoMaterialsAbbreviation.VCarbonSteels, IsoPitsPermissible.NonPermissible, 1000, 1600, 1e5), 0);
+            Assert.Equal(1250, IsoBendingStressCalculation.CalculateSigmaFPLongLife(IsoMaterialsAbbreviation.VCarbonSteels, 500, 1250, 1e4), 0);
 
             // Отчёт, как StrengthAnalysisReportHandler: значения по умолчанию из расчёта, затем WriteData и FastReport.
             var g = Loaded(pair, 40);

@@ -410,6 +410,17 @@ namespace SelroLia.Gears.Plugin.Tests
                     Assert.Equal(58.5, Radius(gear, "Top"), 6);
                     Assert.Equal(62.5, Radius(gear, "Bottom"), 6);
                     Assert.True(Radius(gear, "Top") < 60);
+
+                    // Повторное открытие колеса: окно показывает привязку колеса, а новый выбор (UpdateInputBindingObject) сохраняется.
+                    var saved = new CoordinateNode3D(document);
+                    var picked = new CoordinateNode3D(document);
+                    input.GearObject.Value = saved;
+                    window.LoadData(input);
+                    Assert.Same(saved, window.BindingSelectControl.SelectedObject);
+                    input.PinionObject.Value = picked;
+                    window.LoadData(input);
+                    window.SaveFromControls(input);
+                    Assert.Same(picked, input.GearObject.Value);
                 }
             }
         }

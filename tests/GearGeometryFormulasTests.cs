@@ -118,13 +118,28 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void Gost16532SpanTeethNumberIsRoundedFromTheStandardFormula()
+        public void SpanMeasurementFollowsGost16532AndDinIsoFormulas()
         {
             // z = 20, x = 0, m = 2: zw = z / π (tg αx / cos² βb − 2x tg α / z − inv αt) + 0.5 = 2.72 → 3; W = m cos α [π (zw − 0.5) + z inv α].
             Assert.Equal(3, GeneralNormalLength.CalculateNumberTeeth(Parameters(2), 20, 0));
             Assert.Equal(15.321, GeneralNormalLength.Calculate(Parameters(2), 20, 0, false, 0), 3);
             // Косозубое колесо z = 23, x = 0.3, β = 15°: zw = 3.79 → 4.
             Assert.Equal(4, GeneralNormalLength.CalculateNumberTeeth(Parameters(3, 15 * Math.PI / 180), 23, 0.3));
+            // DIN/ISO: W = (k − 1) p_bn + s_bn, нормальный основной шаг p_bn = π m cos α.
+            Assert.Equal(Math.PI * 2 * Math.Cos(Alpha), SpecialParameresByBasicDiamaterDinIso.CalculateNormalPitchB(Parameters(2)), 9);
+        }
+
+        [Fact]
+        public void TipArcMiddlePointLiesOnTheBisectorOfItsEnds()
+        {
+            // Дуга окружности вершин: x = r sin φ, y = r cos φ (Arc.CalculateArc); средняя точка — на биссектрисе концов, и через ноль тоже.
+            double[,] Point(double angle) => new[,] { { 20 * Math.Sin(angle), 20 * Math.Cos(angle) } };
+            foreach (var (start, end) in new[] { (0.2, 0.6), (-0.3, 0.2) })
+            {
+                var middle = BisectorLinePoint.CalculateCoordinates(Point(start), Point(end), 40);
+                Assert.Equal(20 * Math.Sin((start + end) / 2), middle[0, 0], 9);
+                Assert.Equal(20 * Math.Cos((start + end) / 2), middle[0, 1], 9);
+            }
         }
         [Fact]
         public void CenterDistanceModelFindsTheGearTeethAndSplitsTheShiftSumByTeethNumbers()
