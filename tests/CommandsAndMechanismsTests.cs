@@ -11,7 +11,7 @@ using Xunit;
 namespace SelroLia.Gears.Plugin.Tests
 {
     /// <summary>
-    /// J4-J11: команды приложения за проверкой лицензии — обновление передач, преобразование в передачу, настройки,
+    /// Команды приложения за проверкой лицензии — обновление передач, преобразование в передачу, настройки,
     /// механизмы, одиночные колёса, структура изделия и отчёт. Окна WPF здесь не запускаются: тесты вызывают
     /// те классы, которые вызывают команды (расчёт, построение в документе, обработчик за окном).
     /// </summary>
@@ -84,7 +84,7 @@ namespace SelroLia.Gears.Plugin.Tests
             var selection = calculation.CalculateParam(chain).Single();
             var pairs = new ThreePinionChainPairs();
             calculation.FillGearPairs(selection, pairs);
-            var builder = new GearingBatchBuilder(document, plugin, "J8");
+            var builder = new GearingBatchBuilder(document, plugin, Properties.Resources.IDS_CreateThreePinionChain);
             builder.AddPair(pairs.First, "first");
             builder.AddPair(pairs.Second, "second");
             var links = builder.BuildPairs(false);
@@ -100,7 +100,7 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void J4_RefreshRebuildsAGearingWhoseBoundVariableChangedAndAChainWithNewTeeth()
+        public void RefreshRebuildsAGearingWhoseBoundVariableChangedAndAChainWithNewTeeth()
         {
             var document = CylindricalGearingTests.NewSavedDocument();
             var z1 = new Variable(document, "z1", "20");
@@ -124,7 +124,7 @@ namespace SelroLia.Gears.Plugin.Tests
             var result = ThreePinionChainCalculation.CalcResult(source.Parameters.Module, source);
             var pairs = result.GetConstPairs();
             new ThreePinionChainCalculation(StandardValuesLoader.Instance).FillGearPairs(result, pairs);
-            var editor = new GearingBatchEditor(document, plugin, "J4");
+            var editor = new GearingBatchEditor(document, plugin, Properties.Resources.IDS_EditThreePinionChain);
             editor.AddPair(pairs.First, result.FirstPair.Value, "first");
             editor.AddPair(pairs.Second, result.SecondPair.Value, "second");
             editor.RebuildPairs(() =>
@@ -141,7 +141,7 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void J5_ConvertToGearingTurnsASingleGearIntoAFullGearing()
+        public void ConvertToGearingTurnsASingleGearIntoAFullGearing()
         {
             var document = CylindricalGearingTests.NewSavedDocument();
             var pair = CylindricalGearingTests.SpurPair(document, 20, 40, 2);
@@ -175,7 +175,7 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void J6_WrittenSettingsAreReadBackAndDriveTheDefaultsOfANewGearing()
+        public void WrittenSettingsAreReadBackAndDriveTheDefaultsOfANewGearing()
         {
             string path = Settings.GetDefaultSettingsPath();
             byte[] original = File.ReadAllBytes(path);
@@ -186,12 +186,12 @@ namespace SelroLia.Gears.Plugin.Tests
                 Settings.Instance.ModuleStandard = ModuleStandard.DIN780;
                 Settings.Instance.GearingAnalysis = ControlStandard.DinIso21771;
                 var vm = new Interface.SettingsVM(Settings.Instance.ProductStructure);
-                vm.ProductStructureVM.ReportTableName = "Таблица J6";
+                vm.ProductStructureVM.ReportTableName = "Таблица передач";
                 SettingsHandler.Apply(vm, path);
 
                 // Следующий сеанс читает файл заново.
                 instance.SetValue(null, null);
-                Assert.Equal("Таблица J6", Settings.Instance.ProductStructure.ReportTableName);
+                Assert.Equal("Таблица передач", Settings.Instance.ProductStructure.ReportTableName);
                 var pair = new GearPairDocumentDefault(CylindricalGearingTests.NewSavedDocument()).Load();
                 Assert.Equal(ModuleStandard.DIN780, pair.Parameters.ModuleStandard);
                 Assert.Equal(ControlStandard.DinIso21771, pair.Parameters.OperatingCharacteristics.StandardizedControlParameters.ControlStandard);
@@ -204,7 +204,7 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void J7_SingleRowPlanetaryIsCalculatedForAssemblingTeethAndBuilt()
+        public void SingleRowPlanetaryIsCalculatedForAssemblingTeethAndBuilt()
         {
             var planetary = new SingleRowPlanetaryGear();
             var p = planetary.Parameters;
@@ -233,7 +233,7 @@ namespace SelroLia.Gears.Plugin.Tests
             var document = CylindricalGearingTests.NewSavedDocument();
             var pairs = new SingleRowGearPairs();
             new SingleRowPlanetaryGearCalculation(StandardValuesLoader.Instance).FillGearPairs(selection, pairs);
-            var builder = new GearingBatchBuilder(document, plugin, "J7");
+            var builder = new GearingBatchBuilder(document, plugin, Properties.Resources.IDS_CreateSingleRowMechanism);
             builder.AddPair(pairs.Sun, "sun");
             builder.AddPair(pairs.Crown, "crown");
             foreach (var satellite in pairs.Satellites)
@@ -267,7 +267,7 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void J8_ThreePinionChainIsBuiltAroundTheSharedGear()
+        public void ThreePinionChainIsBuiltAroundTheSharedGear()
         {
             var document = CylindricalGearingTests.NewSavedDocument();
             var operation = BuildChain(document, 20, 25, 35, 2);
@@ -288,7 +288,7 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void J10_ProductStructureRowsHoldTheGostTableOfEachGear()
+        public void ProductStructureRowsHoldTheGostTableOfEachGear()
         {
             var document = CylindricalGearingTests.NewSavedDocument();
             var pair = CylindricalGearingTests.SpurPair(document, 21, 43, 2.5);
@@ -329,7 +329,7 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void J11_ReportIsGeneratedForTheSelectedFragmentPagesOfTheGearings()
+        public void ReportIsGeneratedForTheSelectedFragmentPagesOfTheGearings()
         {
             var document = CylindricalGearingTests.NewSavedDocument();
             var operation = GearingConstruction.CreateNewGearing(document, CylindricalGearingTests.SpurPair(document, 20, 40, 2), plugin);
@@ -374,7 +374,7 @@ namespace SelroLia.Gears.Plugin.Tests
         }
 
         [Fact]
-        public void J9_InternalAndExternalSingleGearsAreBuiltWithTheirDiameters()
+        public void InternalAndExternalSingleGearsAreBuiltWithTheirDiameters()
         {
             foreach (var type in new[] { Type.External, Type.Internal })
             {

@@ -5,7 +5,7 @@ using Xunit;
 namespace SelroLia.Gears.Plugin.Tests
 {
     /// <summary>
-    /// J20: материалы из библиотеки в расчёте; пользовательские параметры по умолчанию документа.
+    /// Материалы из библиотеки в расчёте; пользовательские параметры по умолчанию документа.
     /// </summary>
     public class MaterialsAndDefaultsTests
     {

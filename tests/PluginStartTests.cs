@@ -6,7 +6,7 @@ using Xunit;
 namespace SelroLia.Gears.Plugin.Tests
 {
     /// <summary>
-    /// J1: запуск приложения через Factory, как его загружает САПР.
+    /// Запуск приложения через Factory, как его загружает САПР.
     /// </summary>
     public class PluginStartTests
     {
