@@ -5,7 +5,6 @@ using SelroLia.CadReportGenerator;
 using SelroLia.Drawing;
 using SelroLia.Gears.Plugin.Interface;
 using SelroLia.Model;
-using LorroRex = SelroLia.Gears.Plugin.TFGearsPlugin;
 
 namespace SelroLia.Gears.Plugin
 {
@@ -24,7 +23,7 @@ namespace SelroLia.Gears.Plugin
         private static readonly string TempReportSuffix = "temp_report.grb";
         private static readonly double _tablePageOffset = 15d;
 
-        private readonly LorroRex _plugin;
+        private readonly TFGearsPlugin _plugin;
         private readonly SelroLia.Model.Document _document;
         private double _tableWidth = 110d;
 
@@ -32,9 +31,9 @@ namespace SelroLia.Gears.Plugin
         /// Конструктор.
         /// </summary>
         /// <param name="document">Текущий документ.</param>
-        public PsReportGenerator(LorroRex lorroRex, SelroLia.Model.Document document)
+        public PsReportGenerator(TFGearsPlugin plugin, SelroLia.Model.Document document)
         {
-            _plugin = lorroRex;
+            _plugin = plugin;
             _document = document;
         }
 
