@@ -12,7 +12,7 @@ namespace SelroLia.Gears.Plugin
 		{
 			get
 			{
-				return SelectedItem == null ? (int?)null : int.Parse(SelectedItem.Text);
+				return SelectedItem == null ? null : int.Parse(SelectedItem.Text);
 			}
 
 			set

@@ -26,7 +26,6 @@ namespace SelroLia.Gears.Plugin
             DomainDefinition domainDefinition = gearData.DomainDefinition;
             ExternalInternalDiameters externalInternalDiameters = gearData.ExternalInternalDiameters;
             GearingParameters gearingParameters = gearData.GearingParameters;
-            var profileRotationAngle = gearData.ProfileRotationAngle;
             PinionEvolInputData pinionEvolInputData = gearData.PinionEvolInputData;
             GearEvolInputData gearEvolInputData = gearData.GearEvolInputData;
 
