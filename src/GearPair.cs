@@ -205,7 +205,7 @@ namespace SelroLia.Gears.Plugin
 
         protected override void Read(Stream stream, int Version)
         {
-            BinaryFormatter bf = new BinaryFormatter(null, new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.File, this));
+            BinaryFormatter bf = new BinaryFormatter(null, new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.File, this)) { Binder = new DocumentSerializationBinder() };
             Parameters = (DialogData)bf.Deserialize(stream);
         }
 

@@ -127,7 +127,7 @@ namespace SelroLia.Gears.Plugin
 
         protected override void Read(Stream stream, int Version)
         {
-            BinaryFormatter bf = new BinaryFormatter(null, new StreamingContext(StreamingContextStates.File, this));
+            BinaryFormatter bf = new BinaryFormatter(null, new StreamingContext(StreamingContextStates.File, this)) { Binder = new DocumentSerializationBinder() };
 
             Parameters = (ThreePinionChainParameters)bf.Deserialize(stream);
         }

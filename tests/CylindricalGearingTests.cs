@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using SelroLia;
 using SelroLia.Model;
 using SelroLia.Model.Model2D;
@@ -112,6 +115,10 @@ namespace SelroLia.Gears.Plugin.Tests
             Assert.Equal(21, pair.Parameters.PinionTeethNumber.Value);
             Assert.Equal(43, pair.Parameters.GearTeethNumber.Value);
             Assert.Equal(2.5, pair.Parameters.Module.Value);
+            // Читаются только типы плагина: поток с данными другого типа отклоняется, его объекты не создаются.
+            var foreign = new MemoryStream();
+            new BinaryFormatter().Serialize(foreign, new List<int> { 1 });
+            Assert.Throws<SerializationException>(() => pair.FromBase64String(Convert.ToBase64String(foreign.ToArray())));
             var fragments = reopened.GetObjects().OfType<Fragment3D>().ToList();
             Assert.Contains(pair.Pinion.Value, fragments);
             Assert.Contains(pair.Gear.Value, fragments);
