@@ -298,14 +298,14 @@ namespace SelroLia.Gears.Plugin
                 calc.GostContactStressData.CoefficientZomega.Gear, calc.GostContactStressData.CoefficientZX.Gear);
 
             // Допускаемое контактное напряжение при расчёте на прочность при кратковременной пиковой нагрузке
-            if (bendingStresses.SigmaFPmax.Pinion.UseValue)
-                calc.GostContactStressData.SigmaHPmax.Pinion = bendingStresses.SigmaFPmax.Pinion.Value;
+            if (gostParams.ContactStresses.SigmaHPmaxPair.Pinion.UseValue)
+                calc.GostContactStressData.SigmaHPmax.Pinion = gostParams.ContactStresses.SigmaHPmaxPair.Pinion.Value;
             else
                 calc.GostContactStressData.SigmaHPmax.Pinion = GostContactStressCalculation.CalculateSigmaHPmax(
                     hardStateSurface1, surfaceHardeningType1, surfaceHard1, surfaceHardType1, standardValuesLoader, sigmaT1);
 
-            if (bendingStresses.SigmaFPmax.Gear.UseValue)
-                calc.GostContactStressData.SigmaHPmax.Gear = bendingStresses.SigmaFPmax.Gear.Value;
+            if (gostParams.ContactStresses.SigmaHPmaxPair.Gear.UseValue)
+                calc.GostContactStressData.SigmaHPmax.Gear = gostParams.ContactStresses.SigmaHPmaxPair.Gear.Value;
             else
                 calc.GostContactStressData.SigmaHPmax.Gear = GostContactStressCalculation.CalculateSigmaHPmax(
                     hardStateSurface2, surfaceHardeningType2, surfaceHard2, surfaceHardType2, standardValuesLoader, sigmaT2);

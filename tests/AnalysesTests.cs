@@ -172,6 +172,11 @@ namespace SelroLia.Gears.Plugin.Tests
             var user = GostStrength(pair, Loaded(pair, 20));
             Assert.Equal(2 * gost.ContactStressParameter.SH.Pinion.Value, user.ContactStressParameter.SH.Pinion.Value, 6);
             gostParameters.ContactStresses.SigmaHlimPair.Pinion.UseValue = false;
+            // Допускаемое при пиковой нагрузке: значение пользователя для контакта заменяет расчётное σHPmax.
+            gostParameters.ContactStresses.SigmaHPmaxPair.Pinion.UseValue = true;
+            gostParameters.ContactStresses.SigmaHPmaxPair.Pinion.Set(1234);
+            Assert.Equal(1234, GostStrength(pair, Loaded(pair, 20)).ContactStressParameter.SigmaHPmax.Pinion, 6);
+            gostParameters.ContactStresses.SigmaHPmaxPair.Pinion.UseValue = false;
 
             // Вдвое больший момент: σH0 в √2 раз больше.
             var twice = GostStrength(pair, Loaded(pair, 40));
