@@ -122,6 +122,10 @@ namespace SelroLia.Gears.Plugin
             {
                 FactorYEpsilonControl.Hide();
             }
+            else
+            {
+                FactorYEpsilonControl.Show();
+            }
             Set(FactorYEpsilonControl.NumericControl, bendingCoefficients.FactorYEpsilon, defaults.FactorYEpsilon);
             Set(FactorYSControl, bendingCoefficients.FactorYS, defaults.FactorYS);
             Set(FactorYSTControl, bendingCoefficients.FactorYST, defaults.FactorYST);
@@ -129,7 +133,7 @@ namespace SelroLia.Gears.Plugin
             Set(FactorYBControl, bendingCoefficients.FactorYB, defaults.FactorYB);
             Set(FactorYDTControl, bendingCoefficients.FactorYDT, defaults.FactorYDT);
             Set(FactorYNTControl, bendingCoefficients.FactorYNT, defaults.FactorYNT);
-            Set(FactorYNTStaticControl, bendingCoefficients.FactorYNTStatic, defaults.FactorYNT);
+            Set(FactorYNTStaticControl, bendingCoefficients.FactorYNTStatic, defaults.FactorYNTStatic);
             Set(FactorYDeltaRelTControl, bendingCoefficients.FactorYDeltaRelT, defaults.FactorYDeltaRelT);
             Set(FactorYRRelTControl, bendingCoefficients.FactorYRRelT, defaults.FactorYRRelT);
             Set(FactorYXControl, bendingCoefficients.FactorYX, defaults.FactorYX);

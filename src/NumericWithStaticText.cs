@@ -13,5 +13,11 @@ namespace SelroLia.Gears.Plugin
             Text.IsVisible = false;
             NumericControl.IsVisible = false;
         }
+
+        internal void Show()
+        {
+            Text.IsVisible = true;
+            NumericControl.IsVisible = true;
+        }
     }
 }

@@ -198,6 +198,16 @@ namespace SelroLia.Gears.Plugin.Tests
             var bending = StandardOperationalСharacteristicsIso.CalculateParamIso(pair.Parameters, Loaded(pair, 40), StandardValuesLoader.Instance);
             Assert.Equal(314.5, bending.SigmaFlim.Pinion, 6);
             Assert.True(bending.BendingStressParameter.SF.Pinion.Value > 0);
+            // Окно коэффициентов изгиба: у статического Yɴᴛ своё значение по умолчанию; Yε показан только по DIN 3990.
+            var bendingPage = new IsoBendingCoefficientsControls();
+            var standard = gostParameters.OperatingStandard;
+            bendingPage.LoadFromData(pair.Parameters, bending);
+            Assert.Equal(Math.Round(bending.FactorYNTStatic.Pinion, 3), bendingPage.FactorYNTStaticControl.Pinion.DefaultValue);
+            Assert.False(bendingPage.FactorYEpsilonControl.NumericControl.IsVisible);
+            gostParameters.OperatingStandard = StandaridizedOperatingStandard.Din3990;
+            bendingPage.LoadFromData(pair.Parameters, bending);
+            Assert.True(bendingPage.FactorYEpsilonControl.NumericControl.IsVisible);
+            gostParameters.OperatingStandard = standard;
             // Долговечность по ISO 6336-2/3: на границе статической области (10⁵ циклов для контакта, 10⁴ для изгиба) — статическое значение.
             Assert.Equal(1600, IsoContactStressCalculation.CalculateSigmaHPLonglife(IsoDinSwitch.ISO6336, IsoMaterialsAbbreviation.VCarbonSteels, IsoPitsPermissible.NonPermissible, 1000, 1600, 1e5), 0);
             Assert.Equal(1250, IsoBendingStressCalculation.CalculateSigmaFPLongLife(IsoMaterialsAbbreviation.VCarbonSteels, 500, 1250, 1e4), 0);
