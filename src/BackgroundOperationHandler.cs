@@ -10,7 +10,7 @@ namespace SelroLia.Gears.Plugin
     /// </summary>
     class BackgroundOperationHandler
     {
-        private readonly AbortableBackgroundWorker _worker;
+        private AbortableBackgroundWorker _worker;
         private ProgressWindow _window;
         private DoWorkEventHandler handler;
         private RunWorkerCompletedEventHandler uiHandler;
@@ -41,6 +41,9 @@ namespace SelroLia.Gears.Plugin
 
         private void OnWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // a worker aborted by a later Start completes late: its end is not the current operation's
+            if (sender != _worker)
+                return;
             //UI thread can continue
             _window?.Close();
             handler = null;
@@ -79,6 +82,13 @@ namespace SelroLia.Gears.Plugin
             _window = new ProgressWindow(cancellable);
             Utils.SetSelroLiaDefaultOwner(_window);
             _window.ShowAfterDelay(500, OnWindowClose);
+            if (_worker.IsBusy)
+            {
+                // the abort of the previous operation is asynchronous: its worker may still be busy
+                _worker = new AbortableBackgroundWorker();
+                _worker.DoWork += OnDoWork;
+                _worker.RunWorkerCompleted += OnRunWorkerCompleted;
+            }
             _worker.RunWorkerAsync();
         }
 
