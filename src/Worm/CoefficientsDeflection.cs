@@ -8,6 +8,7 @@ namespace SelroLia.Gears.Plugin.Worm
         public CoefficientsDeflection(DialogEvents dialogEvents) : base(dialogEvents)
         {
             DeflectionLimitingValue_deltalim = AddNumeric(Constants.WormStrengthParametersIso.DeflectionLimitingValue_deltalim, false);
+            Parent.Add(DeflectionLimitingValue_deltalim);
             dialogEvents.SubscribeToChanges(DeflectionLimitingValue_deltalim);
         }
 

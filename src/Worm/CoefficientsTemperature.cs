@@ -8,9 +8,11 @@ namespace SelroLia.Gears.Plugin.Worm
         public CoefficientsTemperature(DialogEvents dialogEvents) : base(dialogEvents)
         {
             OilSumpTemperatureLimilt_ThetaSlim = AddNumeric(Constants.WormStrengthParametersIso.OilSumpTemperatureLimilt_ThetaSlim, false);
+            Parent.Add(OilSumpTemperatureLimilt_ThetaSlim);
             dialogEvents.SubscribeToChanges(OilSumpTemperatureLimilt_ThetaSlim);
 
             CoolingCapacity_PK = AddNumeric(Constants.WormStrengthParametersIso.CoolingCapacity_PK, false);
+            Parent.Add(CoolingCapacity_PK);
             dialogEvents.SubscribeToChanges(CoolingCapacity_PK);
         }
 

@@ -58,14 +58,11 @@ namespace SelroLia.Gears.Plugin.Worm
 				HintText = info.Name,
 			};
 
-			Parent.Children.Add(numeric);
-
 			if (info.Unit != null)
 			{
 				numeric.SetDefault(0.0d, info.Unit);
 			}
 
-			_dialogEvents.SubscribeToChanges(numeric);
 			return numeric;
 		}
 
