@@ -510,6 +510,25 @@ namespace SelroLia.Gears.Plugin
                 ThicknessCoeff_star_s = this.BasicRackGost.ThicknessCoeff_star_s,
                 CurvatureCoeff_star_ro0 = this.BasicRackGost.CurvatureCoeff_star_ro0
             },
+            ToolGost = new WormStandardGeometricalParameters.ToolBasicRackGostParam
+            {
+                AddendumCoeff_star_ha1 = this.ToolGost.AddendumCoeff_star_ha1,
+                CurvatureCoeff_star_rof1 = this.ToolGost.CurvatureCoeff_star_rof1,
+                DedendumCoeff_star_hf1 = this.ToolGost.DedendumCoeff_star_hf1,
+                DepthCoeff_star_h1 = this.ToolGost.DepthCoeff_star_h1,
+                PressureAngle_Alfa = this.ToolGost.PressureAngle_Alfa,
+                RadialGapCoef_star_c =
+                {
+                    Wheel = this.ToolGost.RadialGapCoef_star_c.Wheel,
+                    Worm = this.ToolGost.RadialGapCoef_star_c.Worm
+                },
+                ThicknessCoeff_star_s = this.ToolGost.ThicknessCoeff_star_s,
+                CurvatureCoeff_star_ro0 = this.ToolGost.CurvatureCoeff_star_ro0,
+                TeethNumber_z10 = this.ToolGost.TeethNumber_z10,
+                Module_m0 = this.ToolGost.Module_m0,
+                DiameterQuotient_q0 = this.ToolGost.DiameterQuotient_q0,
+                ReferenceLeadAngle_gamma0 = this.ToolGost.ReferenceLeadAngle_gamma0
+            },
 
             BasicRelativeParametersInputType = this.BasicRelativeParametersInputType,
 
