@@ -3571,7 +3571,8 @@ namespace SelroLia.Gears.Plugin
             paramGost.ContDimension.ChordThickness_sa1 = WormStandardParameters.GostParameters.ChordCalc(typeModelData.AxialModule_m,
                 paramGost.Angle.ReferenceLeadAngle_gamma, typeModelData.BasicRack.ThicknessCoeff_star_s);
             paramGost.ContDimension.HeightChord_ha1 = WormStandardParameters.GostParameters.HeightChordCalc(typeModelData.AxialModule_m,
-                paramGost.Angle.ReferenceLeadAngle_gamma, typeModelData.BasicRack.AddendumCoefficient_star_ha1, paramGost.ContDimension.ChordThickness_sa1);
+                paramGost.Angle.ReferenceLeadAngle_gamma, typeModelData.BasicRack.AddendumCoefficient_star_ha1, paramGost.ContDimension.ChordThickness_sa1,
+                paramGost.Diameter.ReferenceDiameter_d.Worm);
             paramGost.ContDimension.RollDiameter_D = 1.67 * typeModelData.AxialModule_m;
             paramGost.ContDimension.RollDimension_M1 = WormStandardParameters.GostParameters.DimensionByRollCalc(typeModelData.AxialModule_m,
                 paramGost.Angle.ReferenceLeadAngle_gamma, paramGost.Angle.PressureAngleNormal_alfan, paramGost.Diameter.ReferenceDiameter_d.Worm,

@@ -15,10 +15,10 @@ namespace SelroLia.Gears.Plugin
             public double DimensionByRollWorm { get; set; }
             public double RollDiameterWorm { get; set; }
 
-            public static double HeightChordCalc(double axialModule_m, double referenceLeadAngle_gamma, double addendumCoefficient_star_ha1, double chordThickness_sa1)
+            public static double HeightChordCalc(double axialModule_m, double referenceLeadAngle_gamma, double addendumCoefficient_star_ha1, double chordThickness_sa1, double wormReferenceDiameter_d1)
             {
                 return addendumCoefficient_star_ha1 * axialModule_m + 
-                       0.5 * chordThickness_sa1 * Math.Tan(0.5 * Math.Asin(chordThickness_sa1 * Math.Pow(Math.Sin(referenceLeadAngle_gamma), 2)));
+                       0.5 * chordThickness_sa1 * Math.Tan(0.5 * Math.Asin(chordThickness_sa1 * Math.Pow(Math.Sin(referenceLeadAngle_gamma), 2) / wormReferenceDiameter_d1));
             }
 
             public static double ChordCalc(double axialModule_m, double referenceLeadAngle_gamma, double thicknessCoeff_star_s)
@@ -911,7 +911,8 @@ namespace SelroLia.Gears.Plugin
                                                                  steepnessCalcData.WormStandardGeometricalParameters.Thickness.ThreadThicknessCoefficientWorm_starSmx1 * Math.PI);
                 result.Gost.HeightChordWorm = GostParameters.HeightChordCalc(steepnessCalcData.WormStandardGeometricalParameters.Module.AxialModule_mx1,
                                                                  steepnessCalcData.WormStandardGeometricalParameters.Angle.ReferenceLeadAngle_gammam1,
-                                                                 steepnessCalcData.WormTypeModelData.BasicRack.AddendumCoefficient_star_ham.Worm, result.Gost.ChordWorm);
+                                                                 steepnessCalcData.WormTypeModelData.BasicRack.AddendumCoefficient_star_ham.Worm, result.Gost.ChordWorm,
+                                                                 steepnessCalcData.WormStandardGeometricalParameters.DiameterAndRadius.ReferenceDiameter_dm.Worm);
                 result.Gost.DimensionByRollWorm = GostParameters.DimensionByRollCalc(steepnessCalcData.WormStandardGeometricalParameters.Module.AxialModule_mx1,
                                                                  steepnessCalcData.WormStandardGeometricalParameters.Angle.ReferenceLeadAngle_gammam1,
                                                                  steepnessCalcData.WormStandardGeometricalParameters.Angle.NormalPressureAngle_alfan,
