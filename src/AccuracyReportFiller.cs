@@ -136,8 +136,8 @@ namespace SelroLia.Gears.Plugin
 
                 lgGTable.AddRow( Constants.AccuracyAnalysis.TemperatureG_hint,        Constants.AccuracyAnalysis.TemperatureG,      din.TemperatureG );
                 lgGTable.AddRow( Constants.AccuracyAnalysis.TemperatureG_hint,        Constants.AccuracyAnalysis.TemperatureR,      din.TemperatureR );
-                lgGTable.AddRow( Constants.AccuracyAnalysis.AlfaG_hint,               Constants.AccuracyAnalysis.AlfaG,             din.TemperatureR );
-                lgGTable.AddRow( Constants.AccuracyAnalysis.AlfaR_hint,               Constants.AccuracyAnalysis.AlfaR,             din.TemperatureR );
+                lgGTable.AddRow( Constants.AccuracyAnalysis.AlfaG_hint,               Constants.AccuracyAnalysis.AlfaG,             din.AlfaG );
+                lgGTable.AddRow( Constants.AccuracyAnalysis.AlfaR_hint,               Constants.AccuracyAnalysis.AlfaR,             din.AlfaR );
                 lgGTable.AddRow( Constants.AccuracyAnalysis.Wasseraufnahme_hint,      Constants.AccuracyAnalysis.Wasseraufnahme,    din.RelWasseraufnahme );
                 lgGTable.AddRow( Constants.AccuracyAnalysis.DeltaJB_hint,             Constants.AccuracyAnalysis.DeltaJB,           din.DeltaJB );
                 lgGTable.AddRow( Constants.AccuracyAnalysis.DeltaJE_hint,             Constants.AccuracyAnalysis.DeltaJE,           din.DeltaJE );
