@@ -27,7 +27,11 @@ namespace SelroLia.Gears.Plugin
         /// <param name="other">Объект, из которого нужно взять значения.</param>
         internal void Assign(DinIsoStandardizedControlParameters other)
         {
-            NumberOfTeethInGeneralNormalPair = other.NumberOfTeethInGeneralNormalPair;
+            NumberOfTeethInGeneralNormalPair.Assign(other.NumberOfTeethInGeneralNormalPair);
+            SizeDUnits.Pinion.Set(other.SizeDUnits.Pinion.Value, other.SizeDUnits.Pinion.VariableHolder?.Value, other.SizeDUnits.Pinion.Unit);
+            SizeDUnits.Pinion.UseValue = other.SizeDUnits.Pinion.UseValue;
+            SizeDUnits.Gear.Set(other.SizeDUnits.Gear.Value, other.SizeDUnits.Gear.VariableHolder?.Value, other.SizeDUnits.Gear.Unit);
+            SizeDUnits.Gear.UseValue = other.SizeDUnits.Gear.UseValue;
         }
     }
 }
