@@ -278,9 +278,9 @@ namespace SelroLia.Gears.Plugin
                     for (int iij = 0; iij < jjjj; iij++)
                     {
                         double[] D = new double[ll];
+                        D[0] = DD[iji, iij, 0];
                         for (int iii = 1; iii <= ll - 1; iii++)
                         {
-                            D[0] = DD[iji, iij, 0];
                             D[iii] = DD[iji, iij, iii] + D[iii - 1];
                         }
                         TotalDL[iij] = D[ll - 1];
